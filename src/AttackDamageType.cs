@@ -1,0 +1,11 @@
+/// <summary>
+/// Members take 0..4 in declaration order, and Physical is the default value.
+/// </summary>
+public enum AttackDamageType
+{
+	Physical,
+    Fire,
+    Ice,
+    GoldenTouch,
+	Lightning
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class EnemyThief : EnemyNormal {
+
+    public override void OnAttack ()
+    {
+        SetState(EnemyState.RunAway);
+       
+    }
+
+
+}

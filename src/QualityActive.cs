@@ -1,0 +1,30 @@
+using System;
+using UnityEngine;
+
+public class QualityActive : MonoBehaviour
+{
+	private Renderer _renderer;
+	public GraphicsQualityType ActiveQualityType;
+	private void Awake()
+	{
+		this._renderer = base.GetComponent<Renderer>();
+	}
+	private void OnEnable()
+	{
+		// Each enable adds a subscription, and only OnDestroy removes one.
+		MonoBehaviourSingleton<QualityManager>.Instance.OnQualityChanged += new Action(this.CheckActive);
+		this.CheckActive();
+	}
+	private void OnDestroy()
+	{
+		MonoBehaviourSingleton<QualityManager>.Instance.OnQualityChanged -= new Action(this.CheckActive);
+	}
+	private void CheckActive()
+	{
+		if (this._renderer != null)
+		{
+			// Compares enum order: the renderer shows at this quality level or any higher one.
+			this._renderer.enabled = (MonoBehaviourSingleton<QualityManager>.Instance.GetQualityType() >= this.ActiveQualityType);
+		}
+	}
+}

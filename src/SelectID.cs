@@ -1,0 +1,9 @@
+/// <summary>
+/// HERO is 0 and is the default value.
+/// </summary>
+public enum SelectID
+{
+    HERO,
+    PET,
+    TOOL,
+}

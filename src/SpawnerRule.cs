@@ -1,0 +1,9 @@
+/// <summary>
+/// Random is 0 and is the default value.
+/// </summary>
+public enum SpawnerRule
+{
+	Random,
+	Conditional,
+	Absolute
+}
