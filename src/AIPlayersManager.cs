@@ -98,7 +98,7 @@ public class AIPlayersManager : MonoBehaviourSingleton<AIPlayersManager>
         AIPlayer aiPlayer = aiPlayerGO.GetComponent<AIPlayer>();
         // Each AI takes a free hero id, so an empty free list makes this index fail.
         int nextId = Random.Range(0, _freePlayerList.Count);
-        aiPlayer.Init(_freePlayerList[nextId], speed, Random.Range(AISpeedChangeTime.x, AISpeedChangeTime.y), isInit ? AIPlayerState.InitNeedActive : AIPlayerState.Active);
+        aiPlayer.Init(_freePlayerList[nextId], speed, Random.Range(AISpeedChangeTime.x, AISpeedChangeTime.y), isInit ? AIPlayerState.WaitForPlayer : AIPlayerState.Chase);
         _freePlayerList.RemoveAt(nextId);
         _AIPlayers.Add(aiPlayer);
     }

@@ -1,5 +1,5 @@
 /// <summary>
-/// Members take 0..4 in declaration order, and Physical is the default value.
+/// Members take 0..5 in declaration order, and Physical is the default value.
 /// </summary>
 public enum AttackDamageType
 {
@@ -7,5 +7,6 @@ public enum AttackDamageType
     Fire,
     Ice,
     GoldenTouch,
-	Lightning
+	Lightning,
+	KillShild
 }

@@ -39,10 +39,10 @@ public class Coin : Item
             base.Start();
             // Every coin listens to the double-coin and magnet timers, so coins already in the
             // scene react when a power-up starts or ends.
-            PowerUpTimeListener buffListener = MonoBehaviourSingleton<ItemPowerUpManager>.Instance.GetListener(ItemType.DoubleCoin);
+            PowerUpTimeListener buffListener = MonoBehaviourSingleton<ItemPowerUpManager>.Instance.GetListener((int)ItemType.DoubleCoin);
             buffListener.OnTimeStart += ActiveDoubleCoin;
             buffListener.OnTimeEnd += DisActiveDoubleCoin;
-            buffListener = MonoBehaviourSingleton<ItemPowerUpManager>.Instance.GetListener(ItemType.Magnet);
+            buffListener = MonoBehaviourSingleton<ItemPowerUpManager>.Instance.GetListener((int)ItemType.Magnet);
             buffListener.OnTimeStart += ActiveMagnetized;
             buffListener.OnTimeEnd += DisActiveMagnetized;
             // Throws if the coin has no VisiableChecker child, since the result is used without a

@@ -29,7 +29,7 @@ public class EnemyShield : EnemyNormal {
         if (CanTakeDamage())
         {
             // Any other damage hits Hp whether or not the shield is still up.
-            if (damage.DamageType == Damage.DamageTypes.KillShild)
+            if (damage.DamageType == AttackDamageType.KillShild)
             {
                 BreakShield();
                 return;

@@ -40,7 +40,7 @@ public class FPSWatcher : MonoBehaviour
             _color = (_mFps >= 30) ? Color.green : ((_mFps > 10) ? Color.red : Color.yellow);
         }
 
-        if (GameController.Instance.CurrentState == GameState.GamePrepare||GameController.Instance.CurrentState==GameState.GameTutorial)
+        if (GameController.Instance.CurrentState == GameState.GameStart||GameController.Instance.CurrentState==GameState.GameTutorial)
         {
             // Uses scaled time, so the counter slows during the tutorial slow-down and halts at
             // timeScale 0. It counts only in the prepare and tutorial states.

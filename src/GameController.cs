@@ -409,7 +409,7 @@ public class GameController : MonoBehaviourSingleton<GameController>
             PetList[PlayData.Pet_Use].transform.position = MonoBehaviourSingleton<PlayerController>.Instance.GetPlayerPosition() + Vector3.one;
             PetList[PlayData.Pet_Use].transform.localEulerAngles = Vector3.zero;
         }
-        MonoBehaviourSingleton<PlayerController>.Instance.SetState(win ? PlayerStates.End : PlayerStates.Death);
+        MonoBehaviourSingleton<PlayerController>.Instance.SetState(win ? PlayerStates.Win : PlayerStates.Faild);
 
     }
 

@@ -83,12 +83,11 @@ public class ItemPowerUpManager : MonoBehaviourSingleton<ItemPowerUpManager> {
 	}
 
 	/// <summary>
-	/// No listener is created for StartSprint in Init, so GetListener returns null here unless one
-	/// is added elsewhere.
+	/// The bought start sprint is a super shield for 10 s.
 	/// </summary>
 	public void UseStartSprint()
 	{
-		PowerUpTimeListener listener = GetListener((int)ItemType.StartSprint);
+		PowerUpTimeListener listener = GetListener((int)ItemType.SuperShield);
 		
 		listener.OnStart(10f);
 	}

@@ -71,7 +71,7 @@ public class LevelManager : MonoBehaviourSingleton<LevelManager>
 
     private void CheckLevelEnd()
     {
-        if (GameController.Instance.GameMode == GameMode.QuestMode &&
+        if (GameController.Instance.GameMode == RGameMode.Level &&
             PlayerController.Instance.ZOffset > _currentLevelData.LevelMaxDis &&
             !_endPieceSpawned)
         {

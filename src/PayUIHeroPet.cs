@@ -267,9 +267,9 @@ public class PayUIHeroPet : MonoBehaviourSingleton<PayUIHeroPet> {
 					MonoBehaviourSingleton<PayUIHeroPet>.Instance.OutUI();
 				}
 				
-				PayControl.bravitra.Call("TipPay", new object[]{"获得南宫遥角色*1 "});
+				PayControl.jaro.Call("TipPay", new object[]{"获得南宫遥角色*1 "});
 			}else{
-				PayControl.bravitra.Call("TipPay", new object[]{"钻石不足!"});
+				PayControl.jaro.Call("TipPay", new object[]{"钻石不足!"});
 			}
 		}
 		else{
@@ -277,23 +277,23 @@ public class PayUIHeroPet : MonoBehaviourSingleton<PayUIHeroPet> {
 			// An id not listed does nothing.
 			switch(HeroUse){
 			case 3:
-				PayControl.bravitra.Call("Pay", new object[]{"5512835", "004", 5});
+				PayControl.jaro.Call("Pay", new object[]{"5512835", "004", 5});
 				break;
 				
 			case 5:
-				PayControl.bravitra.Call("Pay", new object[]{"5512836", "005", 15});
+				PayControl.jaro.Call("Pay", new object[]{"5512836", "005", 15});
 				break;
 				
 			case 6:
-				PayControl.bravitra.Call("Pay", new object[]{"5512837", "006", 8});
+				PayControl.jaro.Call("Pay", new object[]{"5512837", "006", 8});
 				break;
 				
 			case 7:
-				PayControl.bravitra.Call("Pay", new object[]{"5512838", "007", 12});
+				PayControl.jaro.Call("Pay", new object[]{"5512838", "007", 12});
 				break;
 				
 			case 8:
-				PayControl.bravitra.Call("Pay", new object[]{"5512839", "008", 18});
+				PayControl.jaro.Call("Pay", new object[]{"5512839", "008", 18});
 				break;
 			}
 			
@@ -329,9 +329,9 @@ public class PayUIHeroPet : MonoBehaviourSingleton<PayUIHeroPet> {
 				if (ServerData.NonePieceBuyUI){
 					MonoBehaviourSingleton<PayUIHeroPet>.Instance.OutUI();
 				}
-				PayControl.bravitra.Call("TipPay", new object[]{"获得宠物魅惑海神*1 "});
+				PayControl.jaro.Call("TipPay", new object[]{"获得宠物魅惑海神*1 "});
 			}else{
-				PayControl.bravitra.Call("TipPay", new object[]{"钻石不足!"});
+				PayControl.jaro.Call("TipPay", new object[]{"钻石不足!"});
 			}
 			
 		}
@@ -339,7 +339,7 @@ public class PayUIHeroPet : MonoBehaviourSingleton<PayUIHeroPet> {
 			switch(PetUse){
 				
 			case 3:
-				PayControl.bravitra.Call("Pay", new object[]{"5512848", "017", 10});
+				PayControl.jaro.Call("Pay", new object[]{"5512848", "017", 10});
 				break;
 					
 			default:

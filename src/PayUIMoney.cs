@@ -60,7 +60,7 @@ public class PayUIMoney : MonoBehaviourSingleton<PayUIMoney> {
 			if(!UIControl.Click_Buy){
 				UIControl.Click_Buy = true;
 
-                PayControl.bravitra.Call("Pay", new object[]{"5512843", "012", 12});
+                PayControl.jaro.Call("Pay", new object[]{"5512843", "012", 12});
 			}
 			break;
 		}
@@ -104,54 +104,54 @@ public class PayUIMoney : MonoBehaviourSingleton<PayUIMoney> {
 
 			case "PayUI_Coin":
 
-                PayControl.bravitra.Call("Pay", new object[]{"5512832", "001", 10});
+                PayControl.jaro.Call("Pay", new object[]{"5512832", "001", 10});
 
 				break;
 			case "PayUI_Diamond":
 
-                PayControl.bravitra.Call("Pay", new object[]{"5512833", "002", 10});
+                PayControl.jaro.Call("Pay", new object[]{"5512833", "002", 10});
 
 				break;
 			case "PayUI_Strength":
 
-                PayControl.bravitra.Call("Pay", new object[]{"5512849", "018", 2});
+                PayControl.jaro.Call("Pay", new object[]{"5512849", "018", 2});
 				break;
 
 
 
 			case "PayUI_Gift_1":
 
-                PayControl.bravitra.Call("Pay", new object[]{"5512841", "010", 1});
+                PayControl.jaro.Call("Pay", new object[]{"5512841", "010", 1});
 
 				break;
 			case "PayUI_Gift_2":
 
-                PayControl.bravitra.Call("Pay", new object[]{"5512850", "019", 29});
+                PayControl.jaro.Call("Pay", new object[]{"5512850", "019", 29});
 
 				break;
 			case "PayUI_Gift_3":
 
-                PayControl.bravitra.Call("Pay", new object[]{"5512842", "011", 12});
+                PayControl.jaro.Call("Pay", new object[]{"5512842", "011", 12});
 
 				break;
 			case "PayUI_Gift_4":
 
-                PayControl.bravitra.Call("Pay", new object[]{"5512857", "032", 29});
+                PayControl.jaro.Call("Pay", new object[]{"5512857", "032", 29});
 
 				break;
 
 			case "PayUI_StartSkill_1":
 
-                PayControl.bravitra.Call("Pay", new object[]{"5512844", "013", 20});
+                PayControl.jaro.Call("Pay", new object[]{"5512844", "013", 20});
 
 				break;
 			case "PayUI_StartSkill_2":
 
-                PayControl.bravitra.Call("Pay", new object[]{"5512846", "015", 15});
+                PayControl.jaro.Call("Pay", new object[]{"5512846", "015", 15});
 				break;
 			case "PayUI_StartSkill_3":
 
-                PayControl.bravitra.Call("Pay", new object[]{"5512845", "014", 15});
+                PayControl.jaro.Call("Pay", new object[]{"5512845", "014", 15});
 				break;
 		}
 	}

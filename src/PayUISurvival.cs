@@ -134,7 +134,7 @@ public class PayUISurvival : MonoBehaviourSingleton<PayUISurvival> {
 				
 				UIControl.Click_Buy = true;
 
-                PayControl.bravitra.Call("Pay", new object[]{"5512840", "009", 2});
+                PayControl.jaro.Call("Pay", new object[]{"5512840", "009", 2});
 
 			}
 			

@@ -1546,7 +1546,7 @@ public class PlayerController : MonoBehaviourSingleton<PlayerController>, IDamag
     {
         _isDeadAnimiEnd = true;
         MonoBehaviourSingleton<GameUIController>.Instance.openClick();
-        MonoBehaviourSingleton<GameController>.Instance.SetState(MonoBehaviourSingleton<GameController>.Instance.GameMode == RGameMode.Endless ? GameState.DeadResult : GameState.DeadResultNoCoin);
+        MonoBehaviourSingleton<GameController>.Instance.SetState(MonoBehaviourSingleton<GameController>.Instance.GameMode == RGameMode.Endless ? GameState.GameOver : GameState.LevelFailed);
     }
 
 }

@@ -2,14 +2,6 @@ using PathologicalGames;
 using System;
 using UnityEngine;
 
-// 生成器類型
-public enum SpawnerRule
-{
-    Random,
-    Conditional,
-    Absolute,
-}
-
 /// <summary>
 /// 生成器資料
 /// </summary>

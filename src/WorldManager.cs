@@ -11,31 +11,6 @@ using PathologicalGames;
 using Random = UnityEngine.Random;
 
 /// <summary>
-/// 世界类型枚举
-/// </summary>
-public enum WorldType
-{
-    StartWorld,
-    World1,
-    World2,
-    World3,
-    BonusWorld,
-    BossWorld,
-    MaxWorldValue
-}
-
-/// <summary>
-/// 游戏难度
-/// </summary>
-public enum Difficulty
-{
-    Easy,
-    Normal,
-    Hard,
-    Hell
-}
-
-/// <summary>
 /// Scene singleton that keeps a linked list of track segments, appending new ones at the tail and
 /// recycling the oldest once the player is far enough ahead.
 /// </summary>
@@ -160,7 +135,7 @@ public class WorldManager : MonoBehaviourSingleton<WorldManager>
         _RunTime = 0;
         // Level mode with a queued world loads that world up front so ChooseNextPiece can index
         // _activeWorlds with it directly.
-        if (GameController.Instance.GameMode == GameController.GameMode.LevelMode && LevelManager.Instance.WorldQueue != null && LevelManager.Instance.WorldQueue.Count > 0)
+        if (GameController.Instance.GameMode == RGameMode.Level && LevelManager.Instance.WorldQueue != null && LevelManager.Instance.WorldQueue.Count > 0)
         {
             StartCoroutine(WormPiece(LevelManager.Instance.CurrentWorldType));
         }
@@ -623,7 +598,7 @@ public class WorldManager : MonoBehaviourSingleton<WorldManager>
 
     public void Update()
     {
-        if (GameController.Instance.CurrentState == GameController.GameState.Gaming)
+        if (GameController.Instance.CurrentState == GameState.GamePlay)
             _RunTime += Time.deltaTime;
     }
 

@@ -5,21 +5,6 @@ using UnityEngine;
 
 using PathologicalGames;
 
-/// <summary>
-/// 世界块类型
-/// </summary>
-public enum WorldPieceType
-{
-    PieceEasy,
-    PieceNormal,
-    PieceHard,
-    PieceHell,
-    PieceOut,
-    PieceIn,
-    PieceTutorial,
-    PieceBonus,
-}
-
 public class WorldPiece : SelfTransformMonoBehaviour
 {
     // 世界类型

@@ -1,13 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
 
-public enum CurverChangeType
-{ 
-    Random,
-    Keep,
-    Absolutely,
-    None
-}
 [RequireComponent(typeof(IBoxCollider))]
 public class WorldPieceTrigger : MonoBehaviour {
 

@@ -1,0 +1,40 @@
+// Stand-in for UnityEngine.UI: the uGUI components the scripts use. They hold what the scripts set
+// (text, sprite, fill, value); Button.onClick is invoked by a tap that the player program sends.
+using System;
+using System.Collections.Generic;
+using UnityEngine.Events;
+
+namespace UnityEngine.UI
+{
+    public class Graphic : Behaviour
+    {
+        public Color color = Color.white;
+        public bool raycastTarget = true;
+        /// <summary>The alpha the last CrossFadeAlpha goes to (shown at once: nothing is drawn).</summary>
+        public float FadedAlpha = 1f;
+        public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) { FadedAlpha = alpha; }
+    }
+    public class Image : Graphic { public Sprite sprite; public float fillAmount = 1f; }
+    public class Text : Graphic { public string text = ""; }
+    public class Selectable : Behaviour { public bool interactable = true; }
+    public class Button : Selectable
+    {
+        public class ButtonClickedEvent : UnityEvent { }
+        public ButtonClickedEvent onClick = new ButtonClickedEvent();
+    }
+    public class Slider : Selectable { public float value; }
+    public class GraphicRaycaster : Behaviour { }
+}
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+
+    public class UnityEvent
+    {
+        readonly List<UnityAction> listeners = new List<UnityAction>();
+        public void AddListener(UnityAction call) { listeners.Add(call); }
+        public void RemoveAllListeners() { listeners.Clear(); }
+        public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
+    }
+}
