@@ -211,11 +211,16 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Runs frames for that many seconds, counted unscaled.</summary>
-        public static void Run(float seconds)
+        /// <summary>The objects of the loaded scenes, parents before children.</summary>
+        public static IEnumerable<GameObject> Objects()
         {
-            int frames = (int)Math.Round(seconds / Time.step);
-            for (int i = 0; i < frames; i++) Frame();
+            Stack<Transform> todo = new Stack<Transform>(GameObject.live.Where(g => g.transform.parent == null).Select(g => g.transform).Reverse());
+            while (todo.Count > 0)
+            {
+                Transform t = todo.Pop();
+                yield return t.gameObject;
+                for (int i = t.childCount - 1; i >= 0; i--) todo.Push(t.GetChild(i));
+            }
         }
 
         /// <summary>Destroys every object and clears the loop: a fresh engine, as at a new launch.</summary>

@@ -17,8 +17,9 @@ namespace UnityEngine.UI
     public class Image : Graphic { public Sprite sprite; public float fillAmount = 1f; }
     public class Text : Graphic { public string text = ""; }
     public class Selectable : Behaviour { public bool interactable = true; }
-    public class Button : Selectable
+    public class Button : Selectable, EventSystems.IPointerClickHandler
     {
+        public void OnPointerClick(EventSystems.PointerEventData eventData) { if (interactable && isActiveAndEnabled) onClick.Invoke(); }
         public class ButtonClickedEvent : UnityEvent { }
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
     }
