@@ -2,12 +2,11 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Net.Http;
-using System.Threading.Tasks;
 using UnityEngine;
 
 /// <summary>
-/// HTTP GET requests: the body of the reply is handed to the callback on the main thread, in a
-/// later frame. A failed request is logged and the callback is not called.
+/// HTTP GET requests: the body of the reply is handed to the callback on the main thread in the
+/// next frame. A failed request is logged and the callback is not called.
 /// </summary>
 public class HttpHelper : MonoBehaviourSingleton<HttpHelper>
 {
@@ -20,20 +19,23 @@ public class HttpHelper : MonoBehaviourSingleton<HttpHelper>
         {
             request.Headers.TryAddWithoutValidation(header.Key, header.Value);
         }
-        StartCoroutine(WaitForReply(_client.SendAsync(request).ContinueWith(t => t.Result.EnsureSuccessStatusCode().Content.ReadAsStringAsync().Result), callback));
+        string body;
+        try
+        {
+            HttpResponseMessage response = _client.Send(request).EnsureSuccessStatusCode();
+            body = response.Content.ReadAsStringAsync().Result;
+        }
+        catch (Exception e)
+        {
+            Debug.LogError("GetRequest failed: " + e.Message);
+            return;
+        }
+        StartCoroutine(Reply(body, callback));
     }
 
-    IEnumerator WaitForReply(Task<string> reply, Action<string> callback)
+    IEnumerator Reply(string body, Action<string> callback)
     {
-        while (!reply.IsCompleted)
-        {
-            yield return null;
-        }
-        if (reply.IsFaulted)
-        {
-            Debug.LogError("GetRequest failed: " + reply.Exception.GetBaseException().Message);
-            yield break;
-        }
-        callback(reply.Result);
+        yield return null;
+        callback(body);
     }
 }

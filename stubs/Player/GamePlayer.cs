@@ -53,7 +53,18 @@ public class GamePlayer
 
     static IEnumerable<GameObject> Active()
     {
-        return EngineLoop.Objects().Where(g => g.activeInHierarchy);
+        return EngineLoop.Objects().Where(g => g.activeInHierarchy && !Hidden(g.transform));
+    }
+
+    /// <summary>Under a disabled Canvas: active, but not on screen.</summary>
+    static bool Hidden(Transform t)
+    {
+        for (; t != null; t = t.parent)
+        {
+            Canvas canvas = t.gameObject.GetComponents<Canvas>().FirstOrDefault();
+            if (canvas != null && !canvas.enabled) return true;
+        }
+        return false;
     }
 
     static GameObject FindActive(string name)

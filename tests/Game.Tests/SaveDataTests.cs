@@ -1,31 +1,20 @@
-using System.IO;
 using UnityEngine;
 using Xunit;
 
 [Collection("engine")]
 public class SaveDataTests
 {
-    static void Launch(string file)
-    {
-        EngineLoop.Reset();
-        PlayerPrefs.FilePath = file;
-        GameObject quality = new GameObject("QualityManager");
-        quality.AddComponent<QualityManager>()._shadow = quality.AddComponent<ShadowQuality>();
-        PlayData.InitData();
-    }
-
     [Fact]
     public void WhatOneLaunchSavesTheNextLaunchReads()
     {
-        string file = Path.GetTempFileName();
-        File.Delete(file);
-        Launch(file);
+        TestGame first = new TestGame();
+        first.Run("wait 8");
         Assert.Equal(5000, PlayData.CoinNum);
         PlayData.UpdateCGTearch();
         PlayData.UpdateCoinNum(250);
-        PlayData.Save();
+        first.Run("wait 0.1");
 
-        Launch(file);
+        new TestGame(first.SaveFile).Run("wait 8");
 
         Assert.True(PlayData.CGTearch);
         Assert.Equal(5250, PlayData.CoinNum);
@@ -34,13 +23,12 @@ public class SaveDataTests
     [Fact]
     public void BeforeTheIntroIsDoneEachLaunchStartsFromAnEmptySave()
     {
-        string file = Path.GetTempFileName();
-        File.Delete(file);
-        Launch(file);
+        TestGame first = new TestGame();
+        first.Run("wait 8");
         PlayData.UpdateCoinNum(250);
-        PlayData.Save();
+        first.Run("wait 0.1");
 
-        Launch(file);
+        new TestGame(first.SaveFile).Run("wait 8");
 
         Assert.False(PlayData.CGTearch);
         Assert.Equal(5000, PlayData.CoinNum);

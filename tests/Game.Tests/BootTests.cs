@@ -1,0 +1,57 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[Collection("engine")]
+public class BootTests
+{
+    static int Lines(string shown, string part) { return shown.Split('\n').Count(l => l.Contains(part)); }
+
+    [Fact]
+    public void SplashNoticeThenCoverWithOneTipThenTheGameWithTheServersFlags()
+    {
+        TestGame.Server.Body = ConfigServer.Reply(1, new[] { 1, 2, 1, 1, 1, 1 });
+        TestGame game = new TestGame();
+
+        string shown = game.Run("wait 1", "show");
+        Assert.Contains("UICamera/HealthUI/Notice", shown);
+        Assert.DoesNotContain("CoverUI", shown);
+
+        shown = game.Run("wait 4.5", "show");
+        Assert.DoesNotContain("HealthUI", shown);
+        Assert.Equal(1, Lines(shown, "CoverUI/TipsBg/"));
+        int loading = int.Parse(shown.Split('\n').Single(l => l.Contains("LoadingNum")).Split(' ').Last().TrimEnd('%'));
+        Assert.InRange(loading, 1, 99);
+
+        game.Run("wait 1");
+        Assert.NotNull(Object.FindObjectOfType<UIControl>());
+        Assert.Equal(1, ServerData.GoToMainUI_GiftNum);
+        Assert.Equal(2, ServerData.EndToMain_GiftNum);
+        Assert.True(ServerData.CanSwitchHero);
+        Assert.False(ServerData.HavePieceBuyUI);
+        Assert.False(ServerData.NonePieceBuyUI);
+        Assert.True(ServerData.ShowButton_Get);
+        Assert.Contains("step_1_1", game.Run("show"));
+        Assert.Empty(EngineLoop.Errors);
+    }
+
+    [Fact]
+    public void ARefusedOrMalformedReplyLeavesTheDefaults()
+    {
+        foreach (string reply in new[] { ConfigServer.Reply(0, new[] { 1, 2, 1, 1, 1, 1 }), ConfigServer.Reply(1, new[] { 1, 2, 1 }) })
+        {
+            TestGame.Server.Body = reply;
+            TestGame game = new TestGame();
+            game.Run("wait 7");
+            Assert.True(ServerData.CanNetWork);
+            Assert.Contains(" Data Error ", game.Printed.ToString());
+            Assert.Contains("step_1_1", game.Run("show"));
+            Assert.Equal(0, ServerData.GoToMainUI_GiftNum);
+            Assert.Equal(0, ServerData.EndToMain_GiftNum);
+            Assert.False(ServerData.CanSwitchHero);
+            Assert.True(ServerData.HavePieceBuyUI);
+            Assert.True(ServerData.NonePieceBuyUI);
+            Assert.False(ServerData.ShowButton_Get);
+        }
+    }
+}
