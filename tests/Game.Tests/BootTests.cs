@@ -5,6 +5,16 @@ using Xunit;
 [Collection("engine")]
 public class BootTests
 {
+    static void AssertFlags(int goToMainGift, int endToMainGift, bool canSwitchHero, bool havePieceBuyUI, bool nonePieceBuyUI, bool showButtonGet)
+    {
+        Assert.Equal(goToMainGift, ServerData.GoToMainUI_GiftNum);
+        Assert.Equal(endToMainGift, ServerData.EndToMain_GiftNum);
+        Assert.Equal(canSwitchHero, ServerData.CanSwitchHero);
+        Assert.Equal(havePieceBuyUI, ServerData.HavePieceBuyUI);
+        Assert.Equal(nonePieceBuyUI, ServerData.NonePieceBuyUI);
+        Assert.Equal(showButtonGet, ServerData.ShowButton_Get);
+    }
+
     static int Lines(string shown, string part) { return shown.Split('\n').Count(l => l.Contains(part)); }
 
     [Fact]
@@ -25,12 +35,7 @@ public class BootTests
 
         game.Run("wait 1");
         Assert.NotNull(Object.FindObjectOfType<UIControl>());
-        Assert.Equal(1, ServerData.GoToMainUI_GiftNum);
-        Assert.Equal(2, ServerData.EndToMain_GiftNum);
-        Assert.True(ServerData.CanSwitchHero);
-        Assert.False(ServerData.HavePieceBuyUI);
-        Assert.False(ServerData.NonePieceBuyUI);
-        Assert.True(ServerData.ShowButton_Get);
+        AssertFlags(1, 2, true, false, false, true);
         Assert.Contains("step_1_1", game.Run("show"));
         Assert.Empty(EngineLoop.Errors);
     }
@@ -46,12 +51,7 @@ public class BootTests
             Assert.True(ServerData.CanNetWork);
             Assert.Contains(" Data Error ", game.Printed.ToString());
             Assert.Contains("step_1_1", game.Run("show"));
-            Assert.Equal(0, ServerData.GoToMainUI_GiftNum);
-            Assert.Equal(0, ServerData.EndToMain_GiftNum);
-            Assert.False(ServerData.CanSwitchHero);
-            Assert.True(ServerData.HavePieceBuyUI);
-            Assert.True(ServerData.NonePieceBuyUI);
-            Assert.False(ServerData.ShowButton_Get);
+            AssertFlags(0, 0, false, true, true, false);
         }
     }
 }
