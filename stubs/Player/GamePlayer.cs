@@ -79,7 +79,11 @@ public class GamePlayer
         {
             T[] handlers = t.gameObject.GetComponents<T>().Where(h => !((object)h is Behaviour) || ((Behaviour)(object)h).isActiveAndEnabled).ToArray();
             if (handlers.Length == 0) continue;
-            foreach (T h in handlers) call(h);
+            foreach (T h in handlers)
+            {
+                try { call(h); }
+                catch (Exception e) { Debug.LogException(e); }
+            }
             return;
         }
     }

@@ -164,7 +164,7 @@ namespace UnityEngine
             ParameterInfo[] ps = m.GetParameters();
             object result;
             try { result = m.Invoke(target, ps.Length == 0 ? null : new[] { arg ?? (ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null) }); }
-            catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return true; }
+            catch (TargetInvocationException e) { Debug.Log(target.name + "." + name + ":"); Debug.LogException(e.InnerException); return true; }
             if (result is IEnumerator && target is MonoBehaviour) ((MonoBehaviour)target).StartCoroutine((IEnumerator)result);
             return true;
         }

@@ -20,7 +20,7 @@ namespace UnityEngine.UI
     public class Button : Selectable, EventSystems.IPointerClickHandler
     {
         public void OnPointerClick(EventSystems.PointerEventData eventData) { if (interactable && isActiveAndEnabled) onClick.Invoke(); }
-        public class ButtonClickedEvent : UnityEvent { }
+        [Serializable] public class ButtonClickedEvent : UnityEvent { }
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
     }
     public class Slider : Selectable { public float value; }
@@ -31,11 +31,32 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
 
+    /// <summary>A call set in the Inspector: a method of a component, with an object argument or none.</summary>
+    [Serializable]
+    public class PersistentCall
+    {
+        public Object target;
+        public string methodName;
+        public Object argument;
+    }
+
+    /// <summary>Listeners added by code, and the persistent calls of the data, which clones keep.</summary>
+    [Serializable]
     public class UnityEvent
     {
         readonly List<UnityAction> listeners = new List<UnityAction>();
+        public List<PersistentCall> persistentCalls = new List<PersistentCall>();
         public void AddListener(UnityAction call) { listeners.Add(call); }
         public void RemoveAllListeners() { listeners.Clear(); }
-        public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
+        public void Invoke()
+        {
+            foreach (PersistentCall call in persistentCalls.ToArray())
+            {
+                System.Reflection.MethodInfo m = Messages.Find(call.target.GetType(), call.methodName);
+                try { m.Invoke(call.target, m.GetParameters().Length == 0 ? null : new object[] { call.argument }); }
+                catch (System.Reflection.TargetInvocationException e) { Debug.LogException(e.InnerException); }
+            }
+            foreach (UnityAction a in listeners.ToArray()) a();
+        }
     }
 }
