@@ -91,7 +91,7 @@ namespace PathologicalGames
         public void Despawn(Transform instance, Transform parent)
         {
             string prefabName;
-            if (!spawned.TryGetValue(instance, out prefabName)) { Destroy(instance.gameObject); return; }
+            if (!spawned.TryGetValue(instance, out prefabName)) { instance.SetParent(null); Destroy(instance.gameObject); return; }
             spawned.Remove(instance);
             instance.gameObject.SendMessage("OnDespawned", null, SendMessageOptions.DontRequireReceiver);
             instance.gameObject.SetActive(false);

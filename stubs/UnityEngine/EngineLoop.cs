@@ -62,11 +62,21 @@ namespace UnityEngine
             public Action action;
         }
 
-        /// <summary>Renderers count as on screen while active: OnBecameVisible / OnBecameInvisible.</summary>
+        static readonly List<KeyValuePair<GameObject, bool>> visibility = new List<KeyValuePair<GameObject, bool>>();
+
+        /// <summary>Renderers count as on screen while active: OnBecameVisible / OnBecameInvisible, sent when the frame renders.</summary>
         internal static void RenderersActive(GameObject go, bool active)
         {
-            foreach (Component c in go.components.ToArray())
-                if (c is Renderer) { go.SendMessage(active ? "OnBecameVisible" : "OnBecameInvisible", null, SendMessageOptions.DontRequireReceiver); return; }
+            if (go.components.Any(c => c is Renderer)) visibility.Add(new KeyValuePair<GameObject, bool>(go, active));
+        }
+
+        static void Render()
+        {
+            KeyValuePair<GameObject, bool>[] changes = visibility.ToArray();
+            visibility.Clear();
+            foreach (var change in changes)
+                if (change.Key != null && change.Key.activeInHierarchy == change.Value)
+                    change.Key.SendMessage(change.Value ? "OnBecameVisible" : "OnBecameInvisible", null, SendMessageOptions.DontRequireReceiver);
         }
 
         internal static void QueueStart(MonoBehaviour b) { if (!b.started && !pendingStart.Contains(b)) pendingStart.Add(b); }
@@ -194,6 +204,7 @@ namespace UnityEngine
                 Messages.Send(i.target, i.method);
             }
             Call("LateUpdate");
+            Render();
             foreach (Coroutine c in coroutines.ToArray())
                 if (!c.done && c.atEndOfFrame) Advance(c);
             DestroyPending();
@@ -228,7 +239,7 @@ namespace UnityEngine
         {
             foreach (GameObject go in GameObject.live.ToArray()) if (go.transform.parent == null) go.DestroyNow();
             GameObject.live.Clear();
-            pendingDestroy.Clear(); pendingStart.Clear(); coroutines.Clear(); invokes.Clear(); Errors.Clear();
+            pendingDestroy.Clear(); pendingStart.Clear(); visibility.Clear(); coroutines.Clear(); invokes.Clear(); Errors.Clear();
             Time.timeScale = 1f; Time.time = 0; Time.unscaledTime = 0; Time.frameCount = 0; Time.deltaTime = 0;
             levelLoadTime = 0;
         }

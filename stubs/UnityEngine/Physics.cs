@@ -2,7 +2,8 @@
 // bounds of their box), the ground is the plane y = 0. CharacterController.Move stops on the ground
 // and sends OnControllerColliderHit for solid colliders it overlaps; each frame, trigger overlaps
 // send OnTriggerEnter/OnTriggerExit to both sides (one side must move: a CharacterController or a
-// Rigidbody, as in Unity); Raycast and CheckSphere test the boxes and the ground.
+// Rigidbody, as in Unity); Raycast (which misses a collider it starts in, as in Unity) and
+// CheckSphere test the boxes and the ground.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -30,11 +31,12 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Boxes that only touch do not overlap.</summary>
         internal bool Overlaps(Collider other)
         {
             Vector3 a0, a1, b0, b1;
             Bounds(out a0, out a1); other.Bounds(out b0, out b1);
-            for (int k = 0; k < 3; k++) if (a1[k] < b0[k] || b1[k] < a0[k]) return false;
+            for (int k = 0; k < 3; k++) if (a1[k] <= b0[k] || b1[k] <= a0[k]) return false;
             return true;
         }
     }
@@ -139,6 +141,7 @@ namespace UnityEngine
                 if (c.isTrigger || (layerMask & (1 << c.owner.layer)) == 0) continue;
                 Vector3 min, max;
                 c.Bounds(out min, out max);
+                if (Inside(origin, min, max)) continue;  // as in Unity: a ray does not hit a collider it starts in
                 float near = 0, far = float.MaxValue;
                 bool miss = false;
                 for (int k = 0; k < 3 && !miss; k++)
@@ -152,6 +155,12 @@ namespace UnityEngine
             }
             if (hit.distance > maxDistance) return false;
             hit.point = origin + d * hit.distance;
+            return true;
+        }
+
+        static bool Inside(Vector3 p, Vector3 min, Vector3 max)
+        {
+            for (int k = 0; k < 3; k++) if (p[k] < min[k] || p[k] > max[k]) return false;
             return true;
         }
 
