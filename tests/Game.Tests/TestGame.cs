@@ -32,10 +32,31 @@ public class TestGame
         PlayerPrefs.FilePath = SaveFile;
         typeof(ServerData).TypeInitializer.Invoke(null, null);
         System.Console.SetOut(Printed);
+        Random.generator = new System.Random(7);
         Player = new GamePlayer();
     }
 
     public string SaveFile { get; private set; }
+
+    /// <summary>A save past the first launch: the intro and the tutorial steps done.</summary>
+    public static string PastTutorialSave()
+    {
+        string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        PlayerPrefs.FilePath = file;
+        PlayerPrefs.DeleteAll();
+        foreach (string key in new[] { "CGTearch", "Tearcher", "TEARCHERSTEP0", "TEARCHERSTEP1", "TEARCHERSTEP2", "TEARCHERSTEP3", "TEARCHERSTEP4", "TEARCHERSTEP5" })
+            PlayerPrefs.SetInt(key, 1);
+        PlayerPrefs.SetInt("StartTutorial", 0);
+        PlayerPrefs.Save();
+        return file;
+    }
+
+    /// <summary>Runs a wait until the condition holds (checked each tenth of a second), at most the given seconds.</summary>
+    public bool WaitFor(System.Func<bool> condition, float seconds)
+    {
+        for (float t = 0; t < seconds && !condition(); t += 0.1f) Player.Run("wait 0.1");
+        return condition();
+    }
 
     /// <summary>What the game printed (logs, toasts, pay requests, analytics).</summary>
     public readonly StringWriter Printed = new StringWriter();

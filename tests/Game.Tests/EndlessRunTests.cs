@@ -1,0 +1,48 @@
+using UnityEngine;
+using Xunit;
+
+[Collection("engine")]
+public class EndlessRunTests
+{
+    [Fact]
+    public void RunFromTheMenuSwipeCollectDieAndComeBack()
+    {
+        TestGame game = new TestGame(TestGame.PastTutorialSave());
+        game.Run("wait 8");
+        Assert.Contains("EndlessModeButton", game.Run("show"));
+
+        game.Run("click EndlessModeButton", "wait 3");
+        PlayerController player = PlayerController.Instance;
+        Assert.Equal(GameState.GamePlay, GameController.Instance.CurrentState);
+        float z = player.transform.position.z;
+        Assert.True(z > 10);
+
+        game.Run("swipe right", "wait 0.5");
+        Assert.Equal(PlayerController.PlayerLane.RightLane, player.CurrentLane);
+        game.Run("swipe up", "wait 0.3");
+        Assert.True(player.transform.position.y > 2);
+        game.Run("swipe left", "wait 0.5");
+        Assert.Equal(PlayerController.PlayerLane.MidLane, player.CurrentLane);
+
+        Assert.True(game.WaitFor(() => PlayData.addCoin > 0, 20));
+        string hud = game.Run("show");
+        Assert.Contains("GameDataUI/Coin: " + PlayData.addCoin, hud);
+        Assert.Contains("GameDataUI/Score: " + PlayData.addScore, hud);
+
+        game.Run("swipe left");
+        Assert.True(game.WaitFor(() => GameController.Instance.CurrentState == GameState.GameOver, 60));
+        game.Run("wait 1");
+        Assert.Contains("PayUI_Revive/UI/Button/Close_Button", game.Run("show"));
+
+        int coinsBefore = PlayData.CoinNum;
+        game.Run("click Close_Button", "wait 2");
+        string results = game.Run("show");
+        Assert.Contains("SuccessUI_Endless/ScoreNum: " + (int)(PlayData.addScore * PlayerDataManager.Instance.successScoreRate), results);
+        Assert.Contains("SuccessUI_Endless/CoinNum: " + PlayData.addCoin, results);
+        Assert.Equal(coinsBefore + PlayData.addCoin, PlayData.CoinNum);
+
+        game.Run("click Back", "wait 2");
+        Assert.Contains("EndlessModeButton", game.Run("show"));
+        Assert.Empty(EngineLoop.Errors);
+    }
+}
