@@ -69,7 +69,8 @@ public class GamePlayer
 
     static GameObject FindActive(string name)
     {
-        return Active().FirstOrDefault(g => g.name == name || PathOf(g.transform).EndsWith("/" + name));
+        GameObject[] found = Active().Where(g => g.name == name || PathOf(g.transform).EndsWith("/" + name)).ToArray();
+        return found.FirstOrDefault(g => g.GetComponents<IEventSystemHandler>().Any()) ?? found.FirstOrDefault();
     }
 
     /// <summary>Sends a pointer event to the first object from the target up that handles it, as the EventSystem does.</summary>
@@ -88,10 +89,21 @@ public class GamePlayer
         }
     }
 
+    /// <summary>As the EventSystem's raycast: a disabled GraphicRaycaster above it, or graphics that all
+    /// have raycastTarget off, let a tap pass through.</summary>
+    static bool Hittable(GameObject target)
+    {
+        for (Transform t = target.transform; t != null; t = t.parent)
+            if (t.gameObject.GetComponents<UnityEngine.UI.GraphicRaycaster>().Any(r => !r.enabled)) return false;
+        UnityEngine.UI.Graphic[] graphics = target.GetComponents<UnityEngine.UI.Graphic>();
+        return graphics.Length == 0 || graphics.Any(g => g.raycastTarget);
+    }
+
     string Click(string name)
     {
         GameObject target = FindActive(name);
         if (target == null) return "no active object " + name + "\n";
+        if (!Hittable(target)) { Frame(); return name + " does not take taps now\n"; }
         PointerEventData data = new PointerEventData();
         Send<IPointerDownHandler>(target, h => h.OnPointerDown(data));
         Send<IPointerUpHandler>(target, h => h.OnPointerUp(data));
@@ -114,6 +126,8 @@ public class GamePlayer
         }
         GameObject target = parts.Length > 1 ? FindActive(parts[1]) : null;
         if (parts.Length > 1 && target == null) return "no active object " + parts[1] + "\n";
+        UnityEngine.UI.Slider slider = target == null ? null : target.GetComponent<UnityEngine.UI.Slider>();
+        if (slider != null) slider.value = dir.x + dir.y > 0 ? 1f : 0f;  // the handle dragged to that end
         PointerEventData data = new PointerEventData();
         Vector2 start = new Vector2(Screen.width / 2f, Screen.height / 2f);
         const int steps = 4;
