@@ -39,7 +39,7 @@ public class TestGame
     public string SaveFile { get; private set; }
 
     /// <summary>A save past the first launch: the intro and the tutorial steps done.</summary>
-    public static string PastTutorialSave()
+    public static string PastTutorialSave(int diamonds = 10)
     {
         string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         PlayerPrefs.FilePath = file;
@@ -47,8 +47,17 @@ public class TestGame
         foreach (string key in new[] { "CGTearch", "Tearcher", "TEARCHERSTEP0", "TEARCHERSTEP1", "TEARCHERSTEP2", "TEARCHERSTEP3", "TEARCHERSTEP4", "TEARCHERSTEP5" })
             PlayerPrefs.SetInt(key, 1);
         PlayerPrefs.SetInt("StartTutorial", 0);
+        PlayerPrefs.SetInt("Diamond", diamonds);
         PlayerPrefs.Save();
         return file;
+    }
+
+    /// <summary>The text that show prints for the object at the end of that path.</summary>
+    public string Text(string path)
+    {
+        foreach (string line in Run("show").Split('\n'))
+            if (line.StartsWith("text ") && line.Contains(path + ": ")) return line.Substring(line.IndexOf(path + ": ") + path.Length + 2);
+        return null;
     }
 
     /// <summary>Runs a wait until the condition holds (checked each tenth of a second), at most the given seconds.</summary>
