@@ -64,19 +64,32 @@ namespace UnityEngine
 
         static readonly List<KeyValuePair<GameObject, bool>> visibility = new List<KeyValuePair<GameObject, bool>>();
 
-        /// <summary>Renderers count as on screen while active: OnBecameVisible / OnBecameInvisible, sent when the frame renders.</summary>
+        /// <summary>Renderers count as on screen while active: OnBecameVisible / OnBecameInvisible, sent when a frame renders.</summary>
         internal static void RenderersActive(GameObject go, bool active)
         {
             if (go.components.Any(c => c is Renderer)) visibility.Add(new KeyValuePair<GameObject, bool>(go, active));
         }
 
+        /// <summary>A renderer comes into view at the first frame rendered after the scripts on it and above
+        /// it have started (new objects are spawned out of view, ahead of the camera).</summary>
         static void Render()
         {
             KeyValuePair<GameObject, bool>[] changes = visibility.ToArray();
             visibility.Clear();
             foreach (var change in changes)
-                if (change.Key != null && change.Key.activeInHierarchy == change.Value)
-                    change.Key.SendMessage(change.Value ? "OnBecameVisible" : "OnBecameInvisible", null, SendMessageOptions.DontRequireReceiver);
+            {
+                if (change.Key == null || change.Key.activeInHierarchy != change.Value) continue;
+                if (change.Value && !Started(change.Key.transform)) { visibility.Add(change); continue; }
+                change.Key.SendMessage(change.Value ? "OnBecameVisible" : "OnBecameInvisible", null, SendMessageOptions.DontRequireReceiver);
+            }
+        }
+
+        static bool Started(Transform t)
+        {
+            for (; t != null; t = t.parent)
+                foreach (Component c in t.gameObject.components)
+                    if (c is MonoBehaviour && ((MonoBehaviour)c).enabled && !((MonoBehaviour)c).started) return false;
+            return true;
         }
 
         internal static void QueueStart(MonoBehaviour b) { if (!b.started && !pendingStart.Contains(b)) pendingStart.Add(b); }

@@ -1,0 +1,81 @@
+using UnityEngine;
+using Xunit;
+
+[Collection("engine")]
+public class LevelRunTests
+{
+    static TestGame AtLevelStart(int level)
+    {
+        TestGame game = new TestGame(TestGame.PastTutorialSave());
+        game.Run("wait 8", "click SignButton", "wait 1", "click LevelModeButton", "wait 1", "click Level" + level, "wait 1");
+        return game;
+    }
+
+    [Fact]
+    public void LevelWonWithThreeStarsSavesThemAndUnlocksTheNext()
+    {
+        TestGame game = AtLevelStart(1);
+        Assert.Equal("第1关", game.Text("ReadyUI/UI/LevelNum"));
+        Assert.Equal("x 200;", game.Text("ReadyUI/UI/Target/Num1"));
+        Assert.Equal(-1, PlayData.Level_Star[1]);
+        game.Run("click GoGameButton", "wait 2");
+        Assert.Equal(25, PlayData.Strength);
+        Assert.Equal("300", game.Text("MissionProgress/num_3"));
+
+        // The hero trial offered during the run ends in the offer to buy: closed, the run goes on.
+        Assert.True(game.WaitFor(() => GameController.Instance.CurrentState == GameState.GamePasue, 40));
+        game.Run("click Close_Button");
+        Assert.True(game.WaitFor(() => GameController.Instance.CurrentState == GameState.LevelComplete, 90));
+        Assert.Equal(3, LevelManager.Instance.GetStar());
+        game.Run("wait 3");
+        Assert.Contains("SuccessUI_Level/Back", game.Run("show"));
+        Assert.Equal(3, PlayData.Level_Star[0]);
+        Assert.Equal(3, PlayerPrefs.GetInt("LEVEL_STAR0"));
+        Assert.Equal(0, PlayData.Level_Star[1]);
+
+        game.Run("click Back", "wait 2", "click LevelModeButton", "wait 1", "click Level2", "wait 1");
+        Assert.Equal("第2关", game.Text("ReadyUI/UI/LevelNum"));
+    }
+
+    [Fact]
+    public void LevelLostBeforeAllStarsEndsOnTheFailureScreenWithTheCoins()
+    {
+        TestGame game = AtLevelStart(1);
+        game.Run("click GoGameButton", "wait 4", "swipe left");
+        Assert.True(game.WaitFor(() => GameController.Instance.CurrentState == GameState.LevelFailed, 90));
+        Assert.True(LevelManager.Instance.GetStar() < 3);
+        game.Run("wait 1");
+        int coins = PlayData.CoinNum;
+        game.Run("click Close_Button", "wait 2");
+        Assert.Contains("FailedUI_Level/Button/HeroButton", game.Run("show"));
+        Assert.Equal(coins + PlayData.addCoin, PlayData.CoinNum);
+        Assert.Equal(25, PlayData.Strength);
+        Assert.Equal(0, PlayData.Level_Star[0]);
+
+        game.Run("click HeroButton", "wait 2");
+        Assert.Contains("EndlessModeButton", game.Run("show"));
+    }
+
+    [Fact]
+    public void StarsComeAtEachThresholdAndTheThirdCompletesTheLevel()
+    {
+        TestGame game = AtLevelStart(1);
+        LevelMission mission = new LevelMission();
+        mission.InitMission(1);
+        bool completed = false;
+        mission.CompleteLevel += () => completed = true;
+
+        mission.UpdateProgress(99);
+        Assert.Equal(0, mission.GetStar());
+        mission.UpdateProgress(1);
+        Assert.Equal(1, mission.GetStar());
+        mission.UpdateProgress(150);
+        Assert.Equal(2, mission.GetStar());
+        Assert.Equal(250f / 300f, mission.GetProgress());
+        Assert.False(completed);
+        mission.UpdateProgress(50);
+        Assert.Equal(3, mission.GetStar());
+        Assert.True(completed);
+        Assert.Equal("奔跑100米", mission.GetDescribe());
+    }
+}
