@@ -41,7 +41,7 @@ namespace UnityEngine
 
         void Answer(string method, string arg)
         {
-            EngineLoop.Delay(0f, () =>
+            EngineLoop.NextFrame(() =>
             {
                 GameObject target = GameObject.Find(callbackObject);
                 if (target != null) target.SendMessage(method, arg);

@@ -94,6 +94,16 @@ namespace UnityEngine
 
         internal static void QueueStart(MonoBehaviour b) { if (!b.started && !pendingStart.Contains(b)) pendingStart.Add(b); }
 
+        static readonly List<KeyValuePair<int, Action>> nextFrame = new List<KeyValuePair<int, Action>>();
+        static bool inFrame;
+
+        /// <summary>Runs the action in the next frame: after the current frame, or, for input given
+        /// between frames, after the frame that takes that input.</summary>
+        public static void NextFrame(Action action)
+        {
+            nextFrame.Add(new KeyValuePair<int, Action>(Time.frameCount + (inFrame ? 1 : 2), action));
+        }
+
         internal static void Delay(float seconds, Action action) { invokes.Add(new Invocation { time = Time.time + seconds, repeat = -1, action = action }); }
 
         internal static void AddInvoke(MonoBehaviour target, string method, float time, float repeat)
@@ -196,6 +206,12 @@ namespace UnityEngine
             Time.unscaledTime += Time.step;
             Time.deltaTime = Time.step * Time.timeScale;
             Time.time += Time.deltaTime;
+            inFrame = true;
+            foreach (var due in nextFrame.Where(d => d.Key <= Time.frameCount).ToArray())
+            {
+                nextFrame.Remove(due);
+                due.Value();
+            }
 
             RunStarts();
             if (Time.timeScale > 0)
@@ -223,6 +239,7 @@ namespace UnityEngine
             DestroyPending();
             Input.EndFrame();
             PlayerPrefs.SaveIfChanged();
+            inFrame = false;
         }
 
         internal static void DestroyPending()
@@ -252,7 +269,7 @@ namespace UnityEngine
         {
             foreach (GameObject go in GameObject.live.ToArray()) if (go.transform.parent == null) go.DestroyNow();
             GameObject.live.Clear();
-            pendingDestroy.Clear(); pendingStart.Clear(); visibility.Clear(); coroutines.Clear(); invokes.Clear(); Errors.Clear();
+            pendingDestroy.Clear(); pendingStart.Clear(); visibility.Clear(); nextFrame.Clear(); inFrame = false; coroutines.Clear(); invokes.Clear(); Errors.Clear();
             Time.timeScale = 1f; Time.time = 0; Time.unscaledTime = 0; Time.frameCount = 0; Time.deltaTime = 0;
             levelLoadTime = 0;
         }

@@ -1,0 +1,67 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[Collection("engine")]
+public class PurchaseTests
+{
+    static int Requests(TestGame game, string pay) { return game.Printed.ToString().Split('\n').Count(l => l.Trim() == "pay: " + pay); }
+
+    static TestGame AtTheMenu(string save)
+    {
+        TestGame.Server.Body = ConfigServer.Reply(1, new[] { 0, 0, 0, 0, 0, 0 });
+        TestGame game = new TestGame(save);
+        game.Run("wait 8", "click SignButton", "wait 1");
+        return game;
+    }
+
+    [Fact]
+    public void MenuPurchasesAreAnsweredUnpaidAndATapWhilePendingSendsNothing()
+    {
+        TestGame game = AtTheMenu(TestGame.PastTutorialSave());
+        game.Run("click Buy_Coin", "wait 1", "click Buy_Button", "click Buy_Button");
+        Assert.Equal(1, Requests(game, "5512832 001 10"));
+        game.Run("wait 0.1");
+        Assert.False(UIControl.Click_Buy);
+        Assert.Contains("PayUI_Coin/UI/Button/Buy_Button", game.Run("show"));
+        game.Run("click Buy_Button", "wait 0.1");
+        Assert.Equal(2, Requests(game, "5512832 001 10"));
+        Assert.Equal(5000 + 1000, PlayData.CoinNum);
+        game.Run("click Close_Button", "wait 1");
+
+        game.Run("click GiftButton_2", "wait 1", "click Buy_Button", "wait 0.1");
+        Assert.Equal(1, Requests(game, "5512850 019 29"));
+        Assert.False(PlayData.Gift2);
+        game.Run("click Close_Button", "wait 1");
+
+        game.Run("click ArrowRight", "click ArrowRight", "click LockButton", "wait 1", "click Buy_Button", "wait 0.1");
+        Assert.Equal(1, Requests(game, "5512835 004 5"));
+        Assert.Equal(0, PlayData.HeroLevel[2]);
+    }
+
+    [Fact]
+    public void WithoutThePiecePanelDeathGoesStraightToTheResults()
+    {
+        TestGame.Server.Body = ConfigServer.Reply(1, new[] { 0, 0, 0, 1, 1, 0 });
+        TestGame game = new TestGame(TestGame.PastTutorialSave());
+        game.Run("wait 8", "click SignButton", "wait 1");
+        Assert.False(ServerData.NonePieceBuyUI);
+        game.Run("click EndlessModeButton", "wait 3", "swipe left");
+        Assert.True(game.WaitFor(() => GameController.Instance.CurrentState == GameState.GameOver, 60));
+        game.Run("wait 2");
+        Assert.Contains("SuccessUI_Endless/Back", game.Run("show"));
+        Assert.DoesNotContain("PayUI_Revive", game.Run("show"));
+    }
+
+    [Fact]
+    public void ReviveOfferSendsItsPayAndStaysUntilClosed()
+    {
+        TestGame game = AtTheMenu(TestGame.PastTutorialSave());
+        game.Run("click EndlessModeButton", "wait 3", "swipe left");
+        Assert.True(game.WaitFor(() => GameController.Instance.CurrentState == GameState.GameOver, 60));
+        game.Run("wait 1", "click Buy_Button", "wait 0.1");
+        Assert.Equal(1, Requests(game, "5512840 009 2"));
+        Assert.Contains("PayUI_Revive/UI/Button/Close_Button", game.Run("show"));
+        Assert.Equal(GameState.GameOver, GameController.Instance.CurrentState);
+    }
+}
