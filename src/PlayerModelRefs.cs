@@ -20,6 +20,7 @@ public class PlayerModelRefs : MonoBehaviour
 	/// </summary>
 	public void OnJetpackEvent()
 	{
+		JetpackPos.gameObject.SetActive(true);
 		if (_jetpack == null) {
 			_jetpack = (Transform)Instantiate(PlayerController.Instance.ParticleController.JetPackTransform);
 			_jetpack.SetParent(JetpackPos, false);
@@ -28,7 +29,6 @@ public class PlayerModelRefs : MonoBehaviour
 				renderers.Add(_jetpack.GetComponentInChildren<MeshRenderer>());
 			}
 		}
-		JetpackPos.gameObject.SetActive(true);
 	}
 
 	/// <summary>

@@ -1,11 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// Super-shield pickup, collected when the player's tagged collider enters the trigger.
+/// The super shield pickup: the player sprints through everything for a while.
 /// </summary>
 public class SuperShield : Item
 {
-
     protected override void TouchedPlayer()
     {
         base.TouchedPlayer();

@@ -20,8 +20,7 @@ public class BootTests
     [Fact]
     public void SplashNoticeThenCoverWithOneTipThenTheGameWithTheServersFlags()
     {
-        TestGame.Server.Body = ConfigServer.Reply(1, new[] { 1, 2, 1, 1, 1, 1 });
-        TestGame game = new TestGame();
+        TestGame game = new TestGame(null, ConfigServer.Reply(1, new[] { 1, 2, 1, 1, 1, 1 }));
 
         string shown = game.Run("wait 1", "show");
         Assert.Contains("UICamera/HealthUI/Notice", shown);
@@ -45,8 +44,7 @@ public class BootTests
     {
         foreach (string reply in new[] { ConfigServer.Reply(0, new[] { 1, 2, 1, 1, 1, 1 }), ConfigServer.Reply(1, new[] { 1, 2, 1 }) })
         {
-            TestGame.Server.Body = reply;
-            TestGame game = new TestGame();
+            TestGame game = new TestGame(null, reply);
             game.Run("wait 7");
             Assert.True(ServerData.CanNetWork);
             Assert.Contains(" Data Error ", game.Printed.ToString());

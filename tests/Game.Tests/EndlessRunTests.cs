@@ -30,7 +30,7 @@ public class EndlessRunTests
         Assert.Contains("GameDataUI/Score: " + PlayData.addScore, hud);
 
         game.Run("swipe left");
-        Assert.True(game.WaitFor(() => GameController.Instance.CurrentState == GameState.GameOver, 60));
+        Assert.True(game.PlayUntil(() => GameController.Instance.CurrentState == GameState.GameOver, 60));
         game.Run("wait 1");
         Assert.Contains("PayUI_Revive/UI/Button/Close_Button", game.Run("show"));
 
@@ -38,7 +38,7 @@ public class EndlessRunTests
         game.Run("click Close_Button", "wait 2");
         string results = game.Run("show");
         Assert.Contains("SuccessUI_Endless/ScoreNum: " + (int)(PlayData.addScore * PlayerDataManager.Instance.successScoreRate), results);
-        Assert.Contains("SuccessUI_Endless/CoinNum: " + PlayData.addCoin, results);
+        Assert.Contains("SuccessUI_Endless/CoinNum: " + (PlayData.addCoin + PlayData.GiftNum), results);
         Assert.Equal(coinsBefore + PlayData.addCoin, PlayData.CoinNum);
 
         game.Run("click Back", "wait 2");

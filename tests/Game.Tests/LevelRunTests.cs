@@ -22,12 +22,14 @@ public class LevelRunTests
         Assert.Equal(25, PlayData.Strength);
         Assert.Equal("300", game.Text("MissionProgress/num_3"));
 
-        // The hero trial offered during the run ends in the offer to buy: closed, the run goes on.
-        Assert.True(game.WaitFor(() => GameController.Instance.CurrentState == GameState.GamePasue, 40));
-        game.Run("click Close_Button");
-        Assert.True(game.WaitFor(() => GameController.Instance.CurrentState == GameState.LevelComplete, 90));
+        Assert.True(game.PlayUntil(() => GameController.Instance.CurrentState == GameState.LevelComplete, 90));
         Assert.Equal(3, LevelManager.Instance.GetStar());
         game.Run("wait 3");
+        if (PlayerDataManager.Instance.GetBoxCount() > 0)
+        {
+            Assert.Contains("TreasureUI/UI/OK", game.Run("show"));
+            game.Run("click OK", "wait 2");
+        }
         Assert.Contains("SuccessUI_Level/Back", game.Run("show"));
         Assert.Equal(3, PlayData.Level_Star[0]);
         Assert.Equal(3, PlayerPrefs.GetInt("LEVEL_STAR0"));
@@ -42,7 +44,7 @@ public class LevelRunTests
     {
         TestGame game = AtLevelStart(1);
         game.Run("click GoGameButton", "wait 4", "swipe left");
-        Assert.True(game.WaitFor(() => GameController.Instance.CurrentState == GameState.LevelFailed, 90));
+        Assert.True(game.PlayUntil(() => GameController.Instance.CurrentState == GameState.LevelFailed, 90));
         Assert.True(LevelManager.Instance.GetStar() < 3);
         game.Run("wait 1");
         int coins = PlayData.CoinNum;

@@ -9,7 +9,6 @@ public class PurchaseTests
 
     static TestGame AtTheMenu(string save)
     {
-        TestGame.Server.Body = ConfigServer.Reply(1, new[] { 0, 0, 0, 0, 0, 0 });
         TestGame game = new TestGame(save);
         game.Run("wait 8", "click SignButton", "wait 1");
         return game;
@@ -42,12 +41,11 @@ public class PurchaseTests
     [Fact]
     public void WithoutThePiecePanelDeathGoesStraightToTheResults()
     {
-        TestGame.Server.Body = ConfigServer.Reply(1, new[] { 0, 0, 0, 1, 1, 0 });
-        TestGame game = new TestGame(TestGame.PastTutorialSave());
+        TestGame game = new TestGame(TestGame.PastTutorialSave(), ConfigServer.Reply(1, new[] { 0, 0, 0, 1, 1, 0 }));
         game.Run("wait 8", "click SignButton", "wait 1");
         Assert.False(ServerData.NonePieceBuyUI);
         game.Run("click EndlessModeButton", "wait 3", "swipe left");
-        Assert.True(game.WaitFor(() => GameController.Instance.CurrentState == GameState.GameOver, 60));
+        Assert.True(game.PlayUntil(() => GameController.Instance.CurrentState == GameState.GameOver, 60));
         game.Run("wait 2");
         Assert.Contains("SuccessUI_Endless/Back", game.Run("show"));
         Assert.DoesNotContain("PayUI_Revive", game.Run("show"));
@@ -58,7 +56,7 @@ public class PurchaseTests
     {
         TestGame game = AtTheMenu(TestGame.PastTutorialSave());
         game.Run("click EndlessModeButton", "wait 3", "swipe left");
-        Assert.True(game.WaitFor(() => GameController.Instance.CurrentState == GameState.GameOver, 60));
+        Assert.True(game.PlayUntil(() => GameController.Instance.CurrentState == GameState.GameOver, 60));
         game.Run("wait 1", "click Buy_Button", "wait 0.1");
         Assert.Equal(1, Requests(game, "5512840 009 2"));
         Assert.Contains("PayUI_Revive/UI/Button/Close_Button", game.Run("show"));

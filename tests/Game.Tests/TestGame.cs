@@ -25,9 +25,11 @@ public class TestGame
         System.Environment.SetEnvironmentVariable("SERVER_URL", "http://127.0.0.1:" + port + "/get");
     }
 
-    /// <summary>A new launch; with a save file it goes on from that save.</summary>
-    public TestGame(string saveFile = null)
+    /// <summary>A new launch; with a save file it goes on from that save. The config server
+    /// answers with the reply given, by default six zeros.</summary>
+    public TestGame(string saveFile = null, string serverReply = null)
     {
+        Server.Body = serverReply ?? ConfigServer.Reply(1, new[] { 0, 0, 0, 0, 0, 0 });
         SaveFile = saveFile ?? Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         PlayerPrefs.FilePath = SaveFile;
         typeof(ServerData).TypeInitializer.Invoke(null, null);
@@ -58,6 +60,17 @@ public class TestGame
         foreach (string line in Run("show").Split('\n'))
             if (line.StartsWith("text ") && line.Contains(path + ": ")) return line.Substring(line.IndexOf(path + ": ") + path.Length + 2);
         return null;
+    }
+
+    /// <summary>Waits until the condition holds, closing the offer to buy that ends a hero or pet
+    /// trial (it pauses the run), as a player who does not buy would.</summary>
+    public bool PlayUntil(System.Func<bool> condition, float seconds)
+    {
+        return WaitFor(() =>
+        {
+            if (GameController.Instance.CurrentState == GameState.GamePasue && Run("show").Contains("PayUI_HeroPet")) Run("click Close_Button");
+            return condition();
+        }, seconds);
     }
 
     /// <summary>Runs a wait until the condition holds (checked each tenth of a second), at most the given seconds.</summary>
