@@ -1217,6 +1217,12 @@ public class PlayerController : MonoBehaviourSingleton<PlayerController>, IDamag
 
     public void TouchJumpPad()
     {
+        float length = JumpLength(MoveSpeed, JumpHeightSuperSneakers);
+        _superSneakersJump = new SuperSneakersJump { ZStart = _zOffset, ZLength = length, ZEnd = _zOffset + length, YStart = SelfTransform.position.y };
+        IsJumping = true;
+        IsFalling = false;
+        IsGrounded = false;
+        MAnimatorManager.SetSate(PlayerAnimatorState.Jump);
     }
 
     public void TouchSuperSheild()

@@ -41,7 +41,7 @@ public class TestGame
     public string SaveFile { get; private set; }
 
     /// <summary>A save past the first launch: the intro and the tutorial steps done.</summary>
-    public static string PastTutorialSave(int diamonds = 10)
+    public static string PastTutorialSave(int diamonds = 10, int lives = 2, int pet = -1)
     {
         string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         PlayerPrefs.FilePath = file;
@@ -50,6 +50,12 @@ public class TestGame
             PlayerPrefs.SetInt(key, 1);
         PlayerPrefs.SetInt("StartTutorial", 0);
         PlayerPrefs.SetInt("Diamond", diamonds);
+        PlayerPrefs.SetInt("HEROLIFE0", lives);
+        if (pet > 0)
+        {
+            PlayerPrefs.SetInt("Pet_Use", pet);
+            PlayerPrefs.SetInt("PETLOCKLEVEL" + (pet - 1), 1);
+        }
         PlayerPrefs.Save();
         return file;
     }
@@ -62,13 +68,18 @@ public class TestGame
         return null;
     }
 
-    /// <summary>Waits until the condition holds, closing the offer to buy that ends a hero or pet
-    /// trial (it pauses the run), as a player who does not buy would.</summary>
+    /// <summary>Waits until the condition holds, closing what pauses the run on its own (the offer
+    /// to buy that ends a hero or pet trial, the first giant's tip) as a player who reads and goes on would.</summary>
     public bool PlayUntil(System.Func<bool> condition, float seconds)
     {
         return WaitFor(() =>
         {
-            if (GameController.Instance.CurrentState == GameState.GamePasue && Run("show").Contains("PayUI_HeroPet")) Run("click Close_Button");
+            if (GameController.Instance.CurrentState == GameState.GamePasue)
+            {
+                string shown = Run("show");
+                if (shown.Contains("PayUI_HeroPet")) Run("click Close_Button");
+                else if (shown.Contains("GiantPotionUI")) Run("click BackButton");
+            }
             return condition();
         }, seconds);
     }

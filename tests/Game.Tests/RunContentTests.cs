@@ -1,0 +1,81 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[Collection("engine")]
+public class RunContentTests
+{
+    [Fact]
+    public void ALongRunMeetsEveryPickupLettersBoxesEnemiesCarsRivalsAndThePet()
+    {
+        TestGame game = new TestGame(TestGame.PastTutorialSave(10, 99, 1));
+        game.Run("wait 8", "click SignButton", "wait 1", "click EndlessModeButton", "wait 2");
+        Assert.Contains(EngineLoop.Objects(), o => o.activeInHierarchy && o.GetComponent<AIPlayer>() != null);
+
+        HashSet<ItemType> powerUps = new HashSet<ItemType>();
+        HashSet<string> enemies = new HashSet<string>();
+        bool buffShown = false, carMoved = false, petFollows = true, bonus = false;
+        int letters = 0;
+        Dictionary<Vehicle, float> cars = new Dictionary<Vehicle, float>();
+        game.PlayUntil(() =>
+        {
+            foreach (ItemType t in new[] { ItemType.Magnet, ItemType.Shield, ItemType.SuperShield, ItemType.DoubleCoin, ItemType.Jetpack, ItemType.Giant, ItemType.Accelerator })
+                if (ItemPowerUpManager.Instance.IsInPowerUp(t)) powerUps.Add(t);
+            buffShown |= game.Run("show").Contains("GameDataUI/Buff/Magnet: 磁铁");
+            letters = Mathf.Max(letters, WordsManager.Instance.CollectNameList.Count);
+            bonus |= WorldManager.Instance.CurrentPiece.PieceType == WorldPieceType.PieceBonus;
+            foreach (GameObject o in EngineLoop.Objects().Where(o => o.activeInHierarchy).ToArray())
+            {
+                Enemy enemy = o.GetComponent<Enemy>();
+                if (enemy != null) enemies.Add(enemy.GetType().Name);
+                Vehicle car = o.GetComponent<Vehicle>();
+                if (car != null)
+                {
+                    if (cars.ContainsKey(car) && car.transform.position.z < cars[car]) carMoved = true;
+                    cars[car] = car.transform.position.z;
+                }
+                Pet pet = o.GetComponent<Pet>();
+                if (pet != null && GameController.Instance.CurrentState == GameState.GamePlay)
+                    petFollows &= Mathf.Abs(pet.transform.position.z - PlayerController.Instance.transform.position.z) < 5;
+            }
+            return Time.timeSinceLevelLoad > 240;
+        }, 260);
+
+        Assert.Equal(new[] { ItemType.Magnet, ItemType.Shield, ItemType.SuperShield, ItemType.DoubleCoin, ItemType.Jetpack, ItemType.Giant, ItemType.Accelerator }.OrderBy(t => t), powerUps.OrderBy(t => t));
+        Assert.True(buffShown);
+        Assert.Equal(3, letters);
+        Assert.True(bonus);
+        Assert.True(enemies.Count >= 4);
+        Assert.True(carMoved);
+        Assert.True(petFollows);
+        Assert.True(PlayerDataManager.Instance.GetBoxCount() > 0);
+        Assert.Empty(EngineLoop.Errors);
+    }
+}
+
+[Collection("engine")]
+public class TreasureBoxTests
+{
+    [Fact]
+    public void BoxesFromTheRunOpenTheTreasureBoxThenTheResults()
+    {
+        TestGame game = new TestGame(TestGame.PastTutorialSave());
+        game.Run("wait 8", "click SignButton", "wait 1", "click EndlessModeButton", "wait 2");
+        Assert.True(game.PlayUntil(() => PlayerDataManager.Instance.GetBoxCount() > 0, 60));
+        game.Run("swipe left");
+        Assert.True(game.PlayUntil(() => GameController.Instance.CurrentState == GameState.GameOver, 60));
+        int coins = PlayData.CoinNum, diamonds = PlayData.Diamond;
+        game.Run("wait 1", "click Close_Button", "wait 2");
+
+        string gift = game.Text("TreasureUI/UI/Num");
+        Assert.NotNull(gift);
+        int won = int.Parse(gift);
+        Assert.True(PlayData.CoinNum == coins + won || PlayData.Diamond == diamonds + won);
+        Assert.Equal(PlayData.CoinNum, PlayerPrefs.GetInt("CoinNum"));
+        Assert.Equal(PlayData.Diamond, PlayerPrefs.GetInt("Diamond"));
+
+        game.Run("click OK", "wait 2");
+        Assert.Contains("SuccessUI_Endless/Back", game.Run("show"));
+    }
+}
