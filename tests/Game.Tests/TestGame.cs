@@ -41,7 +41,7 @@ public class TestGame
     public string SaveFile { get; private set; }
 
     /// <summary>A save past the first launch: the intro and the tutorial steps done.</summary>
-    public static string PastTutorialSave(int diamonds = 10, int lives = 2, int pet = -1)
+    public static string PastTutorialSave(int diamonds = 10, int lives = 2, int pet = -1, bool allHeroes = false)
     {
         string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         PlayerPrefs.FilePath = file;
@@ -51,6 +51,8 @@ public class TestGame
         PlayerPrefs.SetInt("StartTutorial", 0);
         PlayerPrefs.SetInt("Diamond", diamonds);
         PlayerPrefs.SetInt("HEROLIFE0", lives);
+        for (int hero = 1; allHeroes && hero < 8; hero++)
+            if (hero != 3) PlayerPrefs.SetInt("HEROLEVEL" + hero, 1);
         if (pet > 0)
         {
             PlayerPrefs.SetInt("Pet_Use", pet);
