@@ -153,6 +153,11 @@ public class GamePlayer
             if (text != null && text.text != "") sb.AppendLine("text " + PathOf(g.transform) + ": " + text.text);
         }
         foreach (GameObject g in Active())
+        {
+            Animator animator = g.GetComponents<Animator>().FirstOrDefault(a => a.enabled && a.PlayedState != null);
+            if (animator != null && g.GetComponentInParent<Canvas>() != null) sb.AppendLine("anim " + PathOf(g.transform) + ": " + animator.PlayedState);
+        }
+        foreach (GameObject g in Active())
             if (g.GetComponents<IPointerClickHandler>().Any() || g.GetComponents<IPointerDownHandler>().Any() || g.GetComponents<IPointerEnterHandler>().Any())
                 sb.AppendLine("button " + PathOf(g.transform));
         return sb.ToString();

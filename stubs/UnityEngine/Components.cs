@@ -53,17 +53,56 @@ namespace UnityEngine
         public bool Play() { isPlaying = true; return true; }
     }
 
-    /// <summary>Records the parameters set and the state played.</summary>
+    /// <summary>An animation event of a state's clip: the method sent to the animator's object at that time.</summary>
+    [Serializable]
+    public class AnimationEvent
+    {
+        public float time;
+        public string functionName;
+    }
+
+    /// <summary>A state of the controller: its clip's length and events (the data gives them where a job needs them).</summary>
+    [Serializable]
+    public class AnimatorState
+    {
+        public string name;
+        public float length = 1f;
+        public bool loop;
+        public List<AnimationEvent> events = new List<AnimationEvent>();
+    }
+
+    /// <summary>Records the parameters set and the state played. A state of the data plays from the
+    /// first one on, while the animator is enabled, and sends its events when their time comes.</summary>
     public class Animator : Behaviour
     {
+        public List<AnimatorState> states = new List<AnimatorState>();
         public readonly Dictionary<string, object> Parameters = new Dictionary<string, object>();
         public string PlayedState;
-        public void Play(string stateName) { PlayedState = stateName; }
+        AnimatorState current;
+        float stateTime;
+
+        public void Play(string stateName)
+        {
+            PlayedState = stateName;
+            current = states.Find(s => s.name == stateName);
+            stateTime = 0f;
+        }
         public void SetTrigger(string name) { Parameters[name] = true; }
         public void ResetTrigger(string name) { Parameters.Remove(name); }
         public void SetInteger(string name, int value) { Parameters[name] = value; }
         public int GetInteger(string name) { object v; return Parameters.TryGetValue(name, out v) ? (int)v : 0; }
         public void SetFloat(string name, float value) { Parameters[name] = value; }
+
+        internal void Tick(float deltaTime)
+        {
+            if (current == null && PlayedState == null && states.Count > 0) Play(states[0].name);
+            if (current == null) return;
+            float from = stateTime;
+            stateTime += deltaTime;
+            foreach (AnimationEvent e in current.events.ToArray())
+                if (e.time > from && e.time <= stateTime && enabled && !destroyed) gameObject.SendMessage(e.functionName, null, SendMessageOptions.DontRequireReceiver);
+            if (current.loop && stateTime >= current.length) stateTime -= current.length;
+        }
     }
 
     /// <summary>Records what is played; nothing is heard.</summary>

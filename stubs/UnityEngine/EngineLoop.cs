@@ -220,6 +220,7 @@ namespace UnityEngine
                 if (Physics != null) Physics();
             }
             Call("Update");
+            foreach (Behaviour b in Behaviours()) if (b is Animator) ((Animator)b).Tick(Time.deltaTime);
             if (Updated != null) Updated();
             RunStarts();
             foreach (Coroutine c in coroutines.ToArray())
