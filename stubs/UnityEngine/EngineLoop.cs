@@ -273,6 +273,7 @@ namespace UnityEngine
             pendingDestroy.Clear(); pendingStart.Clear(); visibility.Clear(); nextFrame.Clear(); inFrame = false; coroutines.Clear(); invokes.Clear(); Errors.Clear();
             Time.timeScale = 1f; Time.time = 0; Time.unscaledTime = 0; Time.frameCount = 0; Time.deltaTime = 0;
             levelLoadTime = 0;
+            Resources.Clear();
         }
     }
 }

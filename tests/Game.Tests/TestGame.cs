@@ -32,11 +32,30 @@ public class TestGame
         Server.Body = serverReply ?? ConfigServer.Reply(1, new[] { 0, 0, 0, 0, 0, 0 });
         SaveFile = saveFile ?? Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         PlayerPrefs.FilePath = SaveFile;
-        typeof(ServerData).TypeInitializer.Invoke(null, null);
+        ResetStatics();
         System.Console.SetOut(Printed);
         Random.generator = new System.Random(7);
         Player = new GamePlayer();
     }
+
+    static System.Collections.Generic.List<System.Tuple<System.Reflection.FieldInfo, object>> initialStatics;
+
+    /// <summary>A new process starts with the game's static fields at their initial values: they are
+    /// taken before the first launch and put back at each launch (arrays copied, as the game fills them).</summary>
+    static void ResetStatics()
+    {
+        if (initialStatics == null)
+        {
+            initialStatics = new System.Collections.Generic.List<System.Tuple<System.Reflection.FieldInfo, object>>();
+            foreach (System.Type t in typeof(PlayData).Assembly.GetTypes())
+                if (!t.ContainsGenericParameters)
+                    foreach (System.Reflection.FieldInfo f in t.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
+                        if (!f.IsLiteral && !f.IsInitOnly) initialStatics.Add(System.Tuple.Create(f, Copy(f.GetValue(null))));
+        }
+        foreach (var field in initialStatics) field.Item1.SetValue(null, Copy(field.Item2));
+    }
+
+    static object Copy(object value) { return value is System.Array ? ((System.Array)value).Clone() : value; }
 
     public string SaveFile { get; private set; }
 
