@@ -610,6 +610,7 @@ public class GameUIController : MonoBehaviourSingleton<GameUIController> {
                 if (PlayData.ToolNum[SuperShieldID] <= 0)
                 {
                     PayControl.jaro.Call("TipPay", "道具已用完");
+                    ShowToolBuy(UseToolID.SuperShield, PAYUIID.PaySuperShieldUse);
                 }
                 else if (!SuperShiled_Use)
                 {
@@ -625,6 +626,7 @@ public class GameUIController : MonoBehaviourSingleton<GameUIController> {
                 if (PlayData.ToolNum[ShieldID] <= 0)
                 {
                     PayControl.jaro.Call("TipPay", "道具已用完");
+                    ShowToolBuy(UseToolID.Shield, PAYUIID.PayShieldUse);
                 }
                 else if (Shield_End && !Shield_Use)
                 {
@@ -641,6 +643,7 @@ public class GameUIController : MonoBehaviourSingleton<GameUIController> {
                 if (PlayData.ToolNum[MagnetID] <= 0)
                 {
                     PayControl.jaro.Call("TipPay", "道具已用完");
+                    ShowToolBuy(UseToolID.Magent, PAYUIID.PayMagentUse);
                 }
                 else if (!Magent_Use)
                 {
@@ -933,6 +936,16 @@ public class GameUIController : MonoBehaviourSingleton<GameUIController> {
     {
         GameObject go = GameObjectDo.initUI(Resources.Load<GameObject>(UISourse.Path_GameReady), UIParent);
         go.GetComponent<Canvas>().worldCamera = UIControl.Instance.UiCamera;
+    }
+
+    /// <summary>
+    /// A used-up tool offers itself for sale: the run pauses until the panel closes.
+    /// </summary>
+    private void ShowToolBuy(UseToolID tool, PAYUIID ID)
+    {
+        useTool = tool;
+        GameController.Instance.SetState(GameState.GamePasue);
+        ShowToolBuy(ID);
     }
 
     public void ShowToolBuy(PAYUIID ID)

@@ -51,5 +51,48 @@ public class InRunButtonTests
 
         game.Run("wait 15", "click Button_1", "wait 0.2");
         Assert.Contains("toast: 道具已用完", game.Printed.ToString());
+        Assert.Equal(GameState.GamePasue, GameController.Instance.CurrentState);
+        Assert.Contains("PayUI_Tool/UI/Tool/ToolList/SuperShield", game.Run("show"));
+        game.Run("click Buy_Button", "wait 0.1");
+        Assert.Contains("pay: 5512854 023 3", game.Printed.ToString());
+        game.Run("click Close_Button", "wait 1");
+        Assert.Equal(GameState.GamePlay, GameController.Instance.CurrentState);
+        Assert.Equal(0, PlayData.ToolNum[(int)PlayData.ToolID.SuperShield]);
+    }
+
+    [Fact]
+    public void BoostPanelOpensWhenTheThirdLevelHasStarsAndHidesOwnedBoosts()
+    {
+        string save = TestGame.PastTutorialSave();
+        PlayerPrefs.SetInt("LEVEL_STAR2", 2);
+        PlayerPrefs.SetInt("LifeAddLock", 1);
+        PlayerPrefs.Save();
+        TestGame game = new TestGame(save);
+        game.Run("wait 8", "click SignButton", "wait 1", "click EndlessModeButton", "wait 2.5");
+        Assert.Equal(GameState.GamePasue, GameController.Instance.CurrentState);
+        string panel = game.Run("show");
+        Assert.Contains("GameUI_Ready/bg/Button_1/Label", panel);
+        Assert.DoesNotContain("GameUI_Ready/bg/Button_2", panel);
+        game.Run("click GameUI_Ready/bg/Button_3", "wait 0.5", "click PayUI_StartSkill_3/UI/Button/Buy_Button", "wait 0.1");
+        Assert.Contains("pay: 5512845 014 15", game.Printed.ToString());
+        game.Run("click PayUI_StartSkill_3/UI/Button/Close_Button", "wait 0.5", "click ContinueButton", "wait 1");
+        Assert.Equal(GameState.GamePlay, GameController.Instance.CurrentState);
+        Assert.Contains("ToolButton/Button_1", game.Run("show"));
+    }
+
+    [Fact]
+    public void HeroSkillFiresWhenItsCooldownAllows()
+    {
+        string save = TestGame.PastTutorialSave();
+        PlayerPrefs.SetInt("HEROLEVEL2", 1);
+        PlayerPrefs.SetInt("Hero_Use", 3);
+        PlayerPrefs.Save();
+        TestGame game = new TestGame(save);
+        game.Run("wait 8", "click SignButton", "wait 1", "click EndlessModeButton", "wait 3");
+        Assert.False(ItemPowerUpManager.Instance.IsInPowerUp(ItemType.Magnet));
+        game.Run("click Skill_1", "wait 0.1");
+        Assert.True(ItemPowerUpManager.Instance.IsInPowerUp(ItemType.Magnet));
+        Assert.Contains("does not take taps now", game.Run("click Skill_1"));
+        Assert.True(game.PlayUntil(() => !game.Run("click Skill_1").Contains("does not take taps"), 40));
     }
 }
