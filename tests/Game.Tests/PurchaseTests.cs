@@ -63,3 +63,41 @@ public class PurchaseTests
         Assert.Equal(GameState.GameOver, GameController.Instance.CurrentState);
     }
 }
+
+[Collection("engine")]
+public class MorePurchaseTests
+{
+    static int Requests(TestGame game, string pay) { return game.Printed.ToString().Split('\n').Count(l => l.Trim() == "pay: " + pay); }
+
+    [Fact]
+    public void HeroLevelsThreeAndFiveAndMaxLevelGoThroughBilling()
+    {
+        string save = TestGame.PastTutorialSave();
+        PlayerPrefs.SetInt("HEROLEVEL0", 3);
+        PlayerPrefs.Save();
+        TestGame game = new TestGame(save);
+        game.Run("wait 8", "click SignButton", "wait 1", "click LevelUp", "wait 0.1");
+        Assert.Equal(1, Requests(game, "5512851 020 3"));
+        Assert.Equal(3, PlayData.HeroLevel[0]);
+        game.Run("click MaxLevelUp", "wait 1", "click PayUI_MaxLevel/UI/Button/Buy_Button", "wait 0.1");
+        Assert.Equal(1, Requests(game, "5512843 012 12"));
+        game.Run("click PayUI_MaxLevel/UI/Button/Close_Button", "wait 1");
+        Assert.DoesNotContain("PayUI_MaxLevel", game.Run("show"));
+    }
+
+    [Fact]
+    public void GiftsOnTheResultsAndTheFailureScreens()
+    {
+        TestGame game = new TestGame(TestGame.PastTutorialSave());
+        game.Run("wait 8", "click SignButton", "wait 1", "click EndlessModeButton", "wait 3", "swipe left");
+        Assert.True(game.PlayUntil(() => GameController.Instance.CurrentState == GameState.GameOver, 60));
+        game.Run("wait 1", "click Close_Button", "wait 2");
+        if (game.Run("show").Contains("TreasureUI")) game.Run("click OK", "wait 2");
+        game.Run("click SuccessUI_Endless/Button/Gift_1", "wait 0.1");
+        Assert.Equal(1, Requests(game, "5512841 010 1"));
+        game.Run("click Back", "wait 2", "click LevelModeButton", "wait 1", "click Level1", "wait 1", "click GoGameButton", "wait 4", "swipe left");
+        Assert.True(game.PlayUntil(() => GameController.Instance.CurrentState == GameState.LevelFailed, 60));
+        game.Run("wait 1", "click Close_Button", "wait 2", "click FailedUI_Level/Button/Gift_1", "wait 0.1");
+        Assert.Equal(2, Requests(game, "5512841 010 1"));
+    }
+}
