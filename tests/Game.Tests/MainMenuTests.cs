@@ -5,9 +5,9 @@ using Xunit;
 [Collection("engine")]
 public class MainMenuTests
 {
-    static TestGame AtTheMenu(int diamonds = 10)
+    static TestGame AtTheMenu(int diamonds = 10, string save = null)
     {
-        TestGame game = new TestGame(TestGame.PastTutorialSave(diamonds));
+        TestGame game = new TestGame(save ?? TestGame.PastTutorialSave(diamonds));
         game.Run("wait 8");
         game.Run("click SignButton", "wait 1");
         return game;
@@ -104,5 +104,23 @@ public class MainMenuTests
         game.Run("key Escape", "wait 0.5", "click ExitButton");
         Assert.True(game.Player.Ended);
         Assert.Contains("exit", game.Printed.ToString());
+    }
+
+    [Fact]
+    public void StaminaComesBackEachThreeHundredSecondsAndCanBeBought()
+    {
+        string save = TestGame.PastTutorialSave();
+        PlayerPrefs.SetInt("Strength", 20);
+        PlayerPrefs.SetString("Strength_LastTime", DateTime.Now.AddSeconds(-650).ToString());
+        PlayerPrefs.Save();
+        TestGame game = AtTheMenu(10, save);
+        Assert.Equal(20, PlayData.Strength);
+        game.Run("click LevelModeButton", "wait 1");
+        Assert.Equal(22, PlayData.Strength);
+        Assert.Equal("22", game.Text("MainInfoUI/Strength"));
+        Assert.NotNull(game.Text("MainInfoUI/Time/M"));
+
+        game.Run("click Buy_Strength", "wait 1", "click PayUI_Strength/UI/Button/Buy_Button", "wait 0.1");
+        Assert.Contains("pay: 5512849 018 2", game.Printed.ToString());
     }
 }
