@@ -138,9 +138,9 @@ public class GamePlayer
         for (int i = 1; i <= steps; i++)
         {
             Input.SetTouch(i < steps ? TouchPhase.Moved : TouchPhase.Ended, start + dir * (length * i / steps));
-            if (i == steps && target != null) { Send<IPointerUpHandler>(target, h => h.OnPointerUp(data)); Send<IPointerExitHandler>(target, h => h.OnPointerExit(data)); }
             Frame();
         }
+        if (target != null) { Send<IPointerUpHandler>(target, h => h.OnPointerUp(data)); Send<IPointerExitHandler>(target, h => h.OnPointerExit(data)); }
         return "";
     }
 

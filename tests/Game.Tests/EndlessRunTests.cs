@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -44,5 +45,26 @@ public class EndlessRunTests
         game.Run("click Back", "wait 2");
         Assert.Contains("EndlessModeButton", game.Run("show"));
         Assert.Empty(EngineLoop.Errors);
+    }
+}
+
+[Collection("engine")]
+public class BlockedSideTests
+{
+    [Fact]
+    public void ASwipeIntoABarrierBesideThePlayerBumpsBackAndCostsALife()
+    {
+        TestGame game = new TestGame(TestGame.PastTutorialSave(10, 3));
+        game.Run("wait 8", "click SignButton", "wait 1", "click EndlessModeButton", "wait 3");
+        PlayerController player = PlayerController.Instance;
+        System.Func<float> gap = () => EngineLoop.Objects()
+            .Where(o => o.activeInHierarchy && o.GetComponent<Obstacle>() != null && o.transform.position.x < -1)
+            .Select(o => o.transform.position.z - player.transform.position.z).Where(d => d > 0).DefaultIfEmpty(999).Min();
+        for (int frame = 0; frame < 1500 && !(gap() > 0.25f && gap() < 0.45f); frame++) game.Run("wait 0.02");
+        Assert.InRange(gap(), 0.25f, 0.45f);
+        int life = GameUIController.Life;
+        game.Run("swipe left", "wait 1");
+        Assert.Equal(PlayerController.PlayerLane.MidLane, player.CurrentLane);
+        Assert.Equal(life - 1, GameUIController.Life);
     }
 }

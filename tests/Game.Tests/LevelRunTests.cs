@@ -79,5 +79,30 @@ public class LevelRunTests
         Assert.Equal(3, mission.GetStar());
         Assert.True(completed);
         Assert.Equal("奔跑100米", mission.GetDescribe());
+
+        LevelMission score = new LevelMission();
+        score.InitMission(2);
+        Assert.Equal(MissionType.GetScore, score.CurrentMission.Type);
+        score.UpdateProgress(650);
+        Assert.Equal(1, score.GetStar());
+        score.UpdateProgress(1);
+        Assert.Equal(2, score.GetStar());
+        Assert.Equal("获得300分", score.GetDescribe());
+    }
+
+    [Fact]
+    public void ScoreLevelProgressGrowsWithTheScore()
+    {
+        string save = TestGame.PastTutorialSave();
+        PlayerPrefs.SetInt("LEVEL_STAR0", 3);
+        PlayerPrefs.SetInt("LEVEL_STAR1", 0);
+        PlayerPrefs.Save();
+        TestGame game = new TestGame(save);
+        game.Run("wait 8", "click SignButton", "wait 1", "click LevelModeButton", "wait 1", "click Level2", "wait 1");
+        Assert.Equal("获得", game.Text("ReadyUI/UI/Target/Type1"));
+        game.Run("click GoGameButton", "wait 10");
+        Assert.Equal(MissionType.GetScore, LevelManager.Instance.CurrentLevelMission.CurrentMission.Type);
+        Assert.True(LevelManager.Instance.CurrentLevelMission.Progress >= 300);
+        Assert.True(LevelManager.Instance.GetStar() >= 1);
     }
 }

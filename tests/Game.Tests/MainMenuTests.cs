@@ -35,6 +35,10 @@ public class MainMenuTests
         game.Run("click ArrowRight", "wait 0.5");
         Assert.Equal(3, ExternalUIController.Instance.Hero_Use);
         Assert.Equal(2, PlayData.Hero_Use);
+        game.Run("swipe left DragButton", "wait 0.5");
+        Assert.Equal(4, ExternalUIController.Instance.Hero_Use);
+        game.Run("swipe right DragButton", "wait 0.5");
+        Assert.Equal(3, ExternalUIController.Instance.Hero_Use);
     }
 
     [Fact]

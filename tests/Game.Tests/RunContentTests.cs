@@ -50,6 +50,8 @@ public class RunContentTests
         Assert.True(carMoved);
         Assert.True(petFollows);
         Assert.True(PlayerDataManager.Instance.GetBoxCount() > 0);
+        Assert.True(WorldManager.Instance.CurrentDifficulty >= Difficulty.Hard);
+        Assert.True(PlayData.TearchGiant);
         Assert.Empty(EngineLoop.Errors);
     }
 }
