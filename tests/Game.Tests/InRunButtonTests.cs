@@ -63,10 +63,7 @@ public class InRunButtonTests
     [Fact]
     public void BoostPanelOpensWhenTheThirdLevelHasStarsAndHidesOwnedBoosts()
     {
-        string save = TestGame.PastTutorialSave();
-        PlayerPrefs.SetInt("LEVEL_STAR2", 2);
-        PlayerPrefs.SetInt("LifeAddLock", 1);
-        PlayerPrefs.Save();
+        string save = TestGame.PastTutorialSave(("LEVEL_STAR2", 2), ("LifeAddLock", 1));
         TestGame game = new TestGame(save);
         game.Run("wait 8", "click SignButton", "wait 1", "click EndlessModeButton", "wait 2.5");
         Assert.Equal(GameState.GamePasue, GameController.Instance.CurrentState);
@@ -83,10 +80,7 @@ public class InRunButtonTests
     [Fact]
     public void HeroSkillFiresWhenItsCooldownAllows()
     {
-        string save = TestGame.PastTutorialSave();
-        PlayerPrefs.SetInt("HEROLEVEL2", 1);
-        PlayerPrefs.SetInt("Hero_Use", 3);
-        PlayerPrefs.Save();
+        string save = TestGame.PastTutorialSave(("HEROLEVEL2", 1), ("Hero_Use", 3));
         TestGame game = new TestGame(save);
         game.Run("wait 8", "click SignButton", "wait 1", "click EndlessModeButton", "wait 3");
         Assert.False(ItemPowerUpManager.Instance.IsInPowerUp(ItemType.Magnet));

@@ -93,10 +93,7 @@ public class LevelRunTests
     [Fact]
     public void ScoreLevelProgressGrowsWithTheScore()
     {
-        string save = TestGame.PastTutorialSave();
-        PlayerPrefs.SetInt("LEVEL_STAR0", 3);
-        PlayerPrefs.SetInt("LEVEL_STAR1", 0);
-        PlayerPrefs.Save();
+        string save = TestGame.PastTutorialSave(("LEVEL_STAR0", 3), ("LEVEL_STAR1", 0));
         TestGame game = new TestGame(save);
         game.Run("wait 8", "click SignButton", "wait 1", "click LevelModeButton", "wait 1", "click Level2", "wait 1");
         Assert.Equal("获得", game.Text("ReadyUI/UI/Target/Type1"));

@@ -113,10 +113,7 @@ public class MainMenuTests
     [Fact]
     public void StaminaComesBackEachThreeHundredSecondsAndCanBeBought()
     {
-        string save = TestGame.PastTutorialSave();
-        PlayerPrefs.SetInt("Strength", 20);
-        PlayerPrefs.SetString("Strength_LastTime", DateTime.Now.AddSeconds(-650).ToString());
-        PlayerPrefs.Save();
+        string save = TestGame.PastTutorialSave(("Strength", 20), ("Strength_LastTime", DateTime.Now.AddSeconds(-650).ToString()));
         TestGame game = AtTheMenu(10, save);
         Assert.Equal(20, PlayData.Strength);
         game.Run("click LevelModeButton", "wait 1");

@@ -72,9 +72,7 @@ public class MorePurchaseTests
     [Fact]
     public void HeroLevelsThreeAndFiveAndMaxLevelGoThroughBilling()
     {
-        string save = TestGame.PastTutorialSave();
-        PlayerPrefs.SetInt("HEROLEVEL0", 3);
-        PlayerPrefs.Save();
+        string save = TestGame.PastTutorialSave(("HEROLEVEL0", 3));
         TestGame game = new TestGame(save);
         game.Run("wait 8", "click SignButton", "wait 1", "click LevelUp", "wait 0.1");
         Assert.Equal(1, Requests(game, "5512851 020 3"));

@@ -105,6 +105,19 @@ public class TestGame
         }, seconds);
     }
 
+    /// <summary>A save past the first launch with these keys set as well.</summary>
+    public static string PastTutorialSave(params (string key, object value)[] settings)
+    {
+        string file = PastTutorialSave();
+        foreach (var setting in settings)
+        {
+            if (setting.value is string) PlayerPrefs.SetString(setting.key, (string)setting.value);
+            else PlayerPrefs.SetInt(setting.key, (int)setting.value);
+        }
+        PlayerPrefs.Save();
+        return file;
+    }
+
     /// <summary>Runs a wait until the condition holds (checked each tenth of a second), at most the given seconds.</summary>
     public bool WaitFor(System.Func<bool> condition, float seconds)
     {
