@@ -1,10 +1,11 @@
 using UnityEngine;
 
 /// <summary>
-/// The super shield pickup: the player sprints through everything for a while.
+/// Super-shield pickup, collected when the player's tagged collider enters the trigger.
 /// </summary>
 public class SuperShield : Item
 {
+
     protected override void TouchedPlayer()
     {
         base.TouchedPlayer();
