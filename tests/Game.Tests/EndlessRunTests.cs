@@ -68,3 +68,21 @@ public class BlockedSideTests
         Assert.Equal(life - 1, GameUIController.Life);
     }
 }
+
+[Collection("engine")]
+public class ShieldTests
+{
+    [Fact]
+    public void AShieldTakesOneHitInsteadOfALife()
+    {
+        TestGame game = new TestGame(TestGame.PastTutorialSave());
+        game.Run("wait 8", "click SignButton", "wait 1", "click EndlessModeButton", "wait 3", "click Button_2", "wait 0.1");
+        Assert.True(ItemPowerUpManager.Instance.IsInPowerUp(ItemType.Shield));
+        int life = GameUIController.Life;
+        float start = Time.time;
+        game.Run("swipe left");
+        Assert.True(game.PlayUntil(() => !ItemPowerUpManager.Instance.IsInPowerUp(ItemType.Shield), 10));
+        Assert.True(Time.time - start < SingletonObject<GeneralDataManager>.Instance.GetPowerUpLastTime(ItemType.Shield) - 1);
+        Assert.Equal(life, GameUIController.Life);
+    }
+}
