@@ -30,9 +30,7 @@ namespace UnityEngine
         public static object Copy(object value, Func<Object, Object> remap)
         {
             if (value == null || value is string || value.GetType().IsPrimitive || value.GetType().IsEnum) return value;
-            Object obj = value as Object;
-            if (obj != null) return remap(obj);
-            if ((object)obj == null && value is Object) return null;
+            if (value is Object) return (Object)value == null ? null : remap((Object)value);
             Type t = value.GetType();
             if (t.IsArray)
             {
@@ -81,25 +79,23 @@ namespace UnityEngine
                 if (pair.Key is Component) Serialization.CopyFields(pair.Key, pair.Value, remap);
             }
             Transform t = clone.transform;
-            t.activeSelfFlagOnClone(false);
             if (parent != null) t.SetParent(parent, false);
             if (position.HasValue) { t.position = position.Value; t.rotation = rotation.Value; }
-            t.activeSelfFlagOnClone(source.activeSelf);
+            Activate(clone, source.activeSelf);
             return original is GameObject ? (Object)clone : map[original];
         }
 
-        static void activeSelfFlagOnClone(this Transform t, bool active)
+        /// <summary>Sets the placed clone's own active flag; it wakes if that makes it active.</summary>
+        static void Activate(GameObject go, bool active)
         {
-            GameObject go = t.gameObject;
-            bool was = go.activeInHierarchy;
             go.activeSelfFlag = active;
-            if (go.activeInHierarchy && !was) go.Activation(true);
+            if (go.activeInHierarchy) go.Activation(true);
         }
 
         static GameObject CopyTree(GameObject source, Dictionary<Object, Object> map)
         {
             GameObject go = new GameObject(source.name, source.transform.GetType());
-            go.activeSelfFlag = source == null || source.transform.parent == null ? false : source.activeSelfFlag;
+            go.activeSelfFlag = source.transform.parent != null && source.activeSelfFlag;  // the root wakes once placed
             go.tag = source.tag; go.layer = source.layer; go.placeholder = source.placeholder; go.fromData = source.fromData;
             Transform st = source.transform, t = go.transform;
             t.localPosition = st.localPosition; t.localRotation = st.localRotation; t.localScale = st.localScale;
