@@ -56,4 +56,24 @@ public class FirstLaunchTests
         Assert.DoesNotContain("step_1_1", next.Run("show"));
         Assert.Empty(EngineLoop.Errors);
     }
+
+    [Fact]
+    public void MenuTutorialPetThenToolStepsAreSaved()
+    {
+        string save = TestGame.PastTutorialSave(("TEARCHERSTEP3", 0), ("TEARCHERSTEP4", 0), ("HEROLEVEL0", 2));
+        TestGame game = new TestGame(save);
+        game.Run("wait 8", "click SignButton", "wait 1");
+        game.Run("click step_4_1(Clone)", "wait 1");
+        Assert.Contains("SelectUI/Pet/PetInfo/LevelNum", game.Run("show"));
+        game.Run("click step_4_2(Clone)", "wait 1");
+        Assert.Equal(2, PlayData.PetLockLevel[0]);
+        Assert.True(LocalDataBase.GetBool("TEARCHERSTEP3", false));
+
+        TestGame next = new TestGame(game.SaveFile);
+        next.Run("wait 8", "click step_5_1(Clone)", "wait 1");
+        Assert.Contains("SelectUI/Tool/ToolInFo/LevelNum", next.Run("show"));
+        next.Run("click step_5_2(Clone)", "wait 1");
+        Assert.Equal(2, PlayData.Tool_Level[0]);
+        Assert.True(LocalDataBase.GetBool("TEARCHERSTEP4", false));
+    }
 }
