@@ -86,7 +86,7 @@ namespace PathologicalGames
         public void Despawn(Transform instance) { Despawn(instance, group); }
         public void Despawn(Transform instance, float seconds, Transform parent)
         {
-            EngineLoopDelay(seconds, () => { if (instance != null && spawned.ContainsKey(instance)) Despawn(instance, parent); });
+            EngineLoop.Delay(seconds, () => { if (this != null && instance != null && spawned.ContainsKey(instance)) Despawn(instance, parent); });
         }
         public void Despawn(Transform instance, Transform parent)
         {
@@ -100,7 +100,5 @@ namespace PathologicalGames
             idle[prefabName].Add(instance);
         }
 
-        void EngineLoopDelay(float seconds, Action action) { StartCoroutine(After(seconds, action)); }
-        System.Collections.IEnumerator After(float seconds, Action action) { yield return new WaitForSeconds(seconds); action(); }
     }
 }
