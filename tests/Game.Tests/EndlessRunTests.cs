@@ -54,8 +54,8 @@ public class BlockedSideTests
     [Fact]
     public void ASwipeIntoABarrierBesideThePlayerBumpsBackAndCostsALife()
     {
-        TestGame game = new TestGame(TestGame.PastTutorialSave(10, 3));
-        game.Run("wait 8", "click SignButton", "wait 1", "click EndlessModeButton", "wait 3");
+        TestGame game = TestGame.AtTheMenu(TestGame.PastTutorialSave(10, 3));
+        game.Run("click EndlessModeButton", "wait 3");
         PlayerController player = PlayerController.Instance;
         System.Func<float> gap = () => EngineLoop.Objects()
             .Where(o => o.activeInHierarchy && o.GetComponent<Obstacle>() != null && o.transform.position.x < -1)
@@ -75,8 +75,8 @@ public class ShieldTests
     [Fact]
     public void AShieldTakesOneHitInsteadOfALife()
     {
-        TestGame game = new TestGame(TestGame.PastTutorialSave());
-        game.Run("wait 8", "click SignButton", "wait 1", "click EndlessModeButton", "wait 3", "click Button_2", "wait 0.1");
+        TestGame game = TestGame.AtTheMenu();
+        game.Run("click EndlessModeButton", "wait 3", "click Button_2", "wait 0.1");
         Assert.True(ItemPowerUpManager.Instance.IsInPowerUp(ItemType.Shield));
         int life = GameUIController.Life;
         float start = Time.time;

@@ -61,8 +61,7 @@ public class FirstLaunchTests
     public void MenuTutorialPetThenToolStepsAreSaved()
     {
         string save = TestGame.PastTutorialSave(("TEARCHERSTEP3", 0), ("TEARCHERSTEP4", 0), ("HEROLEVEL0", 2));
-        TestGame game = new TestGame(save);
-        game.Run("wait 8", "click SignButton", "wait 1");
+        TestGame game = TestGame.AtTheMenu(save);
         game.Run("click step_4_1(Clone)", "wait 1");
         Assert.Contains("SelectUI/Pet/PetInfo/LevelNum", game.Run("show"));
         game.Run("click step_4_2(Clone)", "wait 1");

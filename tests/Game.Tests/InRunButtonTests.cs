@@ -6,8 +6,8 @@ public class InRunButtonTests
 {
     static TestGame Running()
     {
-        TestGame game = new TestGame(TestGame.PastTutorialSave());
-        game.Run("wait 8", "click SignButton", "wait 1", "click EndlessModeButton", "wait 2");
+        TestGame game = TestGame.AtTheMenu();
+        game.Run("click EndlessModeButton", "wait 2");
         return game;
     }
 
@@ -64,8 +64,8 @@ public class InRunButtonTests
     public void BoostPanelOpensWhenTheThirdLevelHasStarsAndHidesOwnedBoosts()
     {
         string save = TestGame.PastTutorialSave(("LEVEL_STAR2", 2), ("LifeAddLock", 1));
-        TestGame game = new TestGame(save);
-        game.Run("wait 8", "click SignButton", "wait 1", "click EndlessModeButton", "wait 2.5");
+        TestGame game = TestGame.AtTheMenu(save);
+        game.Run("click EndlessModeButton", "wait 2.5");
         Assert.Equal(GameState.GamePasue, GameController.Instance.CurrentState);
         string panel = game.Run("show");
         Assert.Contains("GameUI_Ready/bg/Button_1/Label", panel);
@@ -81,8 +81,8 @@ public class InRunButtonTests
     public void HeroSkillFiresWhenItsCooldownAllows()
     {
         string save = TestGame.PastTutorialSave(("HEROLEVEL2", 1), ("Hero_Use", 3));
-        TestGame game = new TestGame(save);
-        game.Run("wait 8", "click SignButton", "wait 1", "click EndlessModeButton", "wait 3");
+        TestGame game = TestGame.AtTheMenu(save);
+        game.Run("click EndlessModeButton", "wait 3");
         Assert.False(ItemPowerUpManager.Instance.IsInPowerUp(ItemType.Magnet));
         game.Run("click Skill_1", "wait 0.1");
         Assert.True(ItemPowerUpManager.Instance.IsInPowerUp(ItemType.Magnet));

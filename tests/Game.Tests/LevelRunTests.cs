@@ -6,8 +6,8 @@ public class LevelRunTests
 {
     static TestGame AtLevelStart(int level)
     {
-        TestGame game = new TestGame(TestGame.PastTutorialSave());
-        game.Run("wait 8", "click SignButton", "wait 1", "click LevelModeButton", "wait 1", "click Level" + level, "wait 1");
+        TestGame game = TestGame.AtTheMenu();
+        game.Run("click LevelModeButton", "wait 1", "click Level" + level, "wait 1");
         return game;
     }
 
@@ -94,8 +94,8 @@ public class LevelRunTests
     public void ScoreLevelProgressGrowsWithTheScore()
     {
         string save = TestGame.PastTutorialSave(("LEVEL_STAR0", 3), ("LEVEL_STAR1", 0));
-        TestGame game = new TestGame(save);
-        game.Run("wait 8", "click SignButton", "wait 1", "click LevelModeButton", "wait 1", "click Level2", "wait 1");
+        TestGame game = TestGame.AtTheMenu(save);
+        game.Run("click LevelModeButton", "wait 1", "click Level2", "wait 1");
         Assert.Equal("获得", game.Text("ReadyUI/UI/Target/Type1"));
         game.Run("click GoGameButton", "wait 10");
         Assert.Equal(MissionType.GetScore, LevelManager.Instance.CurrentLevelMission.CurrentMission.Type);

@@ -7,10 +7,7 @@ public class MainMenuTests
 {
     static TestGame AtTheMenu(int diamonds = 10, string save = null)
     {
-        TestGame game = new TestGame(save ?? TestGame.PastTutorialSave(diamonds));
-        game.Run("wait 8");
-        game.Run("click SignButton", "wait 1");
-        return game;
+        return TestGame.AtTheMenu(save ?? TestGame.PastTutorialSave(diamonds));
     }
 
     [Fact]

@@ -7,17 +7,10 @@ public class PurchaseTests
 {
     static int Requests(TestGame game, string pay) { return game.Printed.ToString().Split('\n').Count(l => l.Trim() == "pay: " + pay); }
 
-    static TestGame AtTheMenu(string save)
-    {
-        TestGame game = new TestGame(save);
-        game.Run("wait 8", "click SignButton", "wait 1");
-        return game;
-    }
-
     [Fact]
     public void MenuPurchasesAreAnsweredUnpaidAndATapWhilePendingSendsNothing()
     {
-        TestGame game = AtTheMenu(TestGame.PastTutorialSave());
+        TestGame game = TestGame.AtTheMenu();
         game.Run("click Buy_Coin", "wait 1", "click Buy_Button", "click Buy_Button");
         Assert.Equal(1, Requests(game, "5512832 001 10"));
         game.Run("wait 0.1");
@@ -41,8 +34,7 @@ public class PurchaseTests
     [Fact]
     public void WithoutThePiecePanelDeathGoesStraightToTheResults()
     {
-        TestGame game = new TestGame(TestGame.PastTutorialSave(), ConfigServer.Reply(1, new[] { 0, 0, 0, 1, 1, 0 }));
-        game.Run("wait 8", "click SignButton", "wait 1");
+        TestGame game = TestGame.AtTheMenu(null, ConfigServer.Reply(1, new[] { 0, 0, 0, 1, 1, 0 }));
         Assert.False(ServerData.NonePieceBuyUI);
         game.Run("click EndlessModeButton", "wait 3", "swipe left");
         Assert.True(game.PlayUntil(() => GameController.Instance.CurrentState == GameState.GameOver, 60));
@@ -54,7 +46,7 @@ public class PurchaseTests
     [Fact]
     public void ReviveOfferSendsItsPayAndStaysUntilClosed()
     {
-        TestGame game = AtTheMenu(TestGame.PastTutorialSave());
+        TestGame game = TestGame.AtTheMenu();
         game.Run("click EndlessModeButton", "wait 3", "swipe left");
         Assert.True(game.PlayUntil(() => GameController.Instance.CurrentState == GameState.GameOver, 60));
         game.Run("wait 1", "click Buy_Button", "wait 0.1");
@@ -73,8 +65,8 @@ public class MorePurchaseTests
     public void HeroLevelsThreeAndFiveAndMaxLevelGoThroughBilling()
     {
         string save = TestGame.PastTutorialSave(("HEROLEVEL0", 3));
-        TestGame game = new TestGame(save);
-        game.Run("wait 8", "click SignButton", "wait 1", "click LevelUp", "wait 0.1");
+        TestGame game = TestGame.AtTheMenu(save);
+        game.Run("click LevelUp", "wait 0.1");
         Assert.Equal(1, Requests(game, "5512851 020 3"));
         Assert.Equal(3, PlayData.HeroLevel[0]);
         game.Run("click MaxLevelUp", "wait 1", "click PayUI_MaxLevel/UI/Button/Buy_Button", "wait 0.1");
@@ -86,8 +78,8 @@ public class MorePurchaseTests
     [Fact]
     public void GiftsOnTheResultsAndTheFailureScreens()
     {
-        TestGame game = new TestGame(TestGame.PastTutorialSave());
-        game.Run("wait 8", "click SignButton", "wait 1", "click EndlessModeButton", "wait 3", "swipe left");
+        TestGame game = TestGame.AtTheMenu();
+        game.Run("click EndlessModeButton", "wait 3", "swipe left");
         Assert.True(game.PlayUntil(() => GameController.Instance.CurrentState == GameState.GameOver, 60));
         game.Run("wait 1", "click Close_Button", "wait 2");
         if (game.Run("show").Contains("TreasureUI")) game.Run("click OK", "wait 2");

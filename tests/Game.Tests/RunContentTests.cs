@@ -9,8 +9,8 @@ public class RunContentTests
     [Fact]
     public void ALongRunMeetsEveryPickupLettersBoxesEnemiesCarsRivalsAndThePet()
     {
-        TestGame game = new TestGame(TestGame.PastTutorialSave(10, 99, 1));
-        game.Run("wait 8", "click SignButton", "wait 1", "click EndlessModeButton", "wait 2");
+        TestGame game = TestGame.AtTheMenu(TestGame.PastTutorialSave(10, 99, 1));
+        game.Run("click EndlessModeButton", "wait 2");
         Assert.Contains(EngineLoop.Objects(), o => o.activeInHierarchy && o.GetComponent<AIPlayer>() != null);
 
         HashSet<ItemType> powerUps = new HashSet<ItemType>();
@@ -62,8 +62,8 @@ public class TreasureBoxTests
     [Fact]
     public void BoxesFromTheRunOpenTheTreasureBoxThenTheResults()
     {
-        TestGame game = new TestGame(TestGame.PastTutorialSave());
-        game.Run("wait 8", "click SignButton", "wait 1", "click EndlessModeButton", "wait 2");
+        TestGame game = TestGame.AtTheMenu();
+        game.Run("click EndlessModeButton", "wait 2");
         Assert.True(game.PlayUntil(() => PlayerDataManager.Instance.GetBoxCount() > 0, 60));
         game.Run("swipe left");
         Assert.True(game.PlayUntil(() => GameController.Instance.CurrentState == GameState.GameOver, 60));

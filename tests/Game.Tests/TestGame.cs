@@ -105,6 +105,15 @@ public class TestGame
         }, seconds);
     }
 
+    /// <summary>A launch on a save past the first launch (by default a new one), at the main menu
+    /// with the day's sign-in taken.</summary>
+    public static TestGame AtTheMenu(string save = null, string serverReply = null)
+    {
+        TestGame game = new TestGame(save ?? PastTutorialSave(), serverReply);
+        game.Run("wait 8", "click SignButton", "wait 1");
+        return game;
+    }
+
     /// <summary>A save past the first launch with these keys set as well.</summary>
     public static string PastTutorialSave(params (string key, object value)[] settings)
     {

@@ -10,8 +10,8 @@ public class TrialTests
     [Fact]
     public void HeroTrialThenTheOfferThenOwnHeroBackAndTheNextOfferLater()
     {
-        TestGame game = new TestGame(TestGame.PastTutorialSave());
-        game.Run("wait 8", "click SignButton", "wait 1", "click EndlessModeButton");
+        TestGame game = TestGame.AtTheMenu();
+        game.Run("click EndlessModeButton");
         int hero = GameUIController.TryHero_Use;
         Assert.True(hero > 1 && PlayData.HeroLevel[hero - 1] == 0);
         Assert.True(game.WaitFor(() => game.Run("show").Contains("TryUI_Start/timeNum"), 12));
@@ -32,8 +32,8 @@ public class TrialTests
     [Fact]
     public void PetTrialWhenEveryHeroIsOwned()
     {
-        TestGame game = new TestGame(TestGame.PastTutorialSave(10, 2, 1, true));
-        game.Run("wait 8", "click SignButton", "wait 1", "click EndlessModeButton");
+        TestGame game = TestGame.AtTheMenu(TestGame.PastTutorialSave(10, 2, 1, true));
+        game.Run("click EndlessModeButton");
         Assert.Equal(TryType.Pet, GameUIController.tryType);
         int pet = GameUIController.TryPet_Use;
         Assert.True(game.WaitFor(() => EngineLoop.Objects().Any(o => o.activeInHierarchy && o.name == "Pet" + pet + "(Clone)"), 20));
