@@ -103,13 +103,22 @@ public class GamePlayer
     {
         GameObject target = FindActive(name);
         if (target == null) return "no active object " + name + "\n";
-        if (!Hittable(target)) { Frame(); return name + " does not take taps now\n"; }
+        bool hit = Hittable(target);
         PointerEventData data = new PointerEventData();
-        Send<IPointerDownHandler>(target, h => h.OnPointerDown(data));
-        Send<IPointerUpHandler>(target, h => h.OnPointerUp(data));
-        Send<IPointerClickHandler>(target, h => h.OnPointerClick(data));
+        if (hit)
+        {
+            Send<IPointerDownHandler>(target, h => h.OnPointerDown(data));
+            Send<IPointerUpHandler>(target, h => h.OnPointerUp(data));
+            Send<IPointerClickHandler>(target, h => h.OnPointerClick(data));
+        }
+        // The finger is seen by Input.touches too, as on the phone: down in this frame, up in the next,
+        // so two clicks in a row are a double tap.
+        if (Input.touchCount > 0) Frame();
+        Vector2 at = new Vector2(Screen.width / 2f, Screen.height / 2f);
+        Input.SetTouch(TouchPhase.Began, at);
         Frame();
-        return "";
+        Input.SetTouch(TouchPhase.Ended, at);
+        return hit ? "" : name + " does not take taps now\n";
     }
 
     string Swipe(string arg)

@@ -30,6 +30,11 @@ public class FirstLaunchTests
             Assert.True(game.WaitFor(() => game.Run("show").Contains("Teach: Swip " + swipe) && Time.timeScale < 0.5f, 10));
             game.Run("swipe " + swipe.ToLower());
         }
+        Assert.True(game.WaitFor(() => Time.timeScale < 0.5f, 10));
+        game.Run("wait 1", "click UIRoot", "wait 1");
+        Assert.Equal(0f, Time.timeScale);
+        game.Run("click UIRoot", "wait 0.1");
+        Assert.Equal(1f, Time.timeScale);
         Assert.True(game.WaitFor(() => !TutorialManager.Instance.IsTutorial, 10));
         Assert.False(LocalDataBase.GetBool("StartTutorial", true));
 
