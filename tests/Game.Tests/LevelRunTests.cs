@@ -40,6 +40,20 @@ public class LevelRunTests
     }
 
     [Fact]
+    public void ALockedLevelDoesNothingAndTooLittleStaminaOpensItsPanel()
+    {
+        TestGame game = TestGame.AtTheMenu(TestGame.PastTutorialSave(("Strength", 4), ("Strength_LastTime", System.DateTime.Now.ToString())));
+        game.Run("click LevelModeButton", "wait 1");
+        Assert.Equal("", game.Run("click Level3", "wait 1"));
+        Assert.DoesNotContain("ReadyUI", game.Run("show"));
+        game.Run("click Level1", "wait 1", "click GoGameButton", "wait 1");
+        string shown = game.Run("show");
+        Assert.Contains("PayUI_Strength/UI/Button/Buy_Button", shown);
+        Assert.Contains("ReadyUI/UI/LevelNum", shown);
+        Assert.Equal(4, PlayData.Strength);
+    }
+
+    [Fact]
     public void LevelLostBeforeAllStarsEndsOnTheFailureScreenWithTheCoins()
     {
         TestGame game = AtLevelStart(1);
