@@ -39,9 +39,13 @@ public class MainMenuTests
     }
 
     [Fact]
-    public void HeroTwoWithTooFewDiamondsShowsTheToast()
+    public void TooFewCoinsOpenTheCoinPanelAndTooFewDiamondsForHeroTwoShowTheToast()
     {
-        TestGame game = AtTheMenu(10);
+        TestGame game = AtTheMenu(10, TestGame.PastTutorialSave(("CoinNum", 100)));
+        game.Run("click LevelUp", "wait 1");
+        Assert.Contains("PayUI_Coin/UI/Button/Buy_Button", game.Run("show"));
+        Assert.Equal(1, PlayData.HeroLevel[0]);
+        game.Run("click Close_Button", "wait 1");
         game.Run("click ArrowRight", "click LockButton", "wait 1", "click Buy_Button", "wait 1");
         Assert.Contains("toast: 钻石不足!", game.Printed.ToString());
         Assert.Equal(0, PlayData.HeroLevel[1]);
@@ -87,6 +91,13 @@ public class MainMenuTests
         again.Run("wait 8");
         Assert.DoesNotContain("SignButton", again.Run("show"));
         Assert.Equal(DateTime.Now.ToShortDateString(), PlayData.LastSignTime);
+
+        PlayerPrefs.SetString("LastSignTime", DateTime.Now.AddDays(-1).ToShortDateString());
+        PlayerPrefs.Save();
+        TestGame nextDay = new TestGame(game.SaveFile);
+        nextDay.Run("wait 8", "click SignButton", "wait 1");
+        Assert.Equal(2, PlayData.SignDay);
+        Assert.Contains("toast:  获得无敌冲刺*3 ", nextDay.Printed.ToString());
     }
 
     [Fact]
