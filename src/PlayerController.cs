@@ -1222,6 +1222,7 @@ public class PlayerController : MonoBehaviourSingleton<PlayerController>, IDamag
         IsJumping = true;
         IsFalling = false;
         IsGrounded = false;
+        _verticalSpeed = CalculateJumpVerticalSpeed(JumpHeightSuperSneakers);
         MAnimatorManager.SetSate(PlayerAnimatorState.Jump);
     }
 

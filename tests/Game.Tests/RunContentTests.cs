@@ -54,6 +54,30 @@ public class RunContentTests
         Assert.True(PlayData.TearchGiant);
         Assert.Empty(EngineLoop.Errors);
     }
+
+    [Fact]
+    public void AJetpackOverThePieceWithoutCoinsAndAJumpPadOverItsBarrier()
+    {
+        TestGame game = TestGame.AtTheMenu();
+        game.Run("click EndlessModeButton", "wait 2");
+        Transform start = WorldManager.Instance.CurrentPiece.transform;
+        float z = PlayerController.Instance.transform.position.z;
+        new SpawnerData { Rule = SpawnerRule.Absolute, PrefabName = "Jetpack", Position = new Vector3(0, 0.5f, z + 10 - start.position.z) }.TrySpawn(PoolManagerHandler.Instance.GetItemSpawnPool(), start);
+        Assert.True(game.PlayUntil(() => PlayerController.Instance.IsInState(PlayerStates.Fly), 3));
+        Assert.Equal(30, PlayerController.Instance.MoveSpeed);
+        Assert.Empty(EngineLoop.Errors);
+
+        Assert.True(game.PlayUntil(() => !PlayerController.Instance.IsInState(PlayerStates.Fly) && PlayerController.Instance.transform.position.y == 0, 10));
+        Transform piece = WorldManager.Instance.CurrentPiece.transform;
+        z = PlayerController.Instance.transform.position.z;
+        int lives = PlayerDataManager.Instance.GetPlayerLife();
+        new SpawnerData { Rule = SpawnerRule.Absolute, PrefabName = "JumpPad", Position = new Vector3(0, 0.5f, z + 10 - piece.position.z) }.TrySpawn(PoolManagerHandler.Instance.GetItemSpawnPool(), piece);
+        new SpawnerData { Rule = SpawnerRule.Absolute, PrefabName = "Barrier", Position = new Vector3(0, 0, z + 16 - piece.position.z) }.TrySpawn(PoolManagerHandler.Instance.GetObstacleSpawnPool(WorldType.World1), piece);
+        float top = 0;
+        game.PlayUntil(() => { top = Mathf.Max(top, PlayerController.Instance.transform.position.y); return PlayerController.Instance.transform.position.z > z + 18; }, 3);
+        Assert.True(top > 4);
+        Assert.Equal(lives, PlayerDataManager.Instance.GetPlayerLife());
+    }
 }
 
 [Collection("engine")]
