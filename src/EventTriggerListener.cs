@@ -5,12 +5,11 @@ using UnityEngine.EventSystems;
 /// Hands the pointer events of its object to the handlers that the UI code sets, each given the
 /// object that was touched.
 /// </summary>
-public class EventTriggerListener : MonoBehaviour, IPointerClickHandler, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler
+public class EventTriggerListener : MonoBehaviour, IPointerClickHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler
 {
     public delegate void VoidDelegate(GameObject go);
 
     public VoidDelegate onClick;
-    public VoidDelegate onDown;
     public VoidDelegate onUp;
     public VoidDelegate onEnter;
     public VoidDelegate onExit;
@@ -28,11 +27,6 @@ public class EventTriggerListener : MonoBehaviour, IPointerClickHandler, IPointe
     public void OnPointerClick(PointerEventData eventData)
     {
         if (onClick != null) onClick(gameObject);
-    }
-
-    public void OnPointerDown(PointerEventData eventData)
-    {
-        if (onDown != null) onDown(gameObject);
     }
 
     public void OnPointerUp(PointerEventData eventData)

@@ -1,21 +1,17 @@
 // Stand-in for the phone's Java side behind AndroidJavaObject: the game's activity with its
 // billing SDK, toasts, network check and exit. Answers go to the callback object by
 // SendMessage(method, arg) on the next frame, as the phone's UnitySendMessage does. Pay always
-// answers payFailed (unpaid); only a test's own call to AnswerPaysWith may change that.
+// answers payFailed (unpaid).
 using System;
 
 namespace UnityEngine
 {
     public class AndroidJavaObject
     {
-        static string payAnswer = "payFailed";
         string callbackObject;
 
         /// <summary>Ends the player: set by the program that runs the game.</summary>
         public static Action Exit;
-
-        /// <summary>For tests only: the method Pay answers with (paySuccess, payCancel or payFailed).</summary>
-        public static void AnswerPaysWith(string method) { payAnswer = method; }
 
         public void Call(string methodName, params object[] args)
         {
@@ -28,7 +24,7 @@ namespace UnityEngine
                     break;
                 case "Pay":
                     Console.WriteLine("pay: " + string.Join(" ", args));
-                    Answer(payAnswer, args[0].ToString());
+                    Answer("payFailed", args[0].ToString());
                     break;
                 case "TipPay": Console.WriteLine("toast: " + args[0]); break;
                 case "exit":

@@ -1,4 +1,4 @@
-// Stand-in for the DOTween plug-in (DG.Tweening): the called tweens (DOScale, DORotate) with
+// Stand-in for the DOTween plug-in (DG.Tweening): the called tweens (DOScale, DOMove, DORotate) with
 // SetUpdate and OnComplete, advanced each frame by the engine's time (unscaled with SetUpdate(true))
 // with DOTween's default ease, OutQuad.
 using System;

@@ -41,7 +41,6 @@ namespace UnityEngine
             if (t <= 0f) EngineLoop.pendingDestroy.Add(obj);
             else EngineLoop.Delay(t, () => Destroy(obj));
         }
-        public static void DestroyImmediate(Object obj) { if (obj != null) obj.DestroyNow(); }
         public static void DestroyObject(Object obj) { Destroy(obj); }
 
         public static void DontDestroyOnLoad(Object target)
@@ -68,7 +67,6 @@ namespace UnityEngine
 
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject { return (T)Activator.CreateInstance(typeof(T), true); }
     }
 
     public class Component : Object

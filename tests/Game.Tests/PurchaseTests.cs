@@ -67,7 +67,7 @@ public class PurchaseTests
 public class MorePurchaseTests
 {
     [Fact]
-    public void HeroLevelsThreeAndFiveAndMaxLevelGoThroughBilling()
+    public void LevelUpAtHeroLevelThreeAndMaxLevelUpGoThroughBilling()
     {
         string save = TestGame.PastTutorialSave(("HEROLEVEL0", 3));
         TestGame game = TestGame.AtTheMenu(save);

@@ -47,7 +47,6 @@ namespace UnityEngine.Events
         readonly List<UnityAction> listeners = new List<UnityAction>();
         public List<PersistentCall> persistentCalls = new List<PersistentCall>();
         public void AddListener(UnityAction call) { listeners.Add(call); }
-        public void RemoveAllListeners() { listeners.Clear(); }
         public void Invoke()
         {
             foreach (PersistentCall call in persistentCalls.ToArray())
