@@ -16,7 +16,7 @@ public abstract class AbstractAbility : IAbility
 	public virtual void ResetAbility()
 	{
 		this.IsCoolDown = false;
-		this.CoolDownTime = 0f;
+		this.CoolDownInverval = 0f;
 	}
 	public virtual void UseAbility(Emitter emitter)
 	{

@@ -170,8 +170,8 @@ public class Coin : Item
     }
 
     /// <summary>
-    /// A coin respawned during an active magnet starts magnetized, because the start event has
-    /// already fired.
+    /// A coin respawned during an active magnet or double coin starts magnetized or doubled,
+    /// because the start event has already fired.
     /// </summary>
     public override void Reset()
     {
@@ -179,6 +179,8 @@ public class Coin : Item
         _isMagneted = false;
         _isVisiable = false;
         _doubleCoinGameObject.SetActive(false);
+        if (MonoBehaviourSingleton<ItemPowerUpManager>.Instance.IsInPowerUp(ItemType.DoubleCoin))
+            ActiveDoubleCoin();
         if (MonoBehaviourSingleton<ItemPowerUpManager>.Instance.IsInPowerUp(ItemType.Magnet))
         {
             IsMagnetized = true;

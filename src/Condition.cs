@@ -24,6 +24,7 @@ public class Condition{
 		IsLoop = loop;
 		CurrenType = type;
 		TargetNum = target;
+		_disRange = new Vector2(target, target);
 		IsComplete = false;
 		CallBack = callBack;
 

@@ -92,8 +92,9 @@ public class EnemyNormal : Enemy {
         Hp = InitialHp;
     }
 
-    public void OnSpawned()
+    public override void OnSpawned()
     {
+        base.OnSpawned();
         SetState(EnemyState.Born);
     }
 

@@ -290,7 +290,11 @@ public class GameController : MonoBehaviourSingleton<GameController>
         {
             PetList[GameUIController.TryPet_Use].transform.localEulerAngles = ShowAngle;
         }
-        ChangePet(PlayData.Pet_Use);
+        // A player who owns no pet only has the try-on pet hidden.
+        if (PlayData.Pet_Use > 0)
+            ChangePet(PlayData.Pet_Use);
+        else
+            HidePet();
 
         MonoBehaviourSingleton<PlayerController>.Instance.PlayerAndPetSkill.ChangeBackPet();
     }

@@ -104,10 +104,12 @@ public class InputManager : MonoBehaviourSingleton<InputManager>
 	}
 
 	/// <summary>
-	/// Also run from Update; the frame check stops the same frame being handled twice.
+	/// Also run from Update; the frame check stops the same frame being handled twice. Input is
+	/// ignored while paused, as in Update.
 	/// </summary>
 	private void FixedUpdate()
 	{
+		if (MonoBehaviourSingleton<GameController>.Instance != null && MonoBehaviourSingleton<GameController>.Instance.IsGamePaused) return;
 		HandleControls();
 	}
 

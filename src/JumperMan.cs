@@ -17,7 +17,7 @@ public class JumperMan : MonoBehaviour
 	private void Update()
 	{
 		horizontalInput = Input.GetAxis("Horizontal");
-		isGrounded = Physics.CheckSphere(base.transform.position, 0.8f);
+		isGrounded = Physics.CheckSphere(base.transform.position, 0.8f, ~(1 << base.gameObject.layer));
 		if (Input.GetKeyDown(KeyCode.Space) && isGrounded)
 		{
 			Vector3 velocity = _rigidbody.velocity;

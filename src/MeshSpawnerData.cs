@@ -13,7 +13,8 @@ public class MeshSpawnerData
     public Vector3 Position;
 
     /// <summary>
-    /// Position is an offset from the parent's position, and rotation is always identity.
+    /// Position is an offset from the parent's position (the world position with no parent), and
+    /// rotation is always identity.
     /// </summary>
     public Transform TrySpawn(PathologicalGames.SpawnPool spawnPool, Transform parent)
     {
@@ -22,7 +23,7 @@ public class MeshSpawnerData
                 return spawnPool.Spawn(PrefabName, parent.position + Position, Quaternion.identity, parent);
             }
             else {
-                return spawnPool.Spawn(PrefabName, parent.position + Position, Quaternion.identity);
+                return spawnPool.Spawn(PrefabName, Position, Quaternion.identity);
             }
         }
         catch (System.Exception) {

@@ -40,12 +40,11 @@ public class Mission
     }
 
     /// <summary>
-    /// The comparison is strict: at progress equal to Target the event has fired but this returns
-    /// false.
+    /// Complete from progress equal to Target on, as the completion event counts it.
     /// </summary>
     public bool IsMissionComplete()
     {
-        return Target < _progress;
+        return _progress >= Target;
     }
 }
 

@@ -264,7 +264,7 @@ public class PlayerController : MonoBehaviourSingleton<PlayerController>, IDamag
         _controller = GetComponent<CharacterController>();
         PlayerAndPetSkill = GetComponent<SkillChecker>();
         PlayerAndPetSkill.enabled = false;
-        _groundLayer = LayerMask.NameToLayer("Ground");
+        _groundLayer = LayerMask.GetMask("Ground");
     }
 
     void Start()
@@ -632,10 +632,11 @@ public class PlayerController : MonoBehaviourSingleton<PlayerController>, IDamag
                 break;
             case PlayerStates.Fly:
                 // In flight the player climbs towards JetpackHeight by lerp and is then pinned
-                // there, with vertical motion zeroed.
+                // there, with vertical motion zeroed. The lerp gives the new height, and Move takes
+                // the step to it.
                 if (ExtraTransform.GetY(SelfTransform) < JetpackHeight)
                 {
-                    _position.y = Mathf.Lerp(_position.y, JetpackHeight, _jetPackUpSpeed * Time.deltaTime);
+                    _position.y = Mathf.Lerp(pos.y, JetpackHeight, _jetPackUpSpeed * Time.deltaTime) - pos.y;
                 }
                 else
                 {
@@ -1308,6 +1309,7 @@ public class PlayerController : MonoBehaviourSingleton<PlayerController>, IDamag
         SetSpeed(_CurrentSpeed);
         StartCoroutine(ChangeScale(Vector3.one));
         CurrentLane = GetLaneOfPos(_lanePosition);
+        _targetLanePosition = GetLanePos(CurrentLane);
         _isChangingLane = true;
 
         Protected();

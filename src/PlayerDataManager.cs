@@ -75,6 +75,7 @@ public class PlayerDataManager : SingletonObject<PlayerDataManager> {
 		if (PlayData.DoubleScore) {
 			PlayerDataManager.Instance.scoreRate = 2;
 			PlayerDataManager.Instance.coinRate = 2;
+			GenaralMultiplier();
 		}
 		if (PlayData.LifeAddLock) {
 			AddPlayerLife();

@@ -44,8 +44,8 @@ public class SoundController : MonoBehaviourSingleton<SoundController>
         GameController.Instance.OnGameIdleEvent += PlayMainBgMusic;
         PlayMainBgMusic();
 
-        // This runs last, so the saved volume replaces the 0 or 1 that ActiveMusic and ActiveSound
-        // just set on every source.
+        // This runs last, so the saved volume replaces the 1 that ActiveMusic and ActiveSound just
+        // set on the sources that are switched on; switched-off sources stay at 0.
         SoundController.Instance.SetVolume(PlayData.MusicValume);
     }
 
@@ -152,7 +152,8 @@ public class SoundController : MonoBehaviourSingleton<SoundController>
 
     public void SetVolume(float volume)
     {
-        BgSound.volume = volume;
+        BgSound.volume = isActiveMusic ? volume : 0;
+        if (!isActiveSound) volume = 0;
         AudioSources[0].volume = volume;
         AudioSources[1].volume = volume;
         CoinSoundSource.volume = volume;

@@ -79,12 +79,12 @@ public class SpawnerData
         //生成物件並且進行套版置中
         try
         {
-            // Position is an offset added to the parent's world position, and the spawned object
-            // gets no rotation.
+            // Position is an offset added to the parent's world position (the world position when
+            // there is no parent), and the spawned object gets no rotation.
             if (parent)
                 return spawnPool.Spawn(PrefabName, parent.position + Position, Quaternion.identity, parent);
             else
-                return spawnPool.Spawn(PrefabName, parent.position + Position, Quaternion.identity);
+                return spawnPool.Spawn(PrefabName, Position, Quaternion.identity);
         }
         catch (Exception e)
         {

@@ -91,7 +91,7 @@ public class SpawnerGroupData
             if (parent)
                 return spawnPool.Spawn(prefabName, parent.position + Position, Quaternion.identity, parent);
             else
-                return spawnPool.Spawn(prefabName, parent.position + Position, Quaternion.identity);
+                return spawnPool.Spawn(prefabName, Position, Quaternion.identity);
         }
         catch (System.Exception e)
         {

@@ -12,7 +12,8 @@ public class ToolMode : MonoBehaviourSingleton<ToolMode> {
     }
 	// Use this for initialization
 	void Start () {
-        ToolList = new Dictionary<int, GameObject>();
+        if (ToolList == null)
+            ToolList = new Dictionary<int, GameObject>();
     }
 
     /// <summary>
@@ -44,8 +45,8 @@ public class ToolMode : MonoBehaviourSingleton<ToolMode> {
         }
         else
         {
-            // ToolList is null here, so this Add cannot succeed; the dictionary is only created in
-            // Start.
+            // Called before Start: the dictionary is created here, and Start keeps it.
+            ToolList = new Dictionary<int, GameObject>();
             ToolList.Add(id, SetUpModel(id));
         }
     }

@@ -117,16 +117,14 @@ public class UIReady : MonoBehaviour {
 		MonoBehaviourSingleton<ExternalUIController>.Instance.UIStack.Clear();
 		// Spends the 5 stamina checked in GoGameClick.
 		PlayData.UpdateStrength(-5);
-		// SHOW_TIME is set only once, so this branch records the stamina time only the first time
-		// through.
+		// SHOW_TIME stays true while stamina is coming back, so the stamina time is recorded only
+		// by the start that begins the regain, and the regain already under way keeps its time.
 		if(!ExternalUIController.SHOW_TIME){
 			PlayData.UpdateStrengthTime(System.DateTime.Now);
 			ExternalUIController.SHOW_TIME=true;
 		}
 		MonoBehaviourSingleton<ExternalUIController>.Instance.CheckInfoShow();
 		PlayData.gameMode=PlayData.GameMode.LevelMode;
-		// Stores the stamina time again on every start, whatever the branch above did.
-		PlayData.UpdateStrengthTime(System.DateTime.Now);
 		MonoBehaviourSingleton<UIControl>.Instance.GoToGame();
 		Statistics.StartLevel("Level"+PlayData.Level_Use.ToString());
 

@@ -49,7 +49,7 @@ public class Vehicle : Obstacle
             if (!GameController.Instance.IsGamePaused && PlayerController.Instance.IsAlive())
             {
                 // Once close, it keeps moving even if the distance grows again.
-                if (_isCloseToPlayer || Vector3.Distance(SelfTransform.position, PlayerController.Instance.GetPlayerPosition()) < StartMoveDisSquare)
+                if (_isCloseToPlayer || (SelfTransform.position - PlayerController.Instance.GetPlayerPosition()).sqrMagnitude < StartMoveDisSquare)
                 {
                     _isCloseToPlayer = true;
                     // Speed is refreshed only every 30 frames to follow player acceleration

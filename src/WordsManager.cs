@@ -50,6 +50,9 @@ public class WordsManager : MonoBehaviourSingleton<WordsManager> {
 				break;
 			}
 		}
+		// The letter spawned last time comes again when it is the only one still missing.
+		if(wordName==string.Empty&&_lastSpawnIndex>=0&&!CollectNameList.Contains(WordsNameList[_lastSpawnIndex]))
+			wordName = WordsNameList[_lastSpawnIndex];
 
 		if(wordName!=string.Empty)
 		{

@@ -164,11 +164,12 @@ namespace UnityEngine
             return true;
         }
 
-        public static bool CheckSphere(Vector3 position, float radius)
+        public static bool CheckSphere(Vector3 position, float radius, int layerMask = ~0)
         {
             if (position.y - radius <= 0) return true;
             foreach (Collider c in Live())
             {
+                if ((layerMask & (1 << c.owner.layer)) == 0) continue;
                 Vector3 min, max;
                 c.Bounds(out min, out max);
                 float sq = 0;

@@ -54,6 +54,16 @@ public class LevelRunTests
     }
 
     [Fact]
+    public void AStartWhileStaminaComesBackKeepsTheTimeItCountsFrom()
+    {
+        string since = System.DateTime.Now.AddSeconds(-100).ToString();
+        TestGame game = TestGame.AtTheMenu(TestGame.PastTutorialSave(("Strength", 20), ("Strength_LastTime", since)));
+        game.Run("click LevelModeButton", "wait 1", "click Level1", "wait 1", "click GoGameButton", "wait 1");
+        Assert.Equal(15, PlayData.Strength);
+        Assert.Equal(since, PlayData.Strength_LastTime);
+    }
+
+    [Fact]
     public void LevelLostBeforeAllStarsEndsOnTheFailureScreenWithTheCoins()
     {
         TestGame game = AtLevelStart(1);

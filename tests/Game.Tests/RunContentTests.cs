@@ -15,7 +15,7 @@ public class RunContentTests
 
         HashSet<ItemType> powerUps = new HashSet<ItemType>();
         HashSet<string> enemies = new HashSet<string>();
-        bool buffShown = false, carMoved = false, petFollows = true, bonus = false;
+        bool buffShown = false, carMoved = false, petFollows = true, bonus = false, enemiesListed = true;
         int letters = 0;
         Dictionary<Vehicle, float> cars = new Dictionary<Vehicle, float>();
         game.PlayUntil(() =>
@@ -29,6 +29,7 @@ public class RunContentTests
             {
                 Enemy enemy = o.GetComponent<Enemy>();
                 if (enemy != null) enemies.Add(enemy.GetType().Name);
+                if (enemy != null) enemiesListed &= EnemyManager.Instance.GetActiveEnemies().Contains(enemy);
                 Vehicle car = o.GetComponent<Vehicle>();
                 if (car != null)
                 {
@@ -47,6 +48,7 @@ public class RunContentTests
         Assert.Equal(3, letters);
         Assert.True(bonus);
         Assert.True(enemies.Count >= 4);
+        Assert.True(enemiesListed);
         Assert.True(carMoved);
         Assert.True(petFollows);
         Assert.True(PlayerDataManager.Instance.GetBoxCount() > 0);
@@ -65,6 +67,9 @@ public class RunContentTests
         new SpawnerData { Rule = SpawnerRule.Absolute, PrefabName = "Jetpack", Position = new Vector3(0, 0.5f, z + 10 - start.position.z) }.TrySpawn(PoolManagerHandler.Instance.GetItemSpawnPool(), start);
         Assert.True(game.PlayUntil(() => PlayerController.Instance.IsInState(PlayerStates.Fly), 3));
         Assert.Equal(30, PlayerController.Instance.MoveSpeed);
+        float high = 0;
+        for (int frame = 0; frame < 100; frame++, game.Run("wait 0.02")) high = Mathf.Max(high, PlayerController.Instance.transform.position.y);
+        Assert.InRange(high, 19.9f, 20f);
         Assert.Empty(EngineLoop.Errors);
 
         Assert.True(game.PlayUntil(() => !PlayerController.Instance.IsInState(PlayerStates.Fly) && PlayerController.Instance.transform.position.y == 0, 10));
@@ -77,6 +82,69 @@ public class RunContentTests
         game.PlayUntil(() => { top = Mathf.Max(top, PlayerController.Instance.transform.position.y); return PlayerController.Instance.transform.position.z > z + 18; }, 3);
         Assert.True(top > 4);
         Assert.Equal(lives, PlayerDataManager.Instance.GetPlayerLife());
+    }
+}
+
+[Collection("engine")]
+public class RunRulesTests
+{
+    static TestGame Running(string save = null)
+    {
+        TestGame game = TestGame.AtTheMenu(save);
+        game.Run("click EndlessModeButton", "wait 3");
+        return game;
+    }
+
+    [Fact]
+    public void CoinsSpawnedDuringADoubleCoinShowTheSecondCoin()
+    {
+        TestGame game = Running();
+        PlayerController.Instance.PlayDoubleCoin();
+        Transform piece = WorldManager.Instance.CurrentPiece.transform;
+        float z = PlayerController.Instance.transform.position.z;
+        new SpawnerData { Rule = SpawnerRule.Absolute, PrefabName = "CoinLine_Short", Position = new Vector3(2, 0.5f, z + 10 - piece.position.z) }.TrySpawn(PoolManagerHandler.Instance.GetCoinLinesPool(), piece);
+        game.Run("wait 0.1");
+        Coin[] coins = EngineLoop.Objects().Where(o => o.activeInHierarchy && o.GetComponent<Coin>() != null && o.transform.position.x == 2).Select(o => o.GetComponent<Coin>()).ToArray();
+        Assert.NotEmpty(coins);
+        Assert.All(coins, c => Assert.True(c.transform.Find("Double").gameObject.activeSelf));
+    }
+
+    [Fact]
+    public void AnOwnedDoubleScorePaysTwoForTheFirstCoin()
+    {
+        TestGame game = Running(TestGame.PastTutorialSave(("DoubleScore", 1)));
+        for (int frame = 0; frame < 1000 && PlayerDataManager.Instance.GetCoins() == 0; frame++) game.Run("wait 0.02");
+        Assert.Equal(2, PlayerDataManager.Instance.GetCoins());
+    }
+
+    [Fact]
+    public void ACarDrivesOnlyOnceThePlayerIsWithinItsSquaredStartDistance()
+    {
+        TestGame game = Running();
+        Transform piece = WorldManager.Instance.CurrentPiece.transform;
+        float z = PlayerController.Instance.transform.position.z;
+        Transform car = new VehicleSpawerData { Rule = SpawnerRule.Absolute, PrefabName = "Car", CanMove = true, Position = new Vector3(2, 0, z + 40 - piece.position.z) }.TrySpawn(PoolManagerHandler.Instance.GetObstacleSpawnPool(WorldType.World1), piece);
+        float carZ = car.position.z;
+        game.Run("wait 1");
+        Assert.Equal(carZ, car.position.z);
+        Assert.True(game.PlayUntil(() => car.position.z < carZ, 5));
+        Assert.True(car.position.z - PlayerController.Instance.transform.position.z < 10);
+    }
+
+    [Fact]
+    public void TheLastMissingLetterComesAgainAfterItsFirstTurn()
+    {
+        TestGame game = TestGame.AtTheMenu(TestGame.PastTutorialSave(("SPECIALCOLLECT0", 1), ("SPECIALCOLLECT1", 1), ("SPECIALCOLLECT2", 1)));
+        WordsManager.Instance.WordsDistenceRange = new Vector2(20, 30);
+        game.Run("click EndlessModeButton");
+        HashSet<float> letters = new HashSet<float>();
+        game.PlayUntil(() =>
+        {
+            foreach (GameObject o in EngineLoop.Objects())
+                if (o.activeInHierarchy && o.GetComponent<Words>() != null) letters.Add(o.transform.position.z);
+            return letters.Count >= 2;
+        }, 40);
+        Assert.True(letters.Count >= 2);
     }
 }
 

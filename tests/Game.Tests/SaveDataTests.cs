@@ -21,6 +21,15 @@ public class SaveDataTests
     }
 
     [Fact]
+    public void MusicSwitchedOffInTheSaveStaysSilentUnderTheSavedVolume()
+    {
+        new TestGame(TestGame.PastTutorialSave(("OpenMusic", 0))).Run("wait 8");
+
+        Assert.Equal(0f, SoundController.Instance.BgSound.volume);
+        Assert.Equal(1f, SoundController.Instance.AudioSources[0].volume);
+    }
+
+    [Fact]
     public void BeforeTheIntroIsDoneEachLaunchStartsFromAnEmptySave()
     {
         TestGame first = new TestGame();

@@ -29,10 +29,12 @@ public class TrialTests
         Assert.Equal(1, PlayData.Hero_Use);
     }
 
-    [Fact]
-    public void PetTrialWhenEveryHeroIsOwned()
+    [Theory]
+    [InlineData(1)]
+    [InlineData(-1)]
+    public void PetTrialWhenEveryHeroIsOwned(int ownPet)
     {
-        TestGame game = TestGame.AtTheMenu(TestGame.PastTutorialSave(10, 2, 1, true));
+        TestGame game = TestGame.AtTheMenu(TestGame.PastTutorialSave(10, 2, ownPet, true));
         game.Run("click EndlessModeButton");
         Assert.Equal(TryType.Pet, GameUIController.tryType);
         int pet = GameUIController.TryPet_Use;
@@ -41,8 +43,7 @@ public class TrialTests
         Assert.Contains("PayUI_HeroPet/UI/Pet/PetList/Pet" + pet, game.Run("show"));
         game.Run("click Close_Button", "wait 1");
         Assert.Equal(GameState.GamePlay, GameController.Instance.CurrentState);
-        Assert.Contains(EngineLoop.Objects(), o => o.activeInHierarchy && o.name == "Pet1(Clone)");
-        Assert.DoesNotContain(EngineLoop.Objects(), o => o.activeInHierarchy && o.name == "Pet" + pet + "(Clone)");
-        Assert.Equal(1, PlayData.Pet_Use);
+        Assert.Equal(ownPet > 0 ? new[] { "Pet1(Clone)" } : new string[0], EngineLoop.Objects().Where(o => o.activeInHierarchy && o.name.StartsWith("Pet") && o.name.EndsWith("(Clone)")).Select(o => o.name));
+        Assert.Equal(ownPet, PlayData.Pet_Use);
     }
 }
