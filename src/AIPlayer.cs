@@ -143,11 +143,11 @@ public class AIPlayer : SelfTransformMonoBehaviour
 		switch (this._currentState)
 		{
 		case AIPlayerState.WaitForPlayer:
-			// Waits 10 s, then checks every 3 s. This repeat is not cancelled here, so each later
-			// tick in range calls SetState and ChangeSpeed again.
+			// Waits 10 s, then checks every 3 s until the chase begins.
 			base.InvokeRepeating("CheckWaiteState", 10f, 3f);
 			break;
 		case AIPlayerState.Chase:
+			base.CancelInvoke("CheckWaiteState");
 			break;
 		}
 	}

@@ -129,9 +129,9 @@ public class Coin : Item
                     diff.Normalize();
 
                     //处理距离远用力大，距离近用力小
-                    float forceValue = (5 / dis) * _itemSetting.MagnetStrength * Time.fixedDeltaTime;
+                    float forceValue = (5 / dis) * _itemSetting.MagnetStrength * Time.deltaTime;
                     //处理距离太近力太大
-                    float maxForce = _itemSetting.MagnetCoinVelocityMax*Time.fixedDeltaTime;
+                    float maxForce = _itemSetting.MagnetCoinVelocityMax*Time.deltaTime;
                     // Near the player the inverse-square pull would jump too far in one frame, so
                     // it is capped at the maximum velocity.
                     if (forceValue > maxForce)

@@ -897,7 +897,7 @@ public class ExternalUIController : MonoBehaviourSingleton<ExternalUIController>
             && PlayData.HeroLevel [Hero_Use - 1] < PlayData.HeroMaxLevel);
 
         ShowLockButton (!(PlayData.HeroLevel [Hero_Use - 1] >= 1));
-        CheckLevelMax (false);
+        CheckLevelMax (PlayData.HeroLevel [Hero_Use - 1] >= PlayData.HeroMaxLevel);
     }
 
     public void ShowLockButton(bool show) {
@@ -1181,9 +1181,9 @@ public class ExternalUIController : MonoBehaviourSingleton<ExternalUIController>
 
     /// <summary>
     /// Refills stamina from wall-clock time elapsed since the stored last refill. For example, with
-    /// StrengthBackTime at 300 seconds and 750 seconds elapsed, 750 / 300 = 2 points are returned
-    /// and the countdown is shown from 750 % 300 = 150. Runs once a second through InvokeRepeating
-    /// while stamina is below maximum.
+    /// StrengthBackTime at 300 seconds and 750 seconds elapsed, 750 / 300 = 2 points are returned,
+    /// the 750 % 300 = 150 seconds left over stay counted, and the countdown shows 300 - 150 = 150.
+    /// Runs once a second through InvokeRepeating while stamina is below maximum.
     /// </summary>
     public void CheckStrengthTime() {
         DateTime now = DateTime.Now;
@@ -1196,12 +1196,12 @@ public class ExternalUIController : MonoBehaviourSingleton<ExternalUIController>
         {
             int returnStrength = (int)(checkSecond / PlayData.StrengthBackTime);
             PlayData.UpdateStrength(returnStrength);
-            // The base time moves to now, so the next check counts from this call rather than from
-            // the old timestamp.
-            PlayData.UpdateStrengthTime(now);
+            // The base time moves to the start of the period under way, so the next check counts
+            // from there rather than from the old timestamp.
+            PlayData.UpdateStrengthTime(now.AddSeconds(-((int)checkSecond % PlayData.StrengthBackTime)));
             CheckInfoShow();
             if(PlayData.Strength < PlayData.Strength_Max){
-                int timeShow_second = (int)checkSecond % PlayData.StrengthBackTime;
+                int timeShow_second = PlayData.StrengthBackTime - (int)checkSecond % PlayData.StrengthBackTime;
                 CheckShowTime(timeShow_second,now);
             }else{
                 TimeShow.gameObject.SetActive(false);

@@ -36,8 +36,8 @@ public class FPSWatcher : MonoBehaviour
             _mFps = _mFrameUpdate / (Time.realtimeSinceStartup - _mLastUpdateShowTime);
             _mFrameUpdate = 0;
             _mLastUpdateShowTime = Time.realtimeSinceStartup;
-            // Green at 30 or above, red above 10, yellow at 10 or below.
-            _color = (_mFps >= 30) ? Color.green : ((_mFps > 10) ? Color.red : Color.yellow);
+            // Green at 30 or above, yellow above 10, red at 10 or below.
+            _color = (_mFps >= 30) ? Color.green : ((_mFps > 10) ? Color.yellow : Color.red);
         }
 
         if (GameController.Instance.CurrentState == GameState.GameStart||GameController.Instance.CurrentState==GameState.GameTutorial)

@@ -363,9 +363,9 @@ public class GameUIController : MonoBehaviourSingleton<GameUIController> {
                 tryHreo = Random.Range(1, 9);
             }
             TryHero_Use = tryHreo;
-            // While tutorial step 2 is open and HeroLevel[5] is below 1, hero 5 is forced as the
-            // trial.
-            if (!PlayData.TearcherStep[2] && PlayData.HeroLevel[5] < 1)
+            // While tutorial step 2 is open and hero 5 (HeroLevel[4]) is still locked, hero 5 is
+            // forced as the trial.
+            if (!PlayData.TearcherStep[2] && PlayData.HeroLevel[4] < 1)
             {
                 TryHero_Use = 5;
             }

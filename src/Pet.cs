@@ -33,6 +33,11 @@ public class Pet : SelfTransformMonoBehaviour {
         PetAnimator.Play("win");
     }
 
+	void OnEnable()
+	{
+		StartCoroutine(DoPose());
+	}
+
 	IEnumerator DoPose()
 	{
 		while(enabled)

@@ -11,11 +11,11 @@ public class QualityActive : MonoBehaviour
 	}
 	private void OnEnable()
 	{
-		// Each enable adds a subscription, and only OnDestroy removes one.
+		// Each enable adds a subscription, and each disable (also on destroy) removes it.
 		MonoBehaviourSingleton<QualityManager>.Instance.OnQualityChanged += new Action(this.CheckActive);
 		this.CheckActive();
 	}
-	private void OnDestroy()
+	private void OnDisable()
 	{
 		MonoBehaviourSingleton<QualityManager>.Instance.OnQualityChanged -= new Action(this.CheckActive);
 	}

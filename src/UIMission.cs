@@ -109,8 +109,8 @@ public class UIMission : MonoBehaviourSingleton<UIMission> {
 				SpecialCollect.GetChild(i).gameObject.SetActive(true);
 			}
 		}
-		// Hides the words after two seconds; calling again before then starts a second timer, and
-		// the earlier one can hide the newer words sooner.
+		// Hides the words two seconds after the last call; an earlier timer is cancelled.
+		CancelInvoke("HideCollectWords");
 		Invoke("HideCollectWords",2f);
 	}
 	public void HideCollectWords(){

@@ -336,7 +336,7 @@ public class UISelect : MonoBehaviourSingleton<UISelect>
         ExternalUIController.Instance.CheckSelectPoint(PetUse + 1);
         ExternalUIController.Instance.ShowLevelUpButton(PlayData.PetLockLevel[PetUse - 1] >= 1 && PlayData.PetLockLevel[PetUse - 1] < PlayData.Pet_MaxLevel);
         ExternalUIController.Instance.ShowLockButton(PlayData.PetLockLevel[PetUse - 1] >= 1 ? false : true);
-        ExternalUIController.Instance.CheckLevelMax(false);
+        ExternalUIController.Instance.CheckLevelMax(PlayData.PetLockLevel[PetUse - 1] >= PlayData.Pet_MaxLevel);
     }
 
     private void ShowPetInFoItem(Transform item, int Pet_ID)
@@ -393,7 +393,7 @@ public class UISelect : MonoBehaviourSingleton<UISelect>
         ExternalUIController.Instance.CheckSelectPoint(ToolUse-1);
         ExternalUIController.Instance.ShowLevelUpButton(PlayData.Tool_Level[ToolUse - 1] < PlayData.ToolMaxLevel);
         ExternalUIController.Instance.ShowLockButton(false);
-        ExternalUIController.Instance.CheckLevelMax(false);
+        ExternalUIController.Instance.CheckLevelMax(PlayData.Tool_Level[ToolUse - 1] >= PlayData.ToolMaxLevel);
     }
 
     private void ShowToolInFoItem(Transform item, int Tool_ID)

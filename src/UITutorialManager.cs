@@ -33,6 +33,9 @@ public class UITutorialManager : MonoBehaviourSingleton<UITutorialManager>
     event Action TutorialEvent;
     public void LoadTutorial(string tutorialID,Action OnClick)
     {
+        // An overlay still shown is replaced by the new one.
+        if(_tutorialTransform != null)
+            DestroyTutorial();
         LoadBaseRoot();
         // Assignment replaces any earlier callback, so only the most recently loaded tutorial's
         // action runs.

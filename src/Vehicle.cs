@@ -92,7 +92,7 @@ public class Vehicle : Obstacle
     public void OnDespawned()
     {
         if(CanMove)
-            StopCoroutine(Move());
+            StopAllCoroutines();
         if(HasCoins)
             RecycleCoins();
     }

@@ -281,8 +281,8 @@ public class WorldManager : MonoBehaviourSingleton<WorldManager>
             {
                 float check = Time.timeSinceLevelLoad - checkTime;
 
-                // Once the interval elapses, a transition segment is appended first; the regular
-                // pick below still runs afterwards, so two segments may be added in this pass.
+                // Once the interval elapses, a transition segment is appended, and the pass that
+                // CheckPiece starts picks what follows it.
                 if (check >= PlayData.ChangeScenceTime)
                 {
                     checkTime = Time.timeSinceLevelLoad;
@@ -303,6 +303,7 @@ public class WorldManager : MonoBehaviourSingleton<WorldManager>
                     yield return null;
 
                     CheckPiece();
+                    yield break;
                 }
             }
 
