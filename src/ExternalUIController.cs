@@ -1195,13 +1195,14 @@ public class ExternalUIController : MonoBehaviourSingleton<ExternalUIController>
         if (checkSecond >= PlayData.StrengthBackTime)
         {
             int returnStrength = (int)(checkSecond / PlayData.StrengthBackTime);
+            int leftOver = (int)checkSecond % PlayData.StrengthBackTime;
             PlayData.UpdateStrength(returnStrength);
             // The base time moves to the start of the period under way, so the next check counts
             // from there rather than from the old timestamp.
-            PlayData.UpdateStrengthTime(now.AddSeconds(-((int)checkSecond % PlayData.StrengthBackTime)));
+            PlayData.UpdateStrengthTime(now.AddSeconds(-leftOver));
             CheckInfoShow();
             if(PlayData.Strength < PlayData.Strength_Max){
-                int timeShow_second = PlayData.StrengthBackTime - (int)checkSecond % PlayData.StrengthBackTime;
+                int timeShow_second = PlayData.StrengthBackTime - leftOver;
                 CheckShowTime(timeShow_second,now);
             }else{
                 TimeShow.gameObject.SetActive(false);
