@@ -147,18 +147,18 @@ public class AIInput : MonoBehaviour
 			break;
 		case PlayerController.PlayerLane.MidLane:
 		{
-			bool flag = Physics.Raycast(this._handlePlayer.SelfTransform.position + this._neighborRayOffset, Vector3.left * 2f, 2f, AIInput._checkLayer);
-			bool flag2 = Physics.Raycast(this._handlePlayer.SelfTransform.position + this._neighborRayOffset, Vector3.right * 2f, 2f, AIInput._checkLayer);
-			if (flag && flag2)
+			bool leftBlocked = Physics.Raycast(this._handlePlayer.SelfTransform.position + this._neighborRayOffset, Vector3.left * 2f, 2f, AIInput._checkLayer);
+			bool rightBlocked = Physics.Raycast(this._handlePlayer.SelfTransform.position + this._neighborRayOffset, Vector3.right * 2f, 2f, AIInput._checkLayer);
+			if (leftBlocked && rightBlocked)
 			{
 				this.ActionInput(InputType.FingerDoubleTap);
 			}
-			else if (flag)
+			else if (leftBlocked)
 			{
 				passType = this.GetPassType(this._handlePlayer.GetLanePos(PlayerController.PlayerLane.RightLane));
 				this.ActionInput((passType == AIInput.PassType.CantPass) ? InputType.FingerDoubleTap : InputType.SwipeRight);
 			}
-			else if (flag2)
+			else if (rightBlocked)
 			{
 				passType = this.GetPassType(this._handlePlayer.GetLanePos(PlayerController.PlayerLane.LeftlLane));
 				this.ActionInput((passType == AIInput.PassType.CantPass) ? InputType.FingerDoubleTap : InputType.SwipeLeft);
@@ -199,18 +199,18 @@ public class AIInput : MonoBehaviour
 	private AIInput.PassType GetPassType(Vector3 pos)
 	{
 		AIInput.PassType result = AIInput.PassType.NoneObstacle;
-		int num = 0;
+		int hitCount = 0;
 		if (Physics.Raycast(pos + this._dowmRayOffset, Vector3.forward, this._trulyCheckDis, AIInput._checkLayer))
 		{
 			result = AIInput.PassType.PassUp;
-			num++;
+			hitCount++;
 		}
 		if (Physics.Raycast(pos + this._upRayOffset, Vector3.forward, this._trulyCheckDis, AIInput._checkLayer))
 		{
 			result = AIInput.PassType.PassDown;
-			num++;
+			hitCount++;
 		}
-		if (num == 2)
+		if (hitCount == 2)
 		{
 			result = AIInput.PassType.CantPass;
 		}

@@ -1,15 +1,10 @@
-using System;
 using UnityEngine;
 
 /// <summary>
 /// AI runner that copies the player's gravity, lane, jump and roll rules. It reads all tuning from
 /// the PlayerController singleton.
 /// </summary>
-[RequireComponent(new Type[]
-{
-	typeof(PlayerAnimatorManager),
-	typeof(CharacterController)
-})]
+[RequireComponent(typeof(PlayerAnimatorManager), typeof(CharacterController))]
 public class AIPlayer : SelfTransformMonoBehaviour
 {
 	public bool IsStumbling
@@ -115,22 +110,22 @@ public class AIPlayer : SelfTransformMonoBehaviour
 		this.MAnimatorManager = base.GetComponent<PlayerAnimatorManager>();
 		this._controller = base.GetComponent<CharacterController>();
 		this.PlayerId = playerId;
-		GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("Players/Player" + playerId)) as GameObject;
+		GameObject model = UnityEngine.Object.Instantiate(Resources.Load("Players/Player" + playerId)) as GameObject;
 		// Also null when the loaded asset is not a GameObject.
-		if (gameObject != null)
+		if (model != null)
 		{
-			this.SetUpModel(gameObject);
+			this.SetUpModel(model);
 		}
-		return gameObject;
+		return model;
 	}
 	public void SetUpModel(GameObject obj)
 	{
 		// Only objects that carry a Renderer are moved to this layer.
 		int layer = LayerMask.NameToLayer("AIPlayer");
-		Renderer[] componentsInChildren = obj.GetComponentsInChildren<Renderer>();
-		for (int i = 0; i < componentsInChildren.Length; i++)
+		Renderer[] renderers = obj.GetComponentsInChildren<Renderer>();
+		for (int i = 0; i < renderers.Length; i++)
 		{
-			componentsInChildren[i].gameObject.layer = layer;
+			renderers[i].gameObject.layer = layer;
 		}
 		obj.transform.SetParent(this.SelfTransform, false);
 		this._playerModelRefs = obj.GetComponent<PlayerModelRefs>();
@@ -155,7 +150,7 @@ public class AIPlayer : SelfTransformMonoBehaviour
 	{
 		// Distance ahead of the player along z. It is negative when behind, so a trailing AI
 		// starts chasing at once.
-		if (this.SelfTransform.position.z - this._player.ZOffset < (float)MonoBehaviourSingleton<AIPlayersManager>.Instance.ActiveAILogicDis)
+		if (this.SelfTransform.position.z - this._player.ZOffset < MonoBehaviourSingleton<AIPlayersManager>.Instance.ActiveAILogicDis)
 		{
 			this.SetState(AIPlayerState.Chase);
 			this.ChangeSpeed();

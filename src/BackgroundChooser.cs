@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using UnityEngine;
 
@@ -14,11 +13,11 @@ public class BackgroundChooser : SelfTransformMonoBehaviour
 		// the chosen one must not be null.
 		if (this.BackgroundGameObjects != null)
 		{
-			int num = UnityEngine.Random.Range(0, this.BackgroundGameObjects.Length);
-			this.BackgroundGameObjects[num].SetActive(true);
+			int chosen = UnityEngine.Random.Range(0, this.BackgroundGameObjects.Length);
+			this.BackgroundGameObjects[chosen].SetActive(true);
 			for (int i = 0; i < this.BackgroundGameObjects.Length; i++)
 			{
-				if (num != i)
+				if (chosen != i)
 				{
 					UnityEngine.Object.Destroy(this.BackgroundGameObjects[i]);
 				}
@@ -27,7 +26,7 @@ public class BackgroundChooser : SelfTransformMonoBehaviour
 		if (this.MoveBG)
 		{
 			// Subscribed only if MoveBG is set when Awake runs.
-			MonoBehaviourSingleton<GameController>.Instance.OnGameStartEvent += new Action(this.StartMove);
+			MonoBehaviourSingleton<GameController>.Instance.OnGameStartEvent += this.StartMove;
 		}
 	}
 	private void StartMove()

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class CamTargetMovement : SelfTransformMonoBehaviour
@@ -11,7 +10,7 @@ public class CamTargetMovement : SelfTransformMonoBehaviour
 		// Disabled so Update does nothing until the game starts.
 		base.enabled = false;
 		this.startpos = base.transform.position;
-		MonoBehaviourSingleton<GameController>.Instance.OnGameStartEvent += new Action(this.StartMove);
+		MonoBehaviourSingleton<GameController>.Instance.OnGameStartEvent += this.StartMove;
 	}
 	private void StartMove()
 	{

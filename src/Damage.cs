@@ -1,10 +1,7 @@
 using System;
 using UnityEngine;
 
-[RequireComponent(new Type[]
-{
-	typeof(Collider)
-})]
+[RequireComponent(typeof(Collider))]
 public class Damage : MonoBehaviour
 {
 	public AttackDamageType DamageType;

@@ -341,19 +341,19 @@ public class GameUIController : MonoBehaviourSingleton<GameUIController> {
     public void CheckCanTry()
     {
         //-先判断是否有可解锁的英雄-
-        int num = 0;
+        int ownedCount = 0;
         // Counts owned heroes, skipping index 3, which matches hero id 4. The trial pick also
         // excludes that hero.
         for (int i = 0; i < PlayData.HeroLevel.Length; i++)
         {
             if (i !=3 && PlayData.HeroLevel[i] > 0)
             {
-                num++;
+                ownedCount++;
             }
         }
         // Below 7 owned, at least one of the eligible heroes is still locked, so the retry loop
         // below ends.
-        if (num < 7)
+        if (ownedCount < 7)
         {
             // The int Random.Range excludes its maximum, so the first pick is 2..8 and retries are
             // 1..8. Hero 4 and owned heroes are rejected.
@@ -376,16 +376,16 @@ public class GameUIController : MonoBehaviourSingleton<GameUIController> {
             CANTRYHEROUSE = false;
 
             //-判断是否有可以解锁的战宠-
-            num = 0;
+            ownedCount = 0;
             // Counts unlocked pets, skipping index 0, which matches pet 1.
             for (int i = 0; i < PlayData.PetLockLevel.Length; i++)
             {
                 if (i !=0 && PlayData.PetLockLevel[i] > 0)
                 {
-                    num++;
+                    ownedCount++;
                 }
             }
-            if (num < 2)
+            if (ownedCount < 2)
             {
                 // Gives 2 or 3 only. With fewer than 2 of those unlocked, one is still locked, so
                 // the loop ends.

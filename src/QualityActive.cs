@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class QualityActive : MonoBehaviour
@@ -12,12 +11,12 @@ public class QualityActive : MonoBehaviour
 	private void OnEnable()
 	{
 		// Each enable adds a subscription, and each disable (also on destroy) removes it.
-		MonoBehaviourSingleton<QualityManager>.Instance.OnQualityChanged += new Action(this.CheckActive);
+		MonoBehaviourSingleton<QualityManager>.Instance.OnQualityChanged += this.CheckActive;
 		this.CheckActive();
 	}
 	private void OnDisable()
 	{
-		MonoBehaviourSingleton<QualityManager>.Instance.OnQualityChanged -= new Action(this.CheckActive);
+		MonoBehaviourSingleton<QualityManager>.Instance.OnQualityChanged -= this.CheckActive;
 	}
 	private void CheckActive()
 	{

@@ -73,20 +73,20 @@ public class ServerData : MonoBehaviour
         var data = JsonMapper.ToObject(str);
         if((int) data["ok"] == 1)
         {
-            var date = data["ret"];
+            var ret = data["ret"];
             // The order of "ret" is fixed: gift mode on entering main, gift mode on leaving main,
             // then four 0/1 switches.
-            if(date.Count == 6)
+            if(ret.Count == 6)
             {
-                GoToMainUI_GiftNum = (int) date[0];
-                EndToMain_GiftNum = (int) date[1];
+                GoToMainUI_GiftNum = (int) ret[0];
+                EndToMain_GiftNum = (int) ret[1];
                 // Indexes 2 and 5 treat nonzero as true, while 3 and 4 are inverted: 0 means true.
                 // For example, ret [1,2,0,0,0,1] gives CanSwitchHero false, both piece-buy flags
                 // true and ShowButton_Get true.
-                CanSwitchHero = (((int) date[2]) == 0) ? false : true;
-                HavePieceBuyUI = (((int) date[3]) == 0) ? true : false;
-                NonePieceBuyUI = (((int) date[4]) == 0) ? true : false;
-                ShowButton_Get = (((int) date[5]) == 0) ? false : true;
+                CanSwitchHero = (((int) ret[2]) == 0) ? false : true;
+                HavePieceBuyUI = (((int) ret[3]) == 0) ? true : false;
+                NonePieceBuyUI = (((int) ret[4]) == 0) ? true : false;
+                ShowButton_Get = (((int) ret[5]) == 0) ? false : true;
             }
             else
             {
