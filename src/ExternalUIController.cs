@@ -950,7 +950,7 @@ public class ExternalUIController : MonoBehaviourSingleton<ExternalUIController>
                 if (PlayData.HeroLevel [UseID] == 5) {
                     LevelUpButton.Find ("icon_5").gameObject.SetActive (true);
                 }else {
-                    if (PlayData.HeroLevel[UseID] < 8){
+                    if (PlayData.HeroLevel[UseID] < PlayData.HeroMaxLevel){
                         CheckIcon_CoinDiamond(PlayData.HeroLevel[UseID] < 3);
                         LevelUpButton.Find ("Num").gameObject.SetActive (true);
                         LevelUpMoney.text = AdditionData.Hero_NeedMoney [UseID, PlayData.HeroLevel [UseID]].ToString ();

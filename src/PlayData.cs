@@ -624,11 +624,11 @@ public class PlayData : MonoBehaviour {
 	{
 		//升级道具
 		Tool_Level[_id] = Tool_Level[_id] + addLevel;
-		// Levels are capped at 10, the same as ToolMaxLevel, so tool_LevelCoin[Tool_Level] stays
-		// inside its 10 entries; a maxed tool reads index 10 and throws in UpgradeTool_Coin.
-		if(Tool_Level[_id] > 10)
+		// Levels are capped at ToolMaxLevel (10), so tool_LevelCoin[Tool_Level] stays inside its
+		// 10 entries; a maxed tool reads index 10 and throws in UpgradeTool_Coin.
+		if(Tool_Level[_id] > ToolMaxLevel)
 		{
-			Tool_Level[_id] = 10;
+			Tool_Level[_id] = ToolMaxLevel;
 		}
 		PlayerPrefs.SetInt("TOOL_LEVEL"+_id.ToString(),Tool_Level[_id]);
 	}
@@ -702,7 +702,7 @@ public class PlayData : MonoBehaviour {
 				}
 			}
 			//礼包二判定为8个
-			if(heroNum ==8)
+			if(heroNum == MaxHeroCount)
 			{
 				UpdateGift2();
 			}
@@ -714,11 +714,11 @@ public class PlayData : MonoBehaviour {
 	{
 		int LevelID = id - 1;
 		// The hero must be at least level 1, otherwise the column index is -1 and this throws;
-		// life is capped at MaxLife's value of 5.
+		// life is capped at MaxLife.
 		HeroLife[LevelID] = AdditionData.HeroLevel_Life[LevelID,HeroLevel[LevelID]-1];
-		if(HeroLife[LevelID] > 5)
+		if(HeroLife[LevelID] > MaxLife)
 		{
-			HeroLife[LevelID] = 5;
+			HeroLife[LevelID] = MaxLife;
 		}
 		PlayerPrefs.SetInt("HEROLIFE"+LevelID.ToString(),HeroLife[LevelID]);
 	}

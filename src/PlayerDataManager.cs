@@ -194,21 +194,21 @@ public class PlayerDataManager : SingletonObject<PlayerDataManager> {
 	}
 
 	/// <summary>
-	/// Max and current HP are both capped at 5. With isUpLimmit false only current HP rises, and it
+	/// Max and current HP are both capped at PlayData.MaxLife. With isUpLimmit false only current HP rises, and it
 	/// may exceed _initialHp until HurtPlayer clamps it back.
 	/// </summary>
 	public void AddPlayerLife(int life = 1, bool isUpLimmit = true) {
 		if (isUpLimmit) {
 			_initialHp += life;
 		}
-		if (_initialHp >= 5) {
-			_initialHp = 5;
+		if (_initialHp >= PlayData.MaxLife) {
+			_initialHp = PlayData.MaxLife;
 		}
-		if (_playerHp < 5) {
+		if (_playerHp < PlayData.MaxLife) {
 			
 			_playerHp += life;
-			if (_playerHp >= 5) {
-				_playerHp = 5;
+			if (_playerHp >= PlayData.MaxLife) {
+				_playerHp = PlayData.MaxLife;
 			}
 			GameUIController.Instance.UpdateLife(_playerHp);
 		}
@@ -296,7 +296,7 @@ public class PlayerDataManager : SingletonObject<PlayerDataManager> {
 	}
 
 	/// <summary>
-	/// Refills current HP without raising the maximum, and the cap of 5 still applies.
+	/// Refills current HP without raising the maximum, and the cap of PlayData.MaxLife still applies.
 	/// </summary>
 	public void Revive() {
 		AddPlayerLife(_initialHp, false);

@@ -22,7 +22,7 @@ public class PlayerModelRefs : MonoBehaviour
 	{
 		JetpackPos.gameObject.SetActive(true);
 		if (_jetpack == null) {
-			_jetpack = (Transform)Instantiate(PlayerController.Instance.ParticleController.JetPackTransform);
+			_jetpack = Instantiate(PlayerController.Instance.ParticleController.JetPackTransform);
 			_jetpack.SetParent(JetpackPos, false);
 			_jetpack.gameObject.SetActive(true);
 			if (renderers != null) {

@@ -95,7 +95,7 @@ public class UIControl : MonoBehaviourSingleton<UIControl>
         MonoBehaviourSingleton<GameUIController>.Instance.InitGameUI();
         MonoBehaviourSingleton<GameController>.Instance.SetState(GameState.GameIdle);  
         MonoBehaviourSingleton<WorldManager>.Instance.CurrentPiece.gameObject.SetActive(false);
-        TearchWorld = ((GameObject)Instantiate(Resources.Load<GameObject>("World/StartingWorld2"))).transform;
+        TearchWorld = Instantiate(Resources.Load<GameObject>("World/StartingWorld2")).transform;
         if (TearchWorld != null)
         {
             // The null check covers only the parenting; the Find on the next line would still fail

@@ -48,11 +48,11 @@ public class UISuccess : MonoBehaviourSingleton<UISuccess> {
                 StarNum = CheckStarSpecial(StarNum);
                 // Level_Use counts from 1. Slot Level_Use - 1 holds this level's stars, and slot
                 // Level_Use is written with 0.
-                PlayData.UpdateLevelStar(((int)PlayData.Level_Use - 1), StarNum);
-                PlayData.UpdateLevelStar((int)PlayData.Level_Use, 0);
+                PlayData.UpdateLevelStar(PlayData.Level_Use - 1, StarNum);
+                PlayData.UpdateLevelStar(PlayData.Level_Use, 0);
             }else{
-                PlayData.UpdateLevelStar(((int)PlayData.Level_Use - 1), StarNum);
-                PlayData.UpdateLevelStar((int)PlayData.Level_Use, 0);
+                PlayData.UpdateLevelStar(PlayData.Level_Use - 1, StarNum);
+                PlayData.UpdateLevelStar(PlayData.Level_Use, 0);
             }
         }
 
@@ -66,7 +66,7 @@ public class UISuccess : MonoBehaviourSingleton<UISuccess> {
     /// </summary>
     int CheckStarSpecial(int starNum){
         int _starNum = starNum;
-        switch((int)PlayData.Level_Use){
+        switch(PlayData.Level_Use){
             case 3 :
                 if(UIControl.USEITEM){
                     UIControl.USEITEM = false;

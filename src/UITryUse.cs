@@ -24,7 +24,7 @@ public class UITryUse : MonoBehaviourSingleton<UITryUse> {
             transform.Find("heroName").gameObject.SetActive(true);
             transform.Find("petName").gameObject.SetActive(false);
             // Try_Hero_Use is 1-based, hence the - 1 into PlayerName_Pay.
-            transform.Find("heroName").GetComponent<Image>().sprite = Resources.Load<GameObject>("UI/ResourseImage").GetComponent<ResourseImage>().PlayerName_Pay[(int)Try_Hero_Use-1];
+            transform.Find("heroName").GetComponent<Image>().sprite = Resources.Load<GameObject>("UI/ResourseImage").GetComponent<ResourseImage>().PlayerName_Pay[Try_Hero_Use-1];
         }
         else
         {
@@ -32,7 +32,7 @@ public class UITryUse : MonoBehaviourSingleton<UITryUse> {
             Try_Pet_Use = GameUIController.TryPet_Use;
             transform.Find("heroName").gameObject.SetActive(false);
             transform.Find("petName").gameObject.SetActive(true);
-            transform.Find("petName").GetComponent<Image>().sprite = Resources.Load<GameObject>("UI/ResourseImage").GetComponent<ResourseImage>().PetName_Pay[(int)Try_Pet_Use - 1];
+            transform.Find("petName").GetComponent<Image>().sprite = Resources.Load<GameObject>("UI/ResourseImage").GetComponent<ResourseImage>().PetName_Pay[Try_Pet_Use - 1];
         }
         StartTime = 5;
         _time = transform.Find("timeNum").GetComponent<Text>();
@@ -171,7 +171,7 @@ public class UITryUse : MonoBehaviourSingleton<UITryUse> {
     /// Pauses the game while the step_3_1 tutorial shows, passing ClickDoSkill as its callback.
     /// </summary>
     void ShowTearcher(){
-        MonoBehaviourSingleton<PlayerController>.Instance.PlayerAndPetSkill.ChangePlayer((int)Try_Hero_Use - 1);
+        MonoBehaviourSingleton<PlayerController>.Instance.PlayerAndPetSkill.ChangePlayer(Try_Hero_Use - 1);
         MonoBehaviourSingleton<UITutorialManager>.Instance.LoadTutorial("step_3_1", MonoBehaviourSingleton<GameUIController>.Instance.ClickDoSkill);
         MonoBehaviourSingleton<GameController>.Instance.SetState(GameState.GamePasue);
     }
