@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class EnemyFireWizard : EnemyNormal
@@ -26,6 +25,6 @@ public class EnemyFireWizard : EnemyNormal
 	{
 		this._hasConjure = true;
 		// ConjurePos is used as a world position, not relative to the wizard.
-		UnityEngine.Object.Instantiate<WizardFireBall>(this.MagicFireBall, this.ConjurePos, Quaternion.identity);
+		UnityEngine.Object.Instantiate(this.MagicFireBall, this.ConjurePos, Quaternion.identity);
 	}
 }

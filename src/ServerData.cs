@@ -25,7 +25,7 @@ public class ServerData : MonoBehaviour
     /// malformed reply resets them to the same values through initDefaultData.
     /// </summary>
     public static String URL = Environment.GetEnvironmentVariable("SERVER_URL") ?? "http://203.0.113.10:3002/stg03/get";
-    public static Dictionary<string, string> hb = new Dictionary<string, string>();
+    public static Dictionary<string, string> Headers = new Dictionary<string, string>();
     public static bool CanNetWork = false;//服务器是否可连接
     //主界面开始后，显示评价界面（死活不点评价等了8秒）后再显示进入主界面奖励按钮，进入主界面时，如果需要再显示死活不点等八秒弹窗
     //设置为0不显示奖励，死活不点
@@ -60,7 +60,7 @@ public class ServerData : MonoBehaviour
 
     public void InitServerData()
     {
-        HttpHelper.Instance.GetRequest(URL, ServerBack, hb);
+        HttpHelper.Instance.GetRequest(URL, ServerBack, Headers);
     }
 
     /// <summary>

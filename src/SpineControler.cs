@@ -33,7 +33,7 @@ public class SpineControler : MonoBehaviour
         skeletonAnimation.state.SetAnimation(0, action, loop);
     }
 
-    public static Spine.AnimationState PlaySpineAnimator2(GameObject target, float timeScale, string action, bool loop)
+    public static Spine.AnimationState PlaySpineAnimatorThenStand(GameObject target, float timeScale, string action, bool loop)
     {
         SkeletonGraphic skeletonAnimation = target.GetComponent<SkeletonGraphic>();
         Spine.AnimationState state = skeletonAnimation.AnimationState;

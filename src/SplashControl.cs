@@ -104,7 +104,7 @@ public class SplashControl : MonoBehaviour
         LoadingBar.GetComponent<Image>().fillAmount = 0;
         FillAmount = 0;
         spineData = CoverUI.Find("Spine");
-        Spine.AnimationState spine_reward = SpineControler.PlaySpineAnimator2(spineData.gameObject, 1, "chuxian",false);
+        Spine.AnimationState spine_reward = SpineControler.PlaySpineAnimatorThenStand(spineData.gameObject, 1, "chuxian",false);
         StartCoroutine(checkSpine());
         Transform TipsBg = CoverUI.Find("TipsBg");
         // Random.Range with ints excludes the upper bound, so exactly one tip child is shown; a

@@ -15,24 +15,24 @@ public class TearchController : MonoBehaviourSingleton<TearchController>
         switch (type)
         {
             case TutorialType.SwipDown:
-                string action1 = "Swip Down";
+                string stateName = "Swip Down";
                 CheckTearchShow(true);
-                tearch.Play(action1);
+                tearch.Play(stateName);
                 break;
             case TutorialType.SwipUp:
-                action1 = "Swip Up";
+                stateName = "Swip Up";
                 CheckTearchShow(true);
-                tearch.Play(action1);
+                tearch.Play(stateName);
                 break;
             case TutorialType.SwipLeft:
-                action1 = "Swip Left";
+                stateName = "Swip Left";
                 CheckTearchShow(true);
-                tearch.Play(action1);
+                tearch.Play(stateName);
                 break;
             case TutorialType.SwipRight:
-                action1 = "Swip Right";
+                stateName = "Swip Right";
                 CheckTearchShow(true);
-                tearch.Play(action1);
+                tearch.Play(stateName);
                 break;
             default:
                 break;
