@@ -28,7 +28,7 @@ public class AIInput : MonoBehaviour
 	private int _midInterval;
 	private int _lowInterval;
 	private AIPlayer _handlePlayer;
-	private AIInput.Hz _checkFrequecy;
+	private AIInput.Hz _checkFrequency;
 	[Header("动作检测更新帧长度")]
 	public int CheckActionInterval = 2;
 	[Header("检测距离"), Range(2f, 15f)]
@@ -36,12 +36,12 @@ public class AIInput : MonoBehaviour
 	private float _trulyCheckDis = 10f;
 	private int _interval = 1;
 	private readonly Vector3 _upRayOffset = Vector3.up * 1.5f;
-	private readonly Vector3 _dowmRayOffset = Vector3.up * 0.4f;
+	private readonly Vector3 _downRayOffset = Vector3.up * 0.4f;
 	private readonly Vector3 _neighborRayOffset = Vector3.forward * 2f + Vector3.up;
 	private void Start()
 	{
 		this._handlePlayer = base.GetComponent<AIPlayer>();
-		this._checkFrequecy = AIInput.Hz.Low;
+		this._checkFrequency = AIInput.Hz.Low;
 		// Example: with CheckActionInterval 2, High checks every 2 frames, Mid every 4 and Low
 		// every 8.
 		this._midInterval = this.CheckActionInterval * 2;
@@ -52,7 +52,7 @@ public class AIInput : MonoBehaviour
 	{
 		if (MonoBehaviourSingleton<GameController>.Instance.IsPlaying)
 		{
-			switch (this._checkFrequecy)
+			switch (this._checkFrequency)
 			{
 			case AIInput.Hz.Low:
 				this._interval = this._lowInterval;
@@ -69,7 +69,7 @@ public class AIInput : MonoBehaviour
 			// zero.
 			if (Time.frameCount % this._interval == 0)
 			{
-				this.ReCuclulateFrequecy(this.CheckObstacle());
+				this.RecalculateFrequency(this.CheckObstacle());
 			}
 		}
 	}
@@ -77,23 +77,23 @@ public class AIInput : MonoBehaviour
 	/// Moves one step per check: a hit raises Low to Mid to High, and a miss lowers it one step.
 	/// One clear check from High only reaches Mid.
 	/// </summary>
-	private void ReCuclulateFrequecy(bool hasObstacle)
+	private void RecalculateFrequency(bool hasObstacle)
 	{
-		switch (this._checkFrequecy)
+		switch (this._checkFrequency)
 		{
 		case AIInput.Hz.Low:
 			if (hasObstacle)
 			{
-				this._checkFrequecy = AIInput.Hz.Mid;
+				this._checkFrequency = AIInput.Hz.Mid;
 			}
 			break;
 		case AIInput.Hz.Mid:
-			this._checkFrequecy = ((!hasObstacle) ? AIInput.Hz.Low : AIInput.Hz.High);
+			this._checkFrequency = ((!hasObstacle) ? AIInput.Hz.Low : AIInput.Hz.High);
 			break;
 		case AIInput.Hz.High:
 			if (!hasObstacle)
 			{
-				this._checkFrequecy = AIInput.Hz.Mid;
+				this._checkFrequency = AIInput.Hz.Mid;
 			}
 			break;
 		}
@@ -200,7 +200,7 @@ public class AIInput : MonoBehaviour
 	{
 		AIInput.PassType result = AIInput.PassType.NoneObstacle;
 		int hitCount = 0;
-		if (Physics.Raycast(pos + this._dowmRayOffset, Vector3.forward, this._trulyCheckDis, AIInput._checkLayer))
+		if (Physics.Raycast(pos + this._downRayOffset, Vector3.forward, this._trulyCheckDis, AIInput._checkLayer))
 		{
 			result = AIInput.PassType.PassUp;
 			hitCount++;

@@ -49,10 +49,10 @@ public class AIPlayer : SelfTransformMonoBehaviour
 	public bool IsGrounded = true;
 	[HideInInspector]
 	public int PlayerId;
-	private Vector3 _position;
+	private Vector3 _moveDelta;
 	private float _zOffset;
 	private RaycastHit _hit;
-	private float _lastDownAnimPlayTime;
+	private float _jumpAnimStartTime;
 	[HideInInspector]
 	public PlayerController.PlayerLane CurrentLane;
 	[HideInInspector]
@@ -66,15 +66,15 @@ public class AIPlayer : SelfTransformMonoBehaviour
 	{
 		this._player = MonoBehaviourSingleton<PlayerController>.Instance;
 		this.SetUpModel(playerId);
-		this.ResetPropoerties();
-		this.MAnimatorManager.SetSate(PlayerAnimatorState.Run);
+		this.ResetProperties();
+		this.MAnimatorManager.SetState(PlayerAnimatorState.Run);
 		this._baseSpeed = baseSpeed;
 		this.CaculateMoveSpeed();
 		this.SetState(state);
 		base.InvokeRepeating("ChangeSpeed", speedChangeTime, speedChangeTime);
 		this.SetUpPos();
 	}
-	private void ResetPropoerties()
+	private void ResetProperties()
 	{
 		this._zOffset = this.SelfTransform.position.z;
 	}
@@ -139,14 +139,14 @@ public class AIPlayer : SelfTransformMonoBehaviour
 		{
 		case AIPlayerState.WaitForPlayer:
 			// Waits 10 s, then checks every 3 s until the chase begins.
-			base.InvokeRepeating("CheckWaiteState", 10f, 3f);
+			base.InvokeRepeating("CheckWaitState", 10f, 3f);
 			break;
 		case AIPlayerState.Chase:
-			base.CancelInvoke("CheckWaiteState");
+			base.CancelInvoke("CheckWaitState");
 			break;
 		}
 	}
-	private void CheckWaiteState()
+	private void CheckWaitState()
 	{
 		// Distance ahead of the player along z. It is negative when behind, so a trailing AI
 		// starts chasing at once.
@@ -162,7 +162,7 @@ public class AIPlayer : SelfTransformMonoBehaviour
 		{
 			// Gravity runs first, so a landing resets vertical speed before this step's Move.
 			this.ApplyGravity();
-			this.IsPlayerOnGround();
+			this.CheckLanding();
 			this.PlayerLaneChanging();
 			this.MoveForward();
 			this.UpdateRoll();
@@ -192,15 +192,15 @@ public class AIPlayer : SelfTransformMonoBehaviour
 		Vector3 position = this.SelfTransform.position;
 		// Advances from the last recorded z, not from the transform.
 		float z = this._zOffset + this._moveSpeed * Time.deltaTime;
-		this._position = Vector3.zero;
+		this._moveDelta = Vector3.zero;
 		if (this._verticalSpeed < 0f || this.IsJumping)
 		{
-			this._position = this._verticalSpeed * Time.deltaTime * Vector3.up;
+			this._moveDelta = this._verticalSpeed * Time.deltaTime * Vector3.up;
 		}
 		// x and z are deltas to the targets, so Move lands on them unless it collides.
-		this._position.x = this._lanePosition - position.x;
-		this._position.z = z - position.z;
-		this._controller.Move(this._position);
+		this._moveDelta.x = this._lanePosition - position.x;
+		this._moveDelta.z = z - position.z;
+		this._controller.Move(this._moveDelta);
 		if (this.SelfTransform.position.y < 0f)
 		{
 			this.SelfTransform.SetY(0f);
@@ -209,17 +209,17 @@ public class AIPlayer : SelfTransformMonoBehaviour
 		// runner keeps advancing.
 		if (this.SelfTransform.GetZ() < this._zOffset)
 		{
-			this.SelfTransform.position = this.SelfTransform.position + this._position;
+			this.SelfTransform.position = this.SelfTransform.position + this._moveDelta;
 		}
 		this._zOffset = this.SelfTransform.GetZ();
 	}
-	private void IsPlayerOnGround()
+	private void CheckLanding()
 	{
 		// Returns to Run only if it is falling, has ground within 0.5 below, is still in Jump, and
 		// the jump began over 1 s ago.
-		if (this.IsFalling && Physics.Raycast(this.SelfTransform.position, Vector3.down, out this._hit, 0.5f, this._player.GroundLayer) && this.MAnimatorManager.IsInState(PlayerAnimatorState.Jump) && Time.timeSinceLevelLoad - this._lastDownAnimPlayTime > 1f)
+		if (this.IsFalling && Physics.Raycast(this.SelfTransform.position, Vector3.down, out this._hit, 0.5f, this._player.GroundLayer) && this.MAnimatorManager.IsInState(PlayerAnimatorState.Jump) && Time.timeSinceLevelLoad - this._jumpAnimStartTime > 1f)
 		{
-			this.MAnimatorManager.SetSate(PlayerAnimatorState.Run);
+			this.MAnimatorManager.SetState(PlayerAnimatorState.Run);
 		}
 	}
 	private void PlayerLaneChanging()
@@ -248,7 +248,7 @@ public class AIPlayer : SelfTransformMonoBehaviour
 			this._controller.height = this._player.DownHeight;
 			// A negative speed drives the body down fast if the roll starts in the air.
 			this._verticalSpeed = -this.CalculateJumpVerticalSpeed(this.JumpHeight);
-			this.MAnimatorManager.SetSate(PlayerAnimatorState.Roll);
+			this.MAnimatorManager.SetState(PlayerAnimatorState.Roll);
 			this._rollDuration = 0f;
 		}
 	}
@@ -259,7 +259,7 @@ public class AIPlayer : SelfTransformMonoBehaviour
 			this._rollDuration += Time.deltaTime;
 			if (this._rollDuration > this._player.GetRollDuration())
 			{
-				this.MAnimatorManager.SetSate(PlayerAnimatorState.Run);
+				this.MAnimatorManager.SetState(PlayerAnimatorState.Run);
 				this.EndRoll();
 				// Counts the roll's end as a turn for the 0.3 s gate in ChangeLane.
 				this._lastChangeLaneTime = Time.timeSinceLevelLoad;
@@ -299,8 +299,8 @@ public class AIPlayer : SelfTransformMonoBehaviour
 			this.IsFalling = false;
 			this.IsGrounded = false;
 			this._verticalSpeed = this.CalculateJumpVerticalSpeed(this.JumpHeight);
-			this.MAnimatorManager.SetSate(PlayerAnimatorState.Jump);
-			this._lastDownAnimPlayTime = Time.timeSinceLevelLoad;
+			this.MAnimatorManager.SetState(PlayerAnimatorState.Jump);
+			this._jumpAnimStartTime = Time.timeSinceLevelLoad;
 		}
 		else if (this._verticalSpeed < 0f)
 		{
@@ -363,7 +363,7 @@ public class AIPlayer : SelfTransformMonoBehaviour
 			this._lastChangeLaneTime = Time.timeSinceLevelLoad;
 			this.IsJumping = true;
 			this._verticalSpeed = this.CalculateJumpVerticalSpeed(this._player.LaneShiftHeight);
-			this.MAnimatorManager.SetSate(state);
+			this.MAnimatorManager.SetState(state);
 		}
 	}
 	public Vector3 GetLanePos(PlayerController.PlayerLane lane)

@@ -24,7 +24,7 @@ public class CurverSetter : MonoBehaviour
         _changeSpeed = speed;
     }
 
-    public void SetCurverEnabele(bool enable)
+    public void SetCurverEnable(bool enable)
     {
         _curverEnabled = enable;
     }

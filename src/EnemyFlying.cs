@@ -21,12 +21,12 @@ public class EnemyFlying : EnemyNormal {
         switch (CurrentState)
         {
             case EnemyState.WaitForAttack:
-                Vector3 transformPostion = SelfTransform.position;
+                Vector3 transformPosition = SelfTransform.position;
 
                 // Without a configured ceiling the band is ±24 around the current height, e.g. at
                 // y=10 the player must be between -14 and 34 to be tracked.
-                float currentMaxFlyingHeight = MaxFlyingHeight != null ? MaxFlyingHeight.Value : (transformPostion.y + 24f);
-                float currentMinFlyingHeight = transformPostion.y - 24;
+                float currentMaxFlyingHeight = MaxFlyingHeight != null ? MaxFlyingHeight.Value : (transformPosition.y + 24f);
+                float currentMinFlyingHeight = transformPosition.y - 24;
 
                 Vector3 playerPosition = (MonoBehaviourSingleton<PlayerController>.Instance.SelfTransform.position);
                 //Check In Z
@@ -35,7 +35,7 @@ public class EnemyFlying : EnemyNormal {
                     if (this.InRange(currentMinFlyingHeight, currentMaxFlyingHeight, playerPosition.y))
                     {
                         // The enemy sinks faster (factor 5) than it rises (factor 2).
-                        float factor = MonoBehaviourSingleton<PlayerController>.Instance.SelfTransform.position.y <= transformPostion.y ? 5f : 2f ;
+                        float factor = MonoBehaviourSingleton<PlayerController>.Instance.SelfTransform.position.y <= transformPosition.y ? 5f : 2f ;
 
                         // The target height never leaves [_initialY, _initialY + 24] nor goes
                         // above the ceiling, so the enemy cannot drift below its spawn height.
@@ -44,9 +44,9 @@ public class EnemyFlying : EnemyNormal {
 
                         // Frame-rate dependent easing: each frame closes deltaTime*factor of the
                         // remaining gap, e.g. 0.016*5 = 8%.
-                        transformPostion.y = Mathf.Lerp(transformPostion.y, playerPosition.y,  Time.deltaTime * factor);
+                        transformPosition.y = Mathf.Lerp(transformPosition.y, playerPosition.y,  Time.deltaTime * factor);
 
-                        SelfTransform.position = transformPostion;
+                        SelfTransform.position = transformPosition;
                     }
                 }
 

@@ -51,7 +51,7 @@ public class ExternalUIController : MonoBehaviourSingleton<ExternalUIController>
     public static  bool SHOW_TIME = false;
 
     private Transform SelectPoint;
-    private Transform BackPoion;
+    private Transform BackPoint;
 
     private Transform DragButton;
     private bool DRAG;
@@ -110,7 +110,7 @@ public class ExternalUIController : MonoBehaviourSingleton<ExternalUIController>
                     PlayData.UpdateTearcherStep (3);
                 }
             } else if (!PlayData.TearcherStep [4]) {
-                if (!PlayData.UpdateTearcher4 ()) {
+                if (!PlayData.HasUpgradedTool ()) {
                     MonoBehaviourSingleton<UITutorialManager>.Instance.LoadTutorial ("step_5_1", SelectToolButton);
                 } else {
                     PlayData.UpdateTearcherStep (4);
@@ -143,7 +143,7 @@ public class ExternalUIController : MonoBehaviourSingleton<ExternalUIController>
         }
         // The return flags from UIControl are read above and then reset, so they apply to this one
         // return only.
-        MonoBehaviourSingleton<UIControl>.Instance.ReseatBackData ();
+        MonoBehaviourSingleton<UIControl>.Instance.ResetBackData ();
     }
 
     public void ExternalTearchStep0_1() {
@@ -376,14 +376,14 @@ public class ExternalUIController : MonoBehaviourSingleton<ExternalUIController>
     public void BuyHeroLevel() {
         MonoBehaviourSingleton<SoundController>.Instance.PlaySoundFromName ("Upgrade");
         PlayData.UpdateHeroLevel (Hero_Use, 1);
-        PlayData.UpateHeroLife (Hero_Use);
+        PlayData.UpdateHeroLife (Hero_Use);
         ShowHeroInFo ();
         MonoBehaviourSingleton<ParticleManager>.Instance.PlayUpgradeParticle (tempTrans.position);
     }
 
     /// <summary>
     /// UseID is turned into a zero-based index for the tables, but UpdateHeroLevel and
-    /// UpateHeroLife still take the one-based Hero_Use.
+    /// UpdateHeroLife still take the one-based Hero_Use.
     /// </summary>
     void HeroLevelUp(int UseID) {
 
@@ -397,7 +397,7 @@ public class ExternalUIController : MonoBehaviourSingleton<ExternalUIController>
                 MonoBehaviourSingleton<SoundController>.Instance.PlaySoundFromName ("Upgrade");
                 PlayData.UpdateCoinNum (-money);
                 PlayData.UpdateHeroLevel (Hero_Use, 1);
-                PlayData.UpateHeroLife (Hero_Use);
+                PlayData.UpdateHeroLife (Hero_Use);
                 ShowHeroInFo ();
                 CheckInfoShow ();
                 MonoBehaviourSingleton<ParticleManager>.Instance.PlayUpgradeParticle (tempTrans.position);
@@ -423,7 +423,7 @@ public class ExternalUIController : MonoBehaviourSingleton<ExternalUIController>
                         MonoBehaviourSingleton<SoundController>.Instance.PlaySoundFromName ("Upgrade");
                         PlayData.UpdateDiamond (-money);
                         PlayData.UpdateHeroLevel (Hero_Use, 1);
-                        PlayData.UpateHeroLife (Hero_Use);
+                        PlayData.UpdateHeroLife (Hero_Use);
                         ShowHeroInFo ();
                         // The price label is refreshed only while another upgrade is still
                         // possible. At max level the table has no next entry to show.
@@ -823,12 +823,12 @@ public class ExternalUIController : MonoBehaviourSingleton<ExternalUIController>
         HeroInFo = MainUI.Find ("HeroInfo");
 
         DragButton = MainUI.Find ("DragButton");
-        InitDragBUtton ();
+        InitDragButton ();
 
         CheckInfoShow ();
 
         SelectPoint = SelectButton.Find ("SelectPoint");
-        BackPoion = SelectButton.Find ("BackPoint");
+        BackPoint = SelectButton.Find ("BackPoint");
 
         HeroShowSelectPoint ();
 
@@ -854,32 +854,32 @@ public class ExternalUIController : MonoBehaviourSingleton<ExternalUIController>
     }
 
     public void CheckSelectPoint(int id) {
-        SelectPoint.position = BackPoion.GetChild (id).position;
+        SelectPoint.position = BackPoint.GetChild (id).position;
     }
 
     void HeroShowSelectPoint() {
-        for (int i = 0; i < BackPoion.childCount; i++) {
-            BackPoion.GetChild (i).gameObject.SetActive (true);
+        for (int i = 0; i < BackPoint.childCount; i++) {
+            BackPoint.GetChild (i).gameObject.SetActive (true);
         }
     }
 
-    public void PetSelctPoint() {
-        for (int i = 0; i < BackPoion.childCount; i++) {
-            BackPoion.GetChild (i).gameObject.SetActive (false);
+    public void PetSelectPoint() {
+        for (int i = 0; i < BackPoint.childCount; i++) {
+            BackPoint.GetChild (i).gameObject.SetActive (false);
         }
         // Pet markers are children 2 through MaxPetCount + 1, and all other markers are hidden.
         for (int i = 2; i < PlayData.MaxPetCount + 2; i++) {
-            BackPoion.GetChild (i).gameObject.SetActive (true);
+            BackPoint.GetChild (i).gameObject.SetActive (true);
         }
     }
 
     public void ToolSelectPoint() {
-        for (int i = 0; i < BackPoion.childCount; i++) {
-            BackPoion.GetChild (i).gameObject.SetActive (true);
+        for (int i = 0; i < BackPoint.childCount; i++) {
+            BackPoint.GetChild (i).gameObject.SetActive (true);
         }
         // Tools use every marker except children 6 and 7.
-        BackPoion.GetChild (6).gameObject.SetActive (false);
-        BackPoion.GetChild (7).gameObject.SetActive (false);
+        BackPoint.GetChild (6).gameObject.SetActive (false);
+        BackPoint.GetChild (7).gameObject.SetActive (false);
     }
 
     public void CheckLevelMax(bool show) {
@@ -1052,7 +1052,7 @@ public class ExternalUIController : MonoBehaviourSingleton<ExternalUIController>
         return skill;
     }
 
-    void InitDragBUtton() {
+    void InitDragButton() {
         Button DragButtonNow = DragButton.GetComponent<Button> ();
         EventTriggerListener.Get (DragButtonNow.gameObject).onEnter = OnDrag;
         EventTriggerListener.Get (DragButtonNow.gameObject).onExit = OnDragEnd;

@@ -31,7 +31,7 @@ public class GameController : MonoBehaviourSingleton<GameController>
     OnGamePauseEvent,
     OnGameResumeEvent,
     OnGameOverEvent,
-    OnGameRiviveEvent,
+    OnGameReviveEvent,
     OnGameTutorialEvent,
     OnLevelCompleteEvent,
     OnLevelFailedEvent;
@@ -95,7 +95,7 @@ public class GameController : MonoBehaviourSingleton<GameController>
 
 
         MonoBehaviourSingleton<PlayerController>.Instance.SetState(PlayerStates.Idle);
-        MonoBehaviourSingleton<PlayerCamera>.Instance.SetCameraStete(PlayerCamera.CamState.StartingCam);
+        MonoBehaviourSingleton<PlayerCamera>.Instance.SetCameraState(PlayerCamera.CamState.StartingCam);
         MonoBehaviourSingleton<WorldManager>.Instance.ResetWorld();
         MonoBehaviourSingleton<ItemPowerUpManager>.Instance.StopAllPowerUp();
 
@@ -124,8 +124,8 @@ public class GameController : MonoBehaviourSingleton<GameController>
         MonoBehaviourSingleton<GameUIController>.Instance.openClick();
         
         MonoBehaviourSingleton<PlayerController>.Instance.SetState(PlayerStates.Running);
-        MonoBehaviourSingleton<PlayerCamera>.Instance.SetCameraStete(PlayerCamera.CamState.NormalCam);
-        MonoBehaviourSingleton<SuperManager>.Instance.CurverSetterIns.SetCurverEnabele(true);
+        MonoBehaviourSingleton<PlayerCamera>.Instance.SetCameraState(PlayerCamera.CamState.NormalCam);
+        MonoBehaviourSingleton<SuperManager>.Instance.CurverSetterIns.SetCurverEnable(true);
     }
 
     void OnGameStart()
@@ -263,12 +263,12 @@ public class GameController : MonoBehaviourSingleton<GameController>
         if (MonoBehaviourSingleton<PlayerController>.Instance.IsInState(PlayerStates.Fly))
         {
             MonoBehaviourSingleton<PlayerController>.Instance._playerModelRefs.OnJetpackEvent();
-            MonoBehaviourSingleton<PlayerController>.Instance.MAnimatorManager.SetSate(PlayerAnimatorState.JetPackFly);
+            MonoBehaviourSingleton<PlayerController>.Instance.MAnimatorManager.SetState(PlayerAnimatorState.JetPackFly);
         }
         else
         {
-            MonoBehaviourSingleton<PlayerController>.Instance.MAnimatorManager.SetSate(PlayerAnimatorState.Run);
-            MonoBehaviourSingleton<PlayerController>.Instance.MAnimatorManager.SetSate(PlayerAnimatorState.Run);
+            MonoBehaviourSingleton<PlayerController>.Instance.MAnimatorManager.SetState(PlayerAnimatorState.Run);
+            MonoBehaviourSingleton<PlayerController>.Instance.MAnimatorManager.SetState(PlayerAnimatorState.Run);
         }
     }
 
@@ -447,7 +447,7 @@ public class GameController : MonoBehaviourSingleton<GameController>
         // A time scale of 0 stops scaled deltaTime, so Update-driven movement using it halts.
         Time.timeScale = 0;
 
-        MonoBehaviourSingleton<SuperManager>.Instance.CurverSetterIns.SetCurverEnabele(false);
+        MonoBehaviourSingleton<SuperManager>.Instance.CurverSetterIns.SetCurverEnable(false);
     }
 
     void OnGameResume()
@@ -460,7 +460,7 @@ public class GameController : MonoBehaviourSingleton<GameController>
         IsGamePaused = false;
         Time.timeScale = 1f;
 
-        MonoBehaviourSingleton<SuperManager>.Instance.CurverSetterIns.SetCurverEnabele(true);
+        MonoBehaviourSingleton<SuperManager>.Instance.CurverSetterIns.SetCurverEnable(true);
         // Resume does not stay a state of its own; it goes back to GamePlay without raising
         // OnGamePlay.
         CurrentState = GameState.GamePlay;
@@ -479,14 +479,14 @@ public class GameController : MonoBehaviourSingleton<GameController>
         MonoBehaviourSingleton<GameUIController>.Instance.ShowPaySurvivalUI();
         MonoBehaviourSingleton<PlayerCamera>.Instance.enabled = false;
 
-        MonoBehaviourSingleton<SuperManager>.Instance.CurverSetterIns.SetCurverEnabele(false);
+        MonoBehaviourSingleton<SuperManager>.Instance.CurverSetterIns.SetCurverEnable(false);
     }
 
-    void OnGameRivive()
+    void OnGameRevive()
     {
-        if (OnGameRiviveEvent != null)
+        if (OnGameReviveEvent != null)
         {
-            OnGameRiviveEvent();
+            OnGameReviveEvent();
         }
 
         // Revive also goes back to GamePlay directly and skips the OnGamePlay setup.
@@ -495,7 +495,7 @@ public class GameController : MonoBehaviourSingleton<GameController>
         Ace_IngameUiControl.IsGameEnd = false;
         MonoBehaviourSingleton<InputManager>.Instance.EnableInput = true;
         MonoBehaviourSingleton<PlayerController>.Instance.RevivePlayer();
-        MonoBehaviourSingleton<SuperManager>.Instance.CurverSetterIns.SetCurverEnabele(true);
+        MonoBehaviourSingleton<SuperManager>.Instance.CurverSetterIns.SetCurverEnable(true);
 
         MonoBehaviourSingleton<PlayerCamera>.Instance.enabled = true;
     }
@@ -545,7 +545,7 @@ public class GameController : MonoBehaviourSingleton<GameController>
                 break;
 
             case GameState.GameRevive:
-                OnGameRivive();
+                OnGameRevive();
                 break;
 
             case GameState.LevelComplete:
@@ -573,7 +573,7 @@ public class GameController : MonoBehaviourSingleton<GameController>
         MonoBehaviourSingleton<GameUIController>.Instance.ShowPaySurvivalUI();
         MonoBehaviourSingleton<PlayerCamera>.Instance.enabled = false;
 
-        MonoBehaviourSingleton<SuperManager>.Instance.CurverSetterIns.SetCurverEnabele(false);
+        MonoBehaviourSingleton<SuperManager>.Instance.CurverSetterIns.SetCurverEnable(false);
     }
 
     void OnLevelComplete()
@@ -598,7 +598,7 @@ public class GameController : MonoBehaviourSingleton<GameController>
 
         MonoBehaviourSingleton<PlayerCamera>.Instance.enabled = false;
 
-        MonoBehaviourSingleton<SuperManager>.Instance.CurverSetterIns.SetCurverEnabele(false);
+        MonoBehaviourSingleton<SuperManager>.Instance.CurverSetterIns.SetCurverEnable(false);
 
         MonoBehaviourSingleton<LevelManager>.Instance.EndLevel();
     }

@@ -357,12 +357,12 @@ public class GameUIController : MonoBehaviourSingleton<GameUIController> {
         {
             // The int Random.Range excludes its maximum, so the first pick is 2..8 and retries are
             // 1..8. Hero 4 and owned heroes are rejected.
-            int tryHreo = Random.Range(2, 9);
-            while (PlayData.HeroLevel[tryHreo - 1] > 0 || tryHreo == 4)
+            int tryHero = Random.Range(2, 9);
+            while (PlayData.HeroLevel[tryHero - 1] > 0 || tryHero == 4)
             {
-                tryHreo = Random.Range(1, 9);
+                tryHero = Random.Range(1, 9);
             }
-            TryHero_Use = tryHreo;
+            TryHero_Use = tryHero;
             // While tutorial step 2 is open and hero 5 (HeroLevel[4]) is still locked, hero 5 is
             // forced as the trial.
             if (!PlayData.TearcherStep[2] && PlayData.HeroLevel[4] < 1)

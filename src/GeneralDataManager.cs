@@ -7,7 +7,7 @@ using UnityEngine;
 public class GeneralDataManager : SingletonObject<GeneralDataManager> {
 
 	public float MagnetLastTime = 10f;
-	public float SheildLastTime = 10f;
+	public float ShieldLastTime = 10f;
 	public float SuperShieldTime = 10f;
 	public float DoubleCoinLastTime = 10f;
 	public float AcceleratorLastTime = 1f;
@@ -24,7 +24,7 @@ public class GeneralDataManager : SingletonObject<GeneralDataManager> {
 		case ItemType.DoubleCoin:
 			return DoubleCoinLastTime;
 		case ItemType.Shield:
-			return SheildLastTime;
+			return ShieldLastTime;
 		case ItemType.SuperShield:
 			return SuperShieldTime;
 		case ItemType.Accelerator:
@@ -43,7 +43,7 @@ public class GeneralDataManager : SingletonObject<GeneralDataManager> {
 		// Accelerator is not loaded, so it keeps its field value.
 		MagnetLastTime= PlayData.CheckToolValue (PlayData.ToolID.Magnet);
 		DoubleCoinLastTime= PlayData.CheckToolValue (PlayData.ToolID.DoubleCoin);
-		SheildLastTime=PlayData.CheckToolValue (PlayData.ToolID.Shield);
+		ShieldLastTime=PlayData.CheckToolValue (PlayData.ToolID.Shield);
 		SuperShieldTime = PlayData.CheckToolValue (PlayData.ToolID.SuperShield);
 		JetpackLastTime = PlayData.CheckToolValue (PlayData.ToolID.Jetpack);
 		GiantLastTime = PlayData.CheckToolValue (PlayData.ToolID.Giant);

@@ -23,7 +23,7 @@ public class InputManager : MonoBehaviourSingleton<InputManager>
     /// <summary>
     /// 重力系统的灵敏度
     /// </summary>
-    public float AccelControlSensitivy = 1f;
+    public float AccelControlSensitivity = 1f;
 
 
     private float _lastTime = 0;
@@ -172,8 +172,8 @@ public class InputManager : MonoBehaviourSingleton<InputManager>
 
 	public float GetAccelerationX()
 	{
-		// Normalised, so the result is between -AccelControlSensitivy and +AccelControlSensitivy.
-		return Input.acceleration.normalized.x * AccelControlSensitivy;
+		// Normalised, so the result is between -AccelControlSensitivity and +AccelControlSensitivity.
+		return Input.acceleration.normalized.x * AccelControlSensitivity;
 	}
 
 	private bool HandleTap()

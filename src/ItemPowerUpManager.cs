@@ -16,7 +16,7 @@ public class ItemPowerUpManager : MonoBehaviourSingleton<ItemPowerUpManager> {
 	public void Init()
 	{
 		InitTimeListener(ItemType.Magnet,MonoBehaviourSingleton<PlayerController>.Instance.EndMagnet);
-		InitTimeListener(ItemType.Shield,MonoBehaviourSingleton<PlayerController>.Instance.EndSheild);
+		InitTimeListener(ItemType.Shield,MonoBehaviourSingleton<PlayerController>.Instance.EndShield);
 		InitTimeListener(ItemType.DoubleCoin,MonoBehaviourSingleton<PlayerController>.Instance.EndDoubleCoin);
 		InitTimeListener(ItemType.SuperShield,MonoBehaviourSingleton<PlayerController>.Instance.EndSuperShield);
 		InitTimeListener(ItemType.Accelerator,MonoBehaviourSingleton<PlayerController>.Instance.EndAccelerator);

@@ -13,7 +13,7 @@ public class LevelManager : MonoBehaviourSingleton<LevelManager>
 
     private LevelData _currentLevelData;
     private bool _endPieceSpawned;
-    private string _collcetItem = string.Empty;
+    private string _collectItem = string.Empty;
 
     public void SetLevelMission(LevelMission mission)
     {
@@ -37,36 +37,36 @@ public class LevelManager : MonoBehaviourSingleton<LevelManager>
         WorldQueue = new List<string>(_currentLevelData.WorldPieceNameList.ToArray());
         CurrentWorldType = _currentLevelData.CurrentWorld;
 
-        _collcetItem = string.Empty;
+        _collectItem = string.Empty;
         switch (CurrentLevelMission.CurrentMission.Type)
         {
             case MissionType.CollectPowerUps:
-                _collcetItem = GetRandomItemString();
+                _collectItem = GetRandomItemString();
                 break;
             case MissionType.CollectMagnet:
-                _collcetItem = ItemType.Magnet.ToString();
+                _collectItem = ItemType.Magnet.ToString();
                 break;
             case MissionType.CollectDoubleCoin:
-                _collcetItem = ItemType.DoubleCoin.ToString();
+                _collectItem = ItemType.DoubleCoin.ToString();
                 break;
             case MissionType.CollectAccelerator:
-                _collcetItem = ItemType.Accelerator.ToString();
+                _collectItem = ItemType.Accelerator.ToString();
                 break;
             case MissionType.CollectShield:
-                _collcetItem = ItemType.Shield.ToString();
+                _collectItem = ItemType.Shield.ToString();
                 break;
             case MissionType.CollectSuperShield:
-                _collcetItem = ItemType.SuperShield.ToString();
+                _collectItem = ItemType.SuperShield.ToString();
                 break;
             case MissionType.CollectJetpack:
-                _collcetItem = ItemType.Jetpack.ToString();
+                _collectItem = ItemType.Jetpack.ToString();
                 break;
             case MissionType.CollectGiant:
-                _collcetItem = ItemType.Giant.ToString();
+                _collectItem = ItemType.Giant.ToString();
                 break;
         }
-        if (!string.IsNullOrEmpty(_collcetItem))
-            ConditionManager.Instance.AddCondition(new Condition(_collcetItem, false, ConditionType.DistanceCondition, _currentLevelData.StartCollectItemDis, RefreshItem));
+        if (!string.IsNullOrEmpty(_collectItem))
+            ConditionManager.Instance.AddCondition(new Condition(_collectItem, false, ConditionType.DistanceCondition, _currentLevelData.StartCollectItemDis, RefreshItem));
     }
 
     private void CheckLevelEnd()
@@ -104,8 +104,8 @@ public class LevelManager : MonoBehaviourSingleton<LevelManager>
         
         // Collect-power-ups missions pick a new random item type for each spawn.
         if (CurrentLevelMission.CurrentMission.Type == MissionType.CollectPowerUps)
-            _collcetItem = GetRandomItemString();
-        ConditionManager.Instance.AddCondition(new Condition(_collcetItem, false, ConditionType.DistanceCondition, UnityEngine.Random.Range(_currentLevelData.ItemRange.x, 
+            _collectItem = GetRandomItemString();
+        ConditionManager.Instance.AddCondition(new Condition(_collectItem, false, ConditionType.DistanceCondition, UnityEngine.Random.Range(_currentLevelData.ItemRange.x, 
             _currentLevelData.ItemRange.y), RefreshItem));
     }
 
@@ -132,7 +132,7 @@ public class LevelManager : MonoBehaviourSingleton<LevelManager>
         // Safe to unsubscribe even if it was never added.
         WorldManager.Instance.OnWorldPieceChange -= CheckLevelEnd;
         // Removes only a completed condition for this item; GetCondition skips ones still pending.
-        ConditionManager.Instance.RemoveCondition(_collcetItem);
+        ConditionManager.Instance.RemoveCondition(_collectItem);
     }
 
     public float GetProgress()

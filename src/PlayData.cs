@@ -174,7 +174,7 @@ public class PlayData : MonoBehaviour {
 		{
 			UpdateTearcherStep(3);
 		}
-		if(UpdateTearcher4())
+		if(HasUpgradedTool())
 		{
 			UpdateTearcherStep(4);
 		}
@@ -210,7 +210,7 @@ public class PlayData : MonoBehaviour {
 		}
 	}
 
-	public static bool UpdateTearcher4()
+	public static bool HasUpgradedTool()
 	{
 		for(int i = 0;i < Tool_Level.Length;i++)
 		{
@@ -380,7 +380,7 @@ public class PlayData : MonoBehaviour {
 		LocalDataBase.SetBool("SPECIALCOLLECT"+ID.ToString(),SpecialCollect[ID]);
 	}
 
-	public static void ReseatSpecialCollect()
+	public static void ResetSpecialCollect()
 	{
 		//重置文字收集
 		for(int i = 0;i < SpecialCollect.Length;i++)
@@ -710,7 +710,7 @@ public class PlayData : MonoBehaviour {
 		PlayerPrefs.SetInt("HEROLEVEL"+LevelID.ToString(),HeroLevel[LevelID]);
 	}
 
-	public static void UpateHeroLife(int id)
+	public static void UpdateHeroLife(int id)
 	{
 		int LevelID = id - 1;
 		// The hero must be at least level 1, otherwise the column index is -1 and this throws;

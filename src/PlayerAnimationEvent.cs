@@ -45,7 +45,7 @@ public class PlayerAnimationEvent : MonoBehaviour {
 		// Skipped on a dead player so a finishing clip does not bring the run state back.
 		if(IsPlayer &&!MonoBehaviourSingleton<PlayerController>.Instance.IsInState(PlayerStates.PlayerDead))
 		{
-			MonoBehaviourSingleton<PlayerController>.Instance.MAnimatorManager.SetSate(PlayerAnimatorState.Run);
+			MonoBehaviourSingleton<PlayerController>.Instance.MAnimatorManager.SetState(PlayerAnimatorState.Run);
 		}
 	}
 

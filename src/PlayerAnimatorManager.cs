@@ -53,7 +53,7 @@ public class PlayerAnimatorManager : MonoBehaviour
             PlayerAnimator = this.GetComponent<Animator>();
     }
 
-    public void SetSate(PlayerAnimatorState state)
+    public void SetState(PlayerAnimatorState state)
     {
         _lastState = CurrentState;
         CurrentState = state;

@@ -58,7 +58,7 @@ public class PlayerCamera : MonoBehaviourSingleton<PlayerCamera>
 
 
 
-    public void SetCameraStete(CamState camState)
+    public void SetCameraState(CamState camState)
     {
         CurrentCamState = camState;
         switch (camState)
@@ -81,19 +81,19 @@ public class PlayerCamera : MonoBehaviourSingleton<PlayerCamera>
         Reset();
 
         _playerController.OnJetpackEvent += () => {
-            SetCameraStete(CamState.FlyModeCam);
+            SetCameraState(CamState.FlyModeCam);
             SetHighSpeedFOV();
         };
         _playerController.EndJetpackEvent += () => {
-            SetCameraStete(CamState.NormalCam);
+            SetCameraState(CamState.NormalCam);
             SetNormalFOV();
         };
 
         _playerController.OnSprintEvent += SetHighSpeedFOV;
         _playerController.EndSprintEvent += SetNormalFOV;
 
-        _playerController.OnSpuperSprintEvent += SetHighSpeedFOV;
-        _playerController.EndSpuperSprintEvent += SetNormalFOV;
+        _playerController.OnSuperSprintEvent += SetHighSpeedFOV;
+        _playerController.EndSuperSprintEvent += SetNormalFOV;
 
         _playerController.OnAcceleratorEvent += SetHighSpeedFOV;
         _playerController.EndAcceleratorEvent += SetNormalFOV;

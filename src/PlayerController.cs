@@ -229,9 +229,9 @@ public class PlayerController : MonoBehaviourSingleton<PlayerController>, IDamag
 
     public Transform TearchPosition;
     private bool _isRolling;
-    private Vector3 _position;
+    private Vector3 _moveDelta;
     private RaycastHit _hit;
-    private float _lastDownAnimPlayTime;
+    private float _jumpAnimStartTime;
 
     public event Action OnJetpackEvent;
     public event Action EndJetpackEvent;
@@ -239,8 +239,8 @@ public class PlayerController : MonoBehaviourSingleton<PlayerController>, IDamag
     public event Action OnSprintEvent;
     public event Action EndSprintEvent;
 
-    public event Action OnSpuperSprintEvent;
-    public event Action EndSpuperSprintEvent;
+    public event Action OnSuperSprintEvent;
+    public event Action EndSuperSprintEvent;
 
     public event Action OnAcceleratorEvent;
     public event Action EndAcceleratorEvent;
@@ -332,7 +332,7 @@ public class PlayerController : MonoBehaviourSingleton<PlayerController>, IDamag
         if (PlayData.CGTearch)
         {
             SelfTransform.position = Vector3.zero;
-            _position = Vector3.zero;
+            _moveDelta = Vector3.zero;
         }
         else
         {
@@ -361,7 +361,7 @@ public class PlayerController : MonoBehaviourSingleton<PlayerController>, IDamag
         PlayerAndPetSkill.InitPlayerSkill(PlayData.Hero_Use-1);
         PlayerAndPetSkill.InitPetSkill(PlayData.Pet_Use-1);
         MonoBehaviourSingleton<GameController>.Instance.SetState(GameState.GamePlay);
-        MAnimatorManager.SetSate(PlayerAnimatorState.Run);
+        MAnimatorManager.SetState(PlayerAnimatorState.Run);
         PlayerAndPetSkill.enabled = true;
     }
 
@@ -418,8 +418,8 @@ public class PlayerController : MonoBehaviourSingleton<PlayerController>, IDamag
                     0.5f, _groundLayer))
                 {
                     _verticalSpeed -= Gravity * Time.deltaTime;
-                    _position = _verticalSpeed*Time.deltaTime*Vector3.up;
-                    _controller.Move(_position);
+                    _moveDelta = _verticalSpeed*Time.deltaTime*Vector3.up;
+                    _controller.Move(_moveDelta);
                 }
                 break;
             case PlayerStates.Idle:
@@ -430,7 +430,7 @@ public class PlayerController : MonoBehaviourSingleton<PlayerController>, IDamag
             case PlayerStates.Running:
                 ApplyGravity();
                 Adjustspeed();
-                IsPlayerOnGround();
+                CheckLanding();
                 PlayerLaneChanging();
                 UpdateGiantX();
                 MoveForward();
@@ -636,22 +636,22 @@ public class PlayerController : MonoBehaviourSingleton<PlayerController>, IDamag
                 // the step to it.
                 if (ExtraTransform.GetY(SelfTransform) < JetpackHeight)
                 {
-                    _position.y = Mathf.Lerp(pos.y, JetpackHeight, _jetPackUpSpeed * Time.deltaTime) - pos.y;
+                    _moveDelta.y = Mathf.Lerp(pos.y, JetpackHeight, _jetPackUpSpeed * Time.deltaTime) - pos.y;
                 }
                 else
                 {
-                    _position = Vector3.zero;
+                    _moveDelta = Vector3.zero;
                     ExtraTransform.SetY(SelfTransform, JetpackHeight);
                 }
                 break;
             case PlayerStates.Running:
-                _position = Vector3.zero;
+                _moveDelta = Vector3.zero;
                 // Vertical motion is applied when rising from a jump or while falling. A grounded
                 // run with a small negative speed still moves down, which keeps the controller
                 // grounded.
                 if (_verticalSpeed < 0 || IsJumping)
                 {
-                    _position = _verticalSpeed * Time.deltaTime * Vector3.up;
+                    _moveDelta = _verticalSpeed * Time.deltaTime * Vector3.up;
                 }
                 if (IsJumping && _superSneakersJump != null)
                 {
@@ -665,20 +665,20 @@ public class PlayerController : MonoBehaviourSingleton<PlayerController>, IDamag
                         var y = SuperSneakersJumpCurve.Evaluate((zOffsetNew - v.ZStart) / v.ZLength)
                             * JumpHeightSuperSneakers + v.YStart;
                         var relative = y - pos.y;
-                        _position = Vector3.up * relative;
+                        _moveDelta = Vector3.up * relative;
                     }
                     else
                     {
                         _superSneakersJump = null;
                         _verticalSpeed = 0;
-                        _position = Vector3.zero;
+                        _moveDelta = Vector3.zero;
                     }
                 }
                 break;
         }
-        _position.x = _lanePosition - pos.x;
-        _position.z = zOffsetNew - pos.z;
-        _controller.Move(_position);
+        _moveDelta.x = _lanePosition - pos.x;
+        _moveDelta.z = zOffsetNew - pos.z;
+        _controller.Move(_moveDelta);
         // The y position is clamped at 0 so the player cannot sink below the ground plane.
         if (SelfTransform.position.y < 0)
         {
@@ -720,9 +720,9 @@ public class PlayerController : MonoBehaviourSingleton<PlayerController>, IDamag
         IsFalling = false;
         IsGrounded = false;
         _verticalSpeed = CalculateJumpVerticalSpeed(JumpHeight);
-        MAnimatorManager.SetSate(PlayerAnimatorState.DoubleJump);
+        MAnimatorManager.SetState(PlayerAnimatorState.DoubleJump);
         MonoBehaviourSingleton<SoundController>.Instance.PlaySoundFromName("Jump");
-        _lastDownAnimPlayTime = Time.timeSinceLevelLoad;
+        _jumpAnimStartTime = Time.timeSinceLevelLoad;
     }
 
     /// <summary>
@@ -748,8 +748,8 @@ public class PlayerController : MonoBehaviourSingleton<PlayerController>, IDamag
             IsGrounded = false;
             _verticalSpeed = CalculateJumpVerticalSpeed(JumpHeight);
             MonoBehaviourSingleton<SoundController>.Instance.PlaySoundFromName("Jump");
-            MAnimatorManager.SetSate(PlayerAnimatorState.Jump);
-            _lastDownAnimPlayTime = Time.timeSinceLevelLoad;
+            MAnimatorManager.SetState(PlayerAnimatorState.Jump);
+            _jumpAnimStartTime = Time.timeSinceLevelLoad;
         }
         else if (AllowDoubleJump())
         {
@@ -786,7 +786,7 @@ public class PlayerController : MonoBehaviourSingleton<PlayerController>, IDamag
             _controller.center = Vector3.up * _downHeightCenter;
             _controller.height = _downHeight;
             _verticalSpeed = -CalculateJumpVerticalSpeed(JumpHeight);
-            MAnimatorManager.SetSate(PlayerAnimatorState.Roll);
+            MAnimatorManager.SetState(PlayerAnimatorState.Roll);
             MonoBehaviourSingleton<SoundController>.Instance.PlaySoundFromName("Roll");
             _rollDuration = 0;
         }
@@ -804,7 +804,7 @@ public class PlayerController : MonoBehaviourSingleton<PlayerController>, IDamag
 
             if (_rollDuration > RollDuration)
             {
-                MAnimatorManager.SetSate(PlayerAnimatorState.Run);
+                MAnimatorManager.SetState(PlayerAnimatorState.Run);
                 EndRoll();
                 _lastChangeLaneTime = Time.timeSinceLevelLoad;
             }
@@ -898,13 +898,13 @@ public class PlayerController : MonoBehaviourSingleton<PlayerController>, IDamag
     /// While falling near the ground, the jump animation switches back to run, but only when more
     /// than 1 s has passed since the jump started.
     /// </summary>
-    private void IsPlayerOnGround()
+    private void CheckLanding()
     {
         if (IsFalling && Physics.Raycast(SelfTransform.position, Vector3.down, out _hit, 0.5f, _groundLayer))
         {
-            if (MAnimatorManager.IsInState(PlayerAnimatorState.Jump) && Time.timeSinceLevelLoad - _lastDownAnimPlayTime > 1f)
+            if (MAnimatorManager.IsInState(PlayerAnimatorState.Jump) && Time.timeSinceLevelLoad - _jumpAnimStartTime > 1f)
             {
-                MAnimatorManager.SetSate(PlayerAnimatorState.Run);
+                MAnimatorManager.SetState(PlayerAnimatorState.Run);
             }
         }
     }
@@ -1055,7 +1055,7 @@ public class PlayerController : MonoBehaviourSingleton<PlayerController>, IDamag
                 _lastChangeLaneTime = Time.timeSinceLevelLoad;
                 IsJumping = true;
                 _verticalSpeed = CalculateJumpVerticalSpeed(_laneShiftHeight);
-                MAnimatorManager.SetSate(state);
+                MAnimatorManager.SetState(state);
             }
         }
         MonoBehaviourSingleton<SoundController>.Instance.PlaySoundFromName("ChangeLane");
@@ -1066,7 +1066,7 @@ public class PlayerController : MonoBehaviourSingleton<PlayerController>, IDamag
     /// Re-entry is blocked until the bounce coroutine finishes. The bounce moves at twice the
     /// normal lane-shift rate. CurrentLane is left unchanged.
     /// </summary>
-    private void ChangeWrongLane(float tartgetPos, PlayerAnimatorState state)
+    private void ChangeWrongLane(float targetPos, PlayerAnimatorState state)
     {
         if (_isWrongChange)
             return;
@@ -1082,19 +1082,19 @@ public class PlayerController : MonoBehaviourSingleton<PlayerController>, IDamag
                 _lastChangeLaneTime = Time.timeSinceLevelLoad;
                 IsJumping = true;
                 _verticalSpeed = CalculateJumpVerticalSpeed(_laneShiftHeight);
-                MAnimatorManager.SetSate(state);
+                MAnimatorManager.SetState(state);
             }
         }
-        StartCoroutine(DoChangeWronglane(tartgetPos));
+        StartCoroutine(DoChangeWronglane(targetPos));
     }
 
     /// <summary>
     /// The player goes out to the half-lane point, shakes the camera, then returns to the centre of
     /// CurrentLane. Both legs stop within 0.1 of their target.
     /// </summary>
-    IEnumerator DoChangeWronglane(float tartgetPos)
+    IEnumerator DoChangeWronglane(float targetPos)
     {
-        _targetLanePosition = tartgetPos;
+        _targetLanePosition = targetPos;
         for (; Mathf.Abs(_lanePosition - _targetLanePosition) > 0.1f; )
         {
             _lanePosition = Mathf.Lerp(_lanePosition, _targetLanePosition, _laneShiftSpeedValue);
@@ -1148,9 +1148,9 @@ public class PlayerController : MonoBehaviourSingleton<PlayerController>, IDamag
         ParticleController.PlaySuperSprint();
         MonoBehaviourSingleton<ItemPowerUpManager>.Instance.UsePowerUp(ItemType.SuperShield);
         SetSpeed(_superSprintSpeed);
-        if (OnSpuperSprintEvent != null)
+        if (OnSuperSprintEvent != null)
         {
-            OnSpuperSprintEvent();
+            OnSuperSprintEvent();
         }
     }
 
@@ -1163,7 +1163,7 @@ public class PlayerController : MonoBehaviourSingleton<PlayerController>, IDamag
         {
             EndRoll();
         }
-        MAnimatorManager.SetSate(PlayerAnimatorState.Run);
+        MAnimatorManager.SetState(PlayerAnimatorState.Run);
         MonoBehaviourSingleton<ItemPowerUpManager>.Instance.UsePowerUp(ItemType.Giant);
         _isChangingLane = false;
         SetSpeed(_giantMoveSpeed);
@@ -1224,10 +1224,10 @@ public class PlayerController : MonoBehaviourSingleton<PlayerController>, IDamag
         IsFalling = false;
         IsGrounded = false;
         _verticalSpeed = CalculateJumpVerticalSpeed(JumpHeightSuperSneakers);
-        MAnimatorManager.SetSate(PlayerAnimatorState.Jump);
+        MAnimatorManager.SetState(PlayerAnimatorState.Jump);
     }
 
-    public void TouchSuperSheild()
+    public void TouchSuperShield()
     {
         PlayPickUpSound();
         MonoBehaviourSingleton<SoundController>.Instance.PlaySuperShieldsSound();
@@ -1265,7 +1265,7 @@ public class PlayerController : MonoBehaviourSingleton<PlayerController>, IDamag
         MonoBehaviourSingleton<ItemPowerUpManager>.Instance.UsePowerUp(ItemType.Jetpack);
         MonoBehaviourSingleton<MissionManager>.Instance.CollectJetpack(1);
         MonoBehaviourSingleton<WorldManager>.Instance.RecycleCoins();
-        MAnimatorManager.SetSate(PlayerAnimatorState.JetPackFly);
+        MAnimatorManager.SetState(PlayerAnimatorState.JetPackFly);
         SetSpeed(_jetPackSpeed);
         if (OnJetpackEvent != null)
         {
@@ -1331,7 +1331,7 @@ public class PlayerController : MonoBehaviourSingleton<PlayerController>, IDamag
             if (!reset)
             {
                 SetState(PlayerStates.Running);
-                MAnimatorManager.SetSate(PlayerAnimatorState.Run);
+                MAnimatorManager.SetState(PlayerAnimatorState.Run);
                 if (!MonoBehaviourSingleton<ItemPowerUpManager>.Instance.IsInSpecialSpeed())
                 {
                     SetSpeed(_CurrentSpeed);
@@ -1349,7 +1349,7 @@ public class PlayerController : MonoBehaviourSingleton<PlayerController>, IDamag
         _playerModelRefs.EndJetpackEvent();
     }
 
-    public void EndSheild(bool reset = false)
+    public void EndShield(bool reset = false)
     {
         ParticleController.StopShield();
         if (!reset)
@@ -1372,9 +1372,9 @@ public class PlayerController : MonoBehaviourSingleton<PlayerController>, IDamag
 
         MonoBehaviourSingleton<SoundController>.Instance.StopSuperShieldSound();
         ParticleController.StopSuperSprint();
-        if (EndSpuperSprintEvent != null)
+        if (EndSuperSprintEvent != null)
         {
-            EndSpuperSprintEvent();
+            EndSuperSprintEvent();
         }
     }
 
@@ -1420,10 +1420,10 @@ public class PlayerController : MonoBehaviourSingleton<PlayerController>, IDamag
             case PlayerStates.Idle:
                 Reset();
                 PlayerAndPetSkill.enabled = false;
-                MAnimatorManager.SetSate(PlayerAnimatorState.Idle);
+                MAnimatorManager.SetState(PlayerAnimatorState.Idle);
                 break;
             case PlayerStates.Running:
-                MAnimatorManager.SetSate(PlayerAnimatorState.Run);
+                MAnimatorManager.SetState(PlayerAnimatorState.Run);
                 break;
             case PlayerStates.Fly:
                 break;
@@ -1435,11 +1435,11 @@ public class PlayerController : MonoBehaviourSingleton<PlayerController>, IDamag
                 break;
             case PlayerStates.Win:
                 MonoBehaviourSingleton<ItemPowerUpManager>.Instance.StopAllPowerUp();
-                MAnimatorManager.SetSate(PlayerAnimatorState.Win);
+                MAnimatorManager.SetState(PlayerAnimatorState.Win);
                 break;
             case PlayerStates.Faild:
                 MonoBehaviourSingleton<ItemPowerUpManager>.Instance.StopAllPowerUp();
-                MAnimatorManager.SetSate(PlayerAnimatorState.Failed);
+                MAnimatorManager.SetState(PlayerAnimatorState.Failed);
                 break;
             default:
                 throw new ArgumentOutOfRangeException("state", state, null);
@@ -1460,7 +1460,7 @@ public class PlayerController : MonoBehaviourSingleton<PlayerController>, IDamag
         MonoBehaviourSingleton<InputManager>.Instance.EnableInput = false;
         MonoBehaviourSingleton<GameUIController>.Instance.closeClick();
         SetState(PlayerStates.PlayerDead);
-        MAnimatorManager.SetSate(PlayerAnimatorState.CrashBack);
+        MAnimatorManager.SetState(PlayerAnimatorState.CrashBack);
         Invoke("CheckDead", 2f);
         _isDeadAnimiEnd = false;
     }

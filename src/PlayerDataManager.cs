@@ -134,8 +134,8 @@ public class PlayerDataManager : SingletonObject<PlayerDataManager> {
 		GenaralMultiplier();
 	}
 
-	public void AddScore(float score, bool ismultply) {
-		if (ismultply) {
+	public void AddScore(float score, bool isMultiply) {
+		if (isMultiply) {
 			score *= _scoreMultiplier;
 		}
 		_gameScore += score;
@@ -194,11 +194,11 @@ public class PlayerDataManager : SingletonObject<PlayerDataManager> {
 	}
 
 	/// <summary>
-	/// Max and current HP are both capped at PlayData.MaxLife. With isUpLimmit false only current HP rises, and it
-	/// may exceed _initialHp until HurtPlayer clamps it back.
+	/// Max and current HP are both capped at PlayData.MaxLife. With isUpLimit false only current HP
+	/// rises, and it may exceed _initialHp until HurtPlayer clamps it back.
 	/// </summary>
-	public void AddPlayerLife(int life = 1, bool isUpLimmit = true) {
-		if (isUpLimmit) {
+	public void AddPlayerLife(int life = 1, bool isUpLimit = true) {
+		if (isUpLimit) {
 			_initialHp += life;
 		}
 		if (_initialHp >= PlayData.MaxLife) {
@@ -261,7 +261,7 @@ public class PlayerDataManager : SingletonObject<PlayerDataManager> {
 		return _playerHp;
 	}
 	
-	public void ActiveAutoRevieve(){
+	public void ActiveAutoRevive(){
 		_autoRevive = true;
 	}
 	

@@ -60,7 +60,7 @@ public struct Skill
 			break;
 		case SkillType.AutoRevieve:
 				_isSkillActive = true;
-				PlayerDataManager.Instance.ActiveAutoRevieve();
+				PlayerDataManager.Instance.ActiveAutoRevive();
 				break;
 		}
 	}

@@ -55,14 +55,14 @@ public class SoundController : MonoBehaviourSingleton<SoundController>
     /// </summary>
     public void PlaySoundFromName(string clipName)
     {
-        SwithAudioSources(Clips[Array.IndexOf(ClipsName, clipName)]);
+        SwitchAudioSources(Clips[Array.IndexOf(ClipsName, clipName)]);
     }
 
     /// <summary>
     /// Source 1 is used only while source 0 is busy, so a third overlapping sound also goes to
     /// source 1.
     /// </summary>
-    void SwithAudioSources(AudioClip clip)
+    void SwitchAudioSources(AudioClip clip)
     {
         if (AudioSources[0].isPlaying)
         {

@@ -39,8 +39,8 @@ public class SpawnerData
                 if (condition != null && !string.IsNullOrEmpty(condition.Content))
                 {
                     PrefabName = condition.Content;
-                    Transform spawnerTransformt = this.Spwan(spawnPool, parent);
-                    if (spawnerTransformt != null)
+                    Transform spawnerTransform = this.Spwan(spawnPool, parent);
+                    if (spawnerTransform != null)
                     {
                         // The condition is activated only when the spawn actually returns an
                         // object.

@@ -9,7 +9,7 @@ public class SuperShield : Item
     protected override void TouchedPlayer()
     {
         base.TouchedPlayer();
-        MonoBehaviourSingleton<PlayerController>.Instance.TouchSuperSheild();
+        MonoBehaviourSingleton<PlayerController>.Instance.TouchSuperShield();
     }
 
     void OnTriggerEnter(Collider other)

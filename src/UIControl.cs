@@ -70,7 +70,7 @@ public class UIControl : MonoBehaviourSingleton<UIControl>
         Click_Buy = false;
         IsGoEndLess = false;
     }
-    public void ReseatBackData() {
+    public void ResetBackData() {
         BackToPet = false;
         BackToTool = false;
         BackToMain = false;
@@ -90,7 +90,7 @@ public class UIControl : MonoBehaviourSingleton<UIControl>
     /// </summary>
     void TearchGoToGame()
     {        
-        ReseatBackData();
+        ResetBackData();
         ISGameUI = true;
         MonoBehaviourSingleton<GameUIController>.Instance.InitGameUI();
         MonoBehaviourSingleton<GameController>.Instance.SetState(GameState.GameIdle);  

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 public class UIMission : MonoBehaviourSingleton<UIMission> {
 	private   Transform gameUI;
 	public  Transform ProgressUI;
-	public  Transform MissionTrarget;
+	public  Transform MissionTarget;
 	public  Transform ProgressBar;
 	public  Transform SpecialCollect;
 	

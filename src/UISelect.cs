@@ -62,7 +62,7 @@ public class UISelect : MonoBehaviourSingleton<UISelect>
             case SelectID.HERO:
                 PlayData.UpdateHeroLevel(ExternalUIController.Instance.Hero_Use, PlayData.HeroMaxLevel);
                 
-                PlayData.UpateHeroLife(ExternalUIController.Instance.Hero_Use);
+                PlayData.UpdateHeroLife(ExternalUIController.Instance.Hero_Use);
                 ExternalUIController.Instance.ShowHeroInFo();
                 ParticleManager.Instance.PlayUpgradeParticle(ExternalUIController.tempTrans.position);
                 break;
@@ -260,7 +260,7 @@ public class UISelect : MonoBehaviourSingleton<UISelect>
 
         PetInfo = PetList.Find("PetInfo");
         ToolInFo = ToolList.Find("ToolInFo");
-        InitDragBUtton();
+        InitDragButton();
 
         Hero_Use = ExternalUIController.Instance.Hero_Use;
         Pet_Use = PlayData.Pet_Use;
@@ -294,7 +294,7 @@ public class UISelect : MonoBehaviourSingleton<UISelect>
                 ExternalUIController.Instance.selectID = SelectID.PET;
                 PetList.gameObject.SetActive(true);
                 ShowPetInfo(Pet_Use);
-                ExternalUIController.Instance.PetSelctPoint();
+                ExternalUIController.Instance.PetSelectPoint();
                 GameController.Instance.HidePlayer();
                 ToolMode.Instance.HideTool();
                 GameController.Instance.ChangePet(Pet_Use);
@@ -403,7 +403,7 @@ public class UISelect : MonoBehaviourSingleton<UISelect>
         item.Find("Text").GetComponent<Text>().text = AdditionData.ToolInFo[Tool_ID - 1];
     }
 
-    private void InitDragBUtton()
+    private void InitDragButton()
     {
         Button button = DragButton.GetComponent<Button>();
         // Dragging is enabled while the pointer is over DragButton and stops once it leaves, so

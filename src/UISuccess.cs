@@ -96,9 +96,9 @@ public class UISuccess : MonoBehaviourSingleton<UISuccess> {
         if(PlayData.gameMode.Equals(PlayData.GameMode.LevelMode)){
             Statistics.SuccessLevel("Level" + PlayData.Level_Use.ToString());
             SpineControler.PlaySpineAnimator(spine_Success, 1f, "success_1_1", false);
-            // Invoke finds the method by name, so renaming PlaySpine_SueecssLevel silently stops
+            // Invoke finds the method by name, so renaming PlaySpine_SuccessLevel silently stops
             // the looping clip. The looping clip follows the one-shot clip after 0.67 s.
-            Invoke("PlaySpine_SueecssLevel", 0.67f);
+            Invoke("PlaySpine_SuccessLevel", 0.67f);
             spine_Star = SuccessUI.Find("spine_Star").gameObject;
             // Clip names run star_N_1, and anything below 1 is shown as a single star.
             if(starNum <= 0){
@@ -129,7 +129,7 @@ public class UISuccess : MonoBehaviourSingleton<UISuccess> {
         SuccessUI.Find("CoinAdditionNum").GetComponent<Text>().text = CoinAddition.ToString() + "%";
     }
 
-    void PlaySpine_SueecssLevel()
+    void PlaySpine_SuccessLevel()
     {
         SpineControler.PlaySpineAnimator(spine_Success, 1f, "success_1_2", true);
     }

@@ -91,7 +91,7 @@ public class WordsManager : MonoBehaviourSingleton<WordsManager> {
 		{
 			CollectAllWords();
 			// Saved progress is cleared after the local list so the next cycle starts empty.
-			PlayData.ReseatSpecialCollect();
+			PlayData.ResetSpecialCollect();
 		}
 	}
 
