@@ -46,7 +46,7 @@ public class AIInput : MonoBehaviour
 		// every 8.
 		this._midInterval = this.CheckActionInterval * 2;
 		this._lowInterval = this.CheckActionInterval * 4;
-		this.CaculateRayDis(1f);
+		this.CalculateRayDis(1f);
 	}
 	public void FixedUpdate()
 	{
@@ -223,7 +223,7 @@ public class AIInput : MonoBehaviour
 	/// <summary>
 	/// Example: CheckDis 6 with acc 1.5 gives a 9-unit look-ahead.
 	/// </summary>
-	public void CaculateRayDis(float acc)
+	public void CalculateRayDis(float acc)
 	{
 		this._trulyCheckDis = this.CheckDis * acc;
 	}

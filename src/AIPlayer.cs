@@ -69,7 +69,7 @@ public class AIPlayer : SelfTransformMonoBehaviour
 		this.ResetProperties();
 		this.MAnimatorManager.SetState(PlayerAnimatorState.Run);
 		this._baseSpeed = baseSpeed;
-		this.CaculateMoveSpeed();
+		this.CalculateMoveSpeed();
 		this.SetState(state);
 		base.InvokeRepeating("ChangeSpeed", speedChangeTime, speedChangeTime);
 		this.SetUpPos();
@@ -93,13 +93,13 @@ public class AIPlayer : SelfTransformMonoBehaviour
 		if (this._currentState == AIPlayerState.Chase)
 		{
 			this._baseSpeed = MonoBehaviourSingleton<AIPlayersManager>.Instance.GetRandomSpeed();
-			this.CaculateMoveSpeed();
+			this.CalculateMoveSpeed();
 			// The look-ahead scales with speed against the player's minimum. Example: 12 against 8
 			// gives 1.5, so 9 units with CheckDis 6.
-			this.input.CaculateRayDis(this._moveSpeed / this._player.GetMinMoveSpeed());
+			this.input.CalculateRayDis(this._moveSpeed / this._player.GetMinMoveSpeed());
 		}
 	}
-	private void CaculateMoveSpeed()
+	private void CalculateMoveSpeed()
 	{
 		// Uses PlayerAccelerate as it is now. It is recalculated only in Init and ChangeSpeed.
 		this._moveSpeed = this._baseSpeed * this._player.PlayerAccelerate;

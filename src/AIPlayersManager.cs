@@ -34,7 +34,7 @@ public class AIPlayersManager : MonoBehaviourSingleton<AIPlayersManager>
     {
         GameController.Instance.OnGameStartEvent += InitStartAIs;
         GameController.Instance.OnGameIdleEvent += ClearAIs;
-        WorldManager.Instance.OnWorldPieceChange += CheckCreatAI;
+        WorldManager.Instance.OnWorldPieceChange += CheckCreateAI;
     }
 
     void ClearAIs()
@@ -71,7 +71,7 @@ public class AIPlayersManager : MonoBehaviourSingleton<AIPlayersManager>
         InvokeRepeating("CheckAIToPlayerDis", 20, 10);
     }
 
-    public void CheckCreatAI()
+    public void CheckCreateAI()
     {
         int curCount = _AIPlayers.Count;
         //不超过上限

@@ -37,7 +37,7 @@ public class CoinLine : SelfTransformMonoBehaviour, ISpawner
 		// exist by Awake.
 		CalculateCoinPoint();
 	}
-	//Spwan Coin
+	//Spawn Coin
 	public void SpawnCoins()
 	{
 
@@ -45,7 +45,7 @@ public class CoinLine : SelfTransformMonoBehaviour, ISpawner
 			// A shared static rotation, so each coin turns 30 degrees more than the one before,
 			// continuing across all lines.
 			_quaternion.eulerAngles += Vector3.up * 30;
-			PoolManagerHandler.Instance.SpwanCoin(SelfTransform.position + CoinPointList[i], _quaternion, SelfTransform.parent);
+			PoolManagerHandler.Instance.SpawnCoin(SelfTransform.position + CoinPointList[i], _quaternion, SelfTransform.parent);
 		}
 		//If in the fly mode, the coins and obstacles on the path will be reset accroding to stage length, ignored the recycle
 		if (!IsFlyCoinLine) {

@@ -79,7 +79,7 @@ public class ExternalUIController : MonoBehaviourSingleton<ExternalUIController>
 
     void InitExternalUI() {
 
-        InitUIScence();
+        InitUIScene();
         Hero_Use = UIControl.Back_Hero_Use;
 
         // Both paths push MainUI first. The tutorial steps are checked in order 1, 3, 4, and only
@@ -445,7 +445,7 @@ public class ExternalUIController : MonoBehaviourSingleton<ExternalUIController>
     /// as the hero in use only if that hero is owned, meaning its level is above 0. The preview
     /// switches either way.
     /// </summary>
-    void HeroArrowSelecLeft()  {
+    void HeroArrowSelectLeft()  {
 
         Hero_Use = Hero_Use - 1;
         if (Hero_Use <= 0) {
@@ -521,7 +521,7 @@ public class ExternalUIController : MonoBehaviourSingleton<ExternalUIController>
             break;
         case "ArrowLeft":
             if (selectID.Equals (SelectID.HERO)) {
-                HeroArrowSelecLeft ();
+                HeroArrowSelectLeft ();
             } else {
                 if (selectID.Equals (SelectID.PET)) {
                     MonoBehaviourSingleton<UISelect>.Instance.PetArrowSelect (true);
@@ -700,7 +700,7 @@ public class ExternalUIController : MonoBehaviourSingleton<ExternalUIController>
     /// <summary>
     /// Hides every child screen and empties the stack so navigation starts fresh.
     /// </summary>
-    void InitUIScence() {
+    void InitUIScene() {
         UIStack.Clear ();
         for (int i = 0; i < BaseUI.childCount; i++) {
             BaseUI.GetChild (i).gameObject.SetActive (false);
@@ -1019,7 +1019,7 @@ public class ExternalUIController : MonoBehaviourSingleton<ExternalUIController>
             item.Find ("SkillIcon").gameObject.SetActive (true);
             item.Find ("SkillIcon").GetComponent<Image>().sprite = Resources.Load<GameObject>("UI/ResourseImage").
                 GetComponent<ResourseImage>().PlayerSkill[Hero_ID-2];
-            item.Find ("SkillNum").GetComponent<Text>().text = PlayData.CheckHero_SkillAdditon(Hero_ID).ToString();
+            item.Find ("SkillNum").GetComponent<Text>().text = PlayData.CheckHero_SkillAddition(Hero_ID).ToString();
             item.Find ("SkillNum/Skill").GetComponent<Text>().text = SkillHero(Hero_ID);
         }
 
@@ -1114,7 +1114,7 @@ public class ExternalUIController : MonoBehaviourSingleton<ExternalUIController>
             if (offset.x < 0) {
                 HeroarrowSelectRight ();
             } else {
-                HeroArrowSelecLeft ();
+                HeroArrowSelectLeft ();
             }
             break;
         }

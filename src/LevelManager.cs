@@ -78,7 +78,7 @@ public class LevelManager : MonoBehaviourSingleton<LevelManager>
             _endPieceSpawned = true;
             // EndPieceNameList must not be empty, or Random.Range(0, 0) returns 0 and the index
             // fails.
-            WorldManager.Instance.GenarateLevelEndPiece(_currentLevelData.EndPieceNameList[UnityEngine.Random.Range(0, _currentLevelData.EndPieceNameList.Count)]);
+            WorldManager.Instance.GenerateLevelEndPiece(_currentLevelData.EndPieceNameList[UnityEngine.Random.Range(0, _currentLevelData.EndPieceNameList.Count)]);
         }
     }
 
@@ -118,7 +118,7 @@ public class LevelManager : MonoBehaviourSingleton<LevelManager>
         if (!_endPieceSpawned)
         {
             _endPieceSpawned = true;
-            WorldManager.Instance.GenarateLevelEndPiece(_currentLevelData.EndPieceNameList[UnityEngine.Random.Range(0, _currentLevelData.EndPieceNameList.Count)]);
+            WorldManager.Instance.GenerateLevelEndPiece(_currentLevelData.EndPieceNameList[UnityEngine.Random.Range(0, _currentLevelData.EndPieceNameList.Count)]);
         }
     }
 

@@ -32,7 +32,7 @@ public class PlayData : MonoBehaviour {
 	public const int MaxLife = 5;
 
 	//进入关卡的时是232s，在场景中是240s，从进入程序开始进行倒计时，否则有可能会出现，程序退出时的状态错误的体力或者行动力
-	public static int ChangeScenceTime = 240;
+	public static int ChangeSceneTime = 240;
 	public static int StrengthBackTime = 300;//用于保存玩家推出的时间结点
 
 	//道具的数量，一方面是用于记录玩家的数量,另一方面是游戏的一些提示
@@ -560,7 +560,7 @@ public class PlayData : MonoBehaviour {
 		}
 		return addition;
 	}
-	public static float CheckHero_SkillAdditon(int HeroId)
+	public static float CheckHero_SkillAddition(int HeroId)
 	{
 		// Only heroes with HeroId 3 and above have a skill time row, so HeroSkillTime row 0
 		// belongs to hero 3; heroes 1 and 2 get 0.
@@ -580,7 +580,7 @@ public class PlayData : MonoBehaviour {
 		}
 		return addition;
 	}
-	public static float CheckPet_SkillAdditon(int PetId)
+	public static float CheckPet_SkillAddition(int PetId)
 	{
 		// Pet skill rows start at pet 2, so pet 1 and no pet both give 0.
 		int ID = PetId-2;
@@ -613,11 +613,11 @@ public class PlayData : MonoBehaviour {
 		PetID ++;
 		Hero_ScoreAddition = CheckHero_ScoreAddition(HeroId);
 		Hero_CoinAddition = CheckHero_CoinAddition(HeroId);
-		Hero_SkillCDTime = CheckHero_SkillAdditon(HeroId);
+		Hero_SkillCDTime = CheckHero_SkillAddition(HeroId);
 
 		Pet_ScoreAddition = CheckPet_ScoreAddition(PetID);
 		Pet_CoinAddition = CheckPet_CoinAddition(PetID);
-		Pet_SkillCDTime = CheckPet_SkillAdditon(PetID);//用于标记技能时间的加成，原来为5秒
+		Pet_SkillCDTime = CheckPet_SkillAddition(PetID);//用于标记技能时间的加成，原来为5秒
 	}
 	//等级的开始为1
 	public static void UpgradeTool_Level(int _id,int  addLevel)

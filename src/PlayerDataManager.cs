@@ -75,7 +75,7 @@ public class PlayerDataManager : SingletonObject<PlayerDataManager> {
 		if (PlayData.DoubleScore) {
 			PlayerDataManager.Instance.scoreRate = 2;
 			PlayerDataManager.Instance.coinRate = 2;
-			GenaralMultiplier();
+			GeneralMultiplier();
 		}
 		if (PlayData.LifeAddLock) {
 			AddPlayerLife();
@@ -91,7 +91,7 @@ public class PlayerDataManager : SingletonObject<PlayerDataManager> {
 		_petCoinMultiplier = PlayData.Pet_CoinAddition;
 		HeroSkillCDTime = PlayData.Hero_SkillCDTime;
 		PetSkillCDTime = PlayData.Pet_SkillCDTime;
-		GenaralMultiplier();
+		GeneralMultiplier();
 	}
 
 	public void ReadPetData(int playerId, int petId) { //playerId =1 means player1
@@ -103,7 +103,7 @@ public class PlayerDataManager : SingletonObject<PlayerDataManager> {
 		_petCoinMultiplier = PlayData.Pet_CoinAddition;
 		HeroSkillCDTime = PlayData.Hero_SkillCDTime;
 		PetSkillCDTime = PlayData.Pet_SkillCDTime;
-		GenaralMultiplier();
+		GeneralMultiplier();
 	}
 
 	/// <summary>
@@ -111,7 +111,7 @@ public class PlayerDataManager : SingletonObject<PlayerDataManager> {
 	/// give (20/100 + 1) * 2 = 2.4. The results are cached, so call this again whenever a part or a
 	/// rate changes.
 	/// </summary>
-	void GenaralMultiplier() {
+	void GeneralMultiplier() {
 		_scoreMultiplier = _baseScoreMultiplier + _weaponScoreMultiplier + _petScoreMultiplier;
 		_coinMultiplier = _baseCoinMultiplier + _weaponCoinMultiplier + _petCoinMultiplier;
 
@@ -131,7 +131,7 @@ public class PlayerDataManager : SingletonObject<PlayerDataManager> {
 		_weaponScoreMultiplier = scoreMultiplier;
 		_weaponCoinMultiplier = coinMultiplier;
 		
-		GenaralMultiplier();
+		GeneralMultiplier();
 	}
 
 	public void AddScore(float score, bool isMultiply) {

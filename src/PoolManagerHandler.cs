@@ -120,7 +120,7 @@ public class PoolManagerHandler : MonoBehaviourSingleton<PoolManagerHandler> {
 
 
 
-	public void SpwanCoin(Vector3 pos,Quaternion rotation,Transform parent)
+	public void SpawnCoin(Vector3 pos,Quaternion rotation,Transform parent)
 	{
 		_itemsPool.Spawn("Coin",pos,rotation,parent);
 	}

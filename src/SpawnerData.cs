@@ -29,7 +29,7 @@ public class SpawnerData
             case SpawnerRule.Random:
                 if (UnityEngine.Random.Range(0f, 1f) < Probability)
                 {
-                    return this.Spwan(spawnPool, parent);
+                    return this.Spawn(spawnPool, parent);
                 }
                 break;
             case SpawnerRule.Conditional:
@@ -39,7 +39,7 @@ public class SpawnerData
                 if (condition != null && !string.IsNullOrEmpty(condition.Content))
                 {
                     PrefabName = condition.Content;
-                    Transform spawnerTransform = this.Spwan(spawnPool, parent);
+                    Transform spawnerTransform = this.Spawn(spawnPool, parent);
                     if (spawnerTransform != null)
                     {
                         // The condition is activated only when the spawn actually returns an
@@ -49,7 +49,7 @@ public class SpawnerData
                 }
                 break;
             case SpawnerRule.Absolute:
-                return this.Spwan(spawnPool, parent);
+                return this.Spawn(spawnPool, parent);
         }
 
         return null;
@@ -58,7 +58,7 @@ public class SpawnerData
     /// <summary>
     /// 產生
     /// </summary>
-    public Transform Spwan(SpawnPool spawnPool, Transform parent)
+    public Transform Spawn(SpawnPool spawnPool, Transform parent)
     {
         //檢查製作文件填入道具名稱是否正確
         if (string.IsNullOrEmpty(PrefabName))

@@ -43,11 +43,11 @@ public class SpawnerGroupData
             case SpawnerRule.Random:
                 if (UnityEngine.Random.Range(0f, 1f) < Probability)
                 {
-                    return this.Spwan(spawnPool, parent);
+                    return this.Spawn(spawnPool, parent);
                 }
                 break;
             case SpawnerRule.Absolute:
-                return this.Spwan(spawnPool, parent);
+                return this.Spawn(spawnPool, parent);
             case SpawnerRule.Conditional:
                 break;
         }
@@ -58,7 +58,7 @@ public class SpawnerGroupData
     /// <summary>
     /// 產道道具
     /// </summary>
-    public Transform Spwan(SpawnPool spawnPool, Transform parent)
+    public Transform Spawn(SpawnPool spawnPool, Transform parent)
     {
         // Builds a running total of weights, for example rates 2,3,5 become 2,5,10.
         int[] rates = new int[PrefabNameList.Length];

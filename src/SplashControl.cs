@@ -35,9 +35,9 @@ public class SplashControl : MonoBehaviour
     {
         transform.Find("HealthUI").gameObject.SetActive(false);
         ShowCover();
-        StartLoadScence(); 
+        StartLoadScene(); 
     }
-    void StartLoadScence()
+    void StartLoadScene()
     {
         StartCoroutine(loadScene());
     }

@@ -47,7 +47,7 @@ public class TearchController : MonoBehaviourSingleton<TearchController>
     /// <summary>
     /// Calls PlayData.CheckTearcher before this object is destroyed.
     /// </summary>
-    public void DestoryTearch()
+    public void DestroyTearch()
     {
         PlayData.CheckTearcher();
         Destroy(this.transform.gameObject);

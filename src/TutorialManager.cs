@@ -27,7 +27,7 @@ public class TutorialManager : MonoBehaviourSingleton<TutorialManager>
                 GameController.Instance.EndTutorial();
                 // Clearing the flag stops the tutorial from starting on later runs.
                 LocalDataBase.SetBool("StartTutorial", false);
-                TearchController.Instance.DestoryTearch();
+                TearchController.Instance.DestroyTearch();
                 GameUIController.Instance.CheckUI(true);
                 GameUIController.Instance.initToolCd(true);
             }

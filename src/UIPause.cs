@@ -99,9 +99,9 @@ public class UIPause : MonoBehaviourSingleton<UIPause> {
 	private void CloseUI(){
 		GameObjectDo.DoImageAlpha(pauseTrans.Find("bg"), 0, 0.25f);
 		GameObjectDo.DoTweenScale(UI,0f,0.25f);
-		Invoke("DestoryUI",0.3f);
+		Invoke("DestroyUI",0.3f);
 	}
-	private void DestoryUI(){
+	private void DestroyUI(){
 		Destroy(this.pauseTrans.gameObject);
 	}
 

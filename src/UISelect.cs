@@ -352,7 +352,7 @@ public class UISelect : MonoBehaviourSingleton<UISelect>
         }
         item.Find("ScoreNum").GetComponent<Text>().text = PlayData.CheckPet_ScoreAddition(Pet_ID).ToString() + "%";
         item.Find("CoinNum").GetComponent<Text>().text = PlayData.CheckPet_CoinAddition(Pet_ID).ToString() + "%";
-        item.Find("SkillNum").GetComponent<Text>().text = PlayData.CheckPet_SkillAdditon(Pet_ID).ToString();
+        item.Find("SkillNum").GetComponent<Text>().text = PlayData.CheckPet_SkillAddition(Pet_ID).ToString();
         // Pet 1 has no skill, so its skill row is hidden.
         if (Pet_ID == 1)
         {

@@ -50,13 +50,13 @@ public class UIToolBuy : MonoBehaviourSingleton<UIToolBuy> {
         UI.DOScale(0f , 0.35f).SetUpdate(true);
         MonoBehaviourSingleton<GameUIController>.Instance.RefreshToolNum();
         // The 0.4 s delay lets the 0.35 s fade and shrink finish before the popup is destroyed.
-        Invoke("DestoryUI" , 0.4f);
+        Invoke("DestroyUI" , 0.4f);
         MonoBehaviourSingleton<GameController>.Instance.SetState(GameState.GameResume);
         UIControl.Click_Buy = false;
     }
 
 
-    public void DestoryUI(){
+    public void DestroyUI(){
         GameObject.Destroy(toolBuyTrans.gameObject);
     }
 

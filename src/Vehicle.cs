@@ -26,7 +26,7 @@ public class Vehicle : Obstacle
     /// <summary>
     /// 从池子中获取出来的时候进行重置（所有属性）
     /// </summary>
-    public void ResetVeichle(bool canMove, float moveSpeed, float dis)
+    public void ResetVehicle(bool canMove, float moveSpeed, float dis)
     {
         // Stops any earlier move loop first so a reused vehicle never runs two loops at once.
         StopAllCoroutines();

@@ -28,11 +28,11 @@ public class VehicleSpawerData : SpawnerData
             case SpawnerRule.Random:
                 if (UnityEngine.Random.Range(0f, 1f) < Probability)
                 {
-                    return this.Spwan(spawnPool, parent);
+                    return this.Spawn(spawnPool, parent);
                 }
                 break;
             case SpawnerRule.Absolute:
-                return this.Spwan(spawnPool, parent);
+                return this.Spawn(spawnPool, parent);
         }
 
         return null;
@@ -41,7 +41,7 @@ public class VehicleSpawerData : SpawnerData
     /// <summary>
     /// 生成移動載具
     /// </summary>
-    public new Transform Spwan(SpawnPool spawnPool, Transform parent)
+    public new Transform Spawn(SpawnPool spawnPool, Transform parent)
     {
         //生成物件並且進行套版置中
         try
@@ -55,7 +55,7 @@ public class VehicleSpawerData : SpawnerData
                 {
                     // Every vehicle prefab must carry a Vehicle component, because its movement
                     // settings are reset each time it is spawned from the pool.
-                    vehicleTransform.GetComponent<Vehicle>().ResetVeichle(this.CanMove, this.MoveSpeed, this.StartMoveDisSquare);
+                    vehicleTransform.GetComponent<Vehicle>().ResetVehicle(this.CanMove, this.MoveSpeed, this.StartMoveDisSquare);
                 }
                 else
                 {

@@ -81,7 +81,7 @@ public class WorldManager : MonoBehaviourSingleton<WorldManager>
     /// </summary>
     private bool _isLevelPreEnd;
     /// <summary>
-    /// Time of the last scene change in endless mode, compared against PlayData.ChangeScenceTime.
+    /// Time of the last scene change in endless mode, compared against PlayData.ChangeSceneTime.
     /// </summary>
     private float checkTime;
 
@@ -283,7 +283,7 @@ public class WorldManager : MonoBehaviourSingleton<WorldManager>
 
                 // Once the interval elapses, a transition segment is appended, and the pass that
                 // CheckPiece starts picks what follows it.
-                if (check >= PlayData.ChangeScenceTime)
+                if (check >= PlayData.ChangeSceneTime)
                 {
                     checkTime = Time.timeSinceLevelLoad;
                     if (worldType.Equals(WorldType.World1))
@@ -527,7 +527,7 @@ public class WorldManager : MonoBehaviourSingleton<WorldManager>
         }
     }
 
-    public void GenarateLevelEndPiece(string endPieceName)
+    public void GenerateLevelEndPiece(string endPieceName)
     {
         _isLevelPreEnd = true;
         // The end segment comes from the world of the current last segment.
