@@ -441,7 +441,7 @@ public class ExternalUIController : MonoBehaviourSingleton<ExternalUIController>
     }
 
     /// <summary>
-    /// Heroes are numbered 1 to 8 and the selection wraps around at both ends. The choice is saved
+    /// Heroes are numbered 1 to MaxHeroCount and the selection wraps around at both ends. The choice is saved
     /// as the hero in use only if that hero is owned, meaning its level is above 0. The preview
     /// switches either way.
     /// </summary>
@@ -449,7 +449,7 @@ public class ExternalUIController : MonoBehaviourSingleton<ExternalUIController>
 
         Hero_Use = Hero_Use - 1;
         if (Hero_Use <= 0) {
-            Hero_Use = 8;
+            Hero_Use = PlayData.MaxHeroCount;
         }
         if (PlayData.HeroLevel [Hero_Use - 1] > 0) {
             PlayData.UpdateHeroUse (Hero_Use);
@@ -459,10 +459,10 @@ public class ExternalUIController : MonoBehaviourSingleton<ExternalUIController>
         ShowHeroInFo();
     }
 
-    void HeroarrowSelectRight() {
+    void HeroArrowSelectRight() {
 
         Hero_Use = Hero_Use + 1;
-        if (Hero_Use > 8) {
+        if (Hero_Use > PlayData.MaxHeroCount) {
             Hero_Use = 1;
         }
         if (PlayData.HeroLevel [Hero_Use - 1] > 0) {
@@ -532,7 +532,7 @@ public class ExternalUIController : MonoBehaviourSingleton<ExternalUIController>
             break;
         case "ArrowRight":
             if (selectID.Equals (SelectID.HERO)) {
-                HeroarrowSelectRight ();
+                HeroArrowSelectRight ();
             } else {
                 if (selectID.Equals (SelectID.PET)) {
                     MonoBehaviourSingleton<UISelect>.Instance.PetArrowSelect (false);
@@ -1112,7 +1112,7 @@ public class ExternalUIController : MonoBehaviourSingleton<ExternalUIController>
             DRAG = false;
 
             if (offset.x < 0) {
-                HeroarrowSelectRight ();
+                HeroArrowSelectRight ();
             } else {
                 HeroArrowSelectLeft ();
             }
