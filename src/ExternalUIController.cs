@@ -441,9 +441,9 @@ public class ExternalUIController : MonoBehaviourSingleton<ExternalUIController>
     }
 
     /// <summary>
-    /// Heroes are numbered 1 to MaxHeroCount and the selection wraps around at both ends. The choice is saved
-    /// as the hero in use only if that hero is owned, meaning its level is above 0. The preview
-    /// switches either way.
+    /// Heroes are numbered 1 to MaxHeroCount and the selection wraps around at both ends. The
+    /// choice is saved as the hero in use only if that hero is owned, meaning its level is above
+    /// 0. The preview switches either way.
     /// </summary>
     void HeroArrowSelectLeft()  {
 
